@@ -1,0 +1,7 @@
+/// <summary>
+/// 恶魚
+/// </summary>
+public class EYuObs : MonsterBase
+{
+
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Uses MonsterBase unchanged and runs backwards once its animation plays.
+/// </summary>
+public class HaMaObs : MonsterBase
+{
+
+}
