@@ -198,7 +198,7 @@ public class GameGuideBox : UIBoxBase
     {
         // The tower scene routes boxes through UIManager and every other scene through
         // GameUIManager; Show and Hide follow the same split.
-        if (GlobalConst.SceneName == SceneName.TowerScene)
+        if (GlobalConst.SceneName == SceneStyle.UIScene)
         {
             UIManager.Instance.Show(UIBoxType.GameGuideBox);
         }
@@ -327,7 +327,7 @@ public class GameGuideBox : UIBoxBase
     /// </summary>
     public override void Hide()
     {
-        if (GlobalConst.SceneName == SceneName.TowerScene)
+        if (GlobalConst.SceneName == SceneStyle.UIScene)
         {
             UIManager.Instance.Hide(UIBoxType.GameGuideBox);
         }
@@ -353,7 +353,7 @@ public class GameGuideBox : UIBoxBase
     /// </summary>
     public void Show(UIGuideType guideType, GameGuideType gameGuideType = GameGuideType.Null)
     {
-        if (GlobalConst.SceneName == SceneName.TowerScene)
+        if (GlobalConst.SceneName == SceneStyle.UIScene)
         {
             UIManager.Instance.Show(UIBoxType.GameGuideBox);
         }

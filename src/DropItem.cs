@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// The coin or score label that pops up for collected pickups. Only one shows at a time.
+/// </summary>
+public class DropItem : MonoBehaviour
+{
+    public static bool isShowing;
+
+    public EasyFontTextMesh countText;
+    public float showTime = 1f;
+
+    public void Show(int count)
+    {
+        isShowing = true;
+        gameObject.SetActive(true);
+        if (countText != null) countText.text = count.ToString();
+        Invoke("Recycle", showTime);
+    }
+
+    void Recycle()
+    {
+        isShowing = false;
+        DropItemManager.Instance.Recycle(transform);
+    }
+}

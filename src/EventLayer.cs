@@ -1,0 +1,7 @@
+/// <summary>Which input layer receives touches.</summary>
+public enum EventLayer
+{
+    Nothing,
+    UI,
+    Guide,
+}

@@ -1,0 +1,9 @@
+/// <summary>The prompts of the in-game new-player guide.</summary>
+public enum GameGuideType
+{
+    Null,
+    Jump,
+    Roll,
+    Left,
+    Right,
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+
+/// <summary>
+/// Coin or jewel offer, opened when the player is short of them.
+/// </summary>
+public class GiftBox : UIBoxBase
+{
+    public static GiftBox Instance;
+
+    PayType payType;
+    /// <summary>What the caller retries once the offer is bought.</summary>
+    System.Action buyCallBack;
+
+    public override void Init()
+    {
+        Instance = this;
+    }
+
+    /// <summary>Opens the offer of payType; callBack is the action that needed it.</summary>
+    public void Show(PayType payType, System.Action callBack)
+    {
+        this.payType = payType;
+        buyCallBack = callBack;
+        UIManager.Instance.Show(UIBoxType.GiftBox);
+    }
+
+    public override void Hide()
+    {
+        base.Hide();
+        UIManager.Instance.Hide(UIBoxType.GiftBox);
+    }
+
+    public override void Back()
+    {
+        AudioManger.Instance.PlaySound(AudioManger.SoundName.ButtonClick);
+        Hide();
+    }
+}

@@ -1,0 +1,7 @@
+/// <summary>The three running lanes.</summary>
+public enum LaneType
+{
+    Left,
+    Center,
+    Right,
+}

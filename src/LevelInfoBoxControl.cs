@@ -1,0 +1,41 @@
+using UnityEngine;
+
+/// <summary>
+/// Info box of one level, from which the run starts.
+/// </summary>
+public class LevelInfoBoxControl : UIBoxBase
+{
+    public static LevelInfoBoxControl Instance;
+
+    int level;
+
+    public override void Init()
+    {
+        Instance = this;
+    }
+
+    /// <summary>Sets the level the box is for; call before Show.</summary>
+    public void InitData(int level)
+    {
+        this.level = level;
+    }
+
+    public override void Hide()
+    {
+        base.Hide();
+        UIManager.Instance.Hide(UIBoxType.LevelInfoBox);
+    }
+
+    public override void Back()
+    {
+        AudioManger.Instance.PlaySound(AudioManger.SoundName.ButtonClick);
+        Hide();
+    }
+
+    /// <summary>Loads the game scene.</summary>
+    public void StartGameBtOnClick()
+    {
+        GlobalConst.SceneName = SceneStyle.GameScene;
+        LoadingPage.Instance.LoadScene();
+    }
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+
+/// <summary>
+/// The menu's main interface; its start button enters the character select box.
+/// </summary>
+public class MainInterfaceControl : UIBoxBase
+{
+    public static MainInterfaceControl Instance;
+
+    public override void Init()
+    {
+        Instance = this;
+    }
+
+    public override void Hide()
+    {
+        base.Hide();
+        UIManager.Instance.Hide(UIBoxType.MainInterface);
+    }
+
+    public override void Back()
+    {
+    }
+
+    public void EnterModelBtOnClick()
+    {
+        AudioManger.Instance.PlaySound(AudioManger.SoundName.ButtonClick);
+        Hide();
+        UIManager.Instance.Show(UIBoxType.MoneyBox);
+        UIManager.Instance.Show(UIBoxType.CharacterSelectBox);
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>Which way something moves across the lanes.</summary>
+public enum MoveDirType
+{
+    Left,
+    Right,
+}

@@ -1,0 +1,70 @@
+using System.Collections;
+using UnityEngine;
+using DG.Tweening;
+using PathologicalGames;
+
+/// <summary>
+/// The scorpion boss's blade. Like AlligatorBossAttack it counts itself, recycles after its time
+/// or when the boss is gone, and pauses with the game.
+/// </summary>
+public class ScorpionAttack : ObstacleBase
+{
+    private float recycleTime;
+    public float flySpeed;
+
+    public override void Init()
+    {
+        base.Init();
+        SetData(id);
+        MonoSingletonBase<GameData>.Instance.bossAttackCount += 1;
+        MonoSingletonBase<GameData>.Instance.GameStateChangeEvent += OnPauseEvent;
+    }
+
+    public override void GetItem()
+    {
+        MonoSingletonBase<GameData>.Instance.hitBossAttackCount += 1;
+        base.GetItem();
+        Complete();
+    }
+
+    public void FlyToPlayer(float speed)
+    {
+        flySpeed = speed;
+    }
+
+    public void DelayRecycle(float time)
+    {
+        recycleTime = time;
+        StopCoroutine("IERecycle");
+        StartCoroutine("IERecycle");
+    }
+
+    IEnumerator IERecycle()
+    {
+        while (recycleTime > 0)
+        {
+            while (MonoSingletonBase<GameData>.Instance.IsPause)
+                yield return 0;
+            recycleTime -= Time.deltaTime;
+            yield return 0;
+            if (SingletonBase<BossManager>.Instance.currentBoss == null) break;
+        }
+        Complete();
+    }
+
+    void Complete()
+    {
+        transform.DOKill();
+        gameObject.SetActive(false);
+        PoolManager.Pools["ItemPool"].Despawn(transform);
+        MonoSingletonBase<GameData>.Instance.GameStateChangeEvent -= OnPauseEvent;
+    }
+
+    void OnPauseEvent(bool ispause, bool isgameend)
+    {
+        if (ispause)
+            transform.DOPause();
+        else
+            transform.DOPlay();
+    }
+}
