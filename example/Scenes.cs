@@ -1,11 +1,12 @@
 // The host's part: builds each scene's objects as the engine would from its scene file.
 using UnityEngine;
 
-public static class Scenes
+public static partial class Scenes
 {
     public static void Register()
     {
         EngineLoop.RegisterScene(SceneStyle.UIScene.ToString(), BuildMenuScene);
+        EngineLoop.RegisterScene(SceneStyle.GameScene.ToString(), BuildGameScene);
     }
 
     public static GameObject Make(string name, Transform parent = null, bool active = true)
