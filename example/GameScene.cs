@@ -1,9 +1,88 @@
 // The host's part: the game scene's objects, as the engine builds them from the scene file.
+using PathologicalGames;
 using UnityEngine;
 
 public static partial class Scenes
 {
+    public const int GroundLayer = 10;
+
+    /// <summary>The track: each section's environment and road type, 100 units each.</summary>
+    public static readonly (EnvironmentType, RoadType)[] Track =
+    {
+        (EnvironmentType.JiaoWai, RoadType.StraightRoad),
+        (EnvironmentType.JiaoWai, RoadType.StraightRoad),
+        (EnvironmentType.SenLin, RoadType.SingleLaneRoad),
+        (EnvironmentType.RongYan, RoadType.LeftRightTurnRoad),
+    };
+
+    public static Material RoadMaterial;
+
     public static void BuildGameScene()
     {
+        PoolManager.Pools.Create("ItemPool");
+
+        GameObject controller = Make("GameController");
+        controller.AddComponent<DropItemManager>();
+        controller.AddComponent<GameController>();
+        controller.AddComponent<FogController>();
+        RoadMaterial = new Material();
+        controller.AddComponent<GameMaterialsController>().materialList.Add(RoadMaterial);
+
+        Make<Camera>("UICamera");
+        PlayerCamera rig = Make<PlayerCamera>("PlayerCamera");
+        Camera main = Make<Camera>("MainCamera", rig.transform);
+        main.tag = "MainCamera";
+        main.transform.localPosition = new Vector3(0, 3, -6);
+        main.gameObject.AddComponent<CameraFollow>();
+
+        BuildPlayer();
+
+        float length = 100 * Track.Length;
+        GameObject ground = Make("Ground");
+        ground.layer = GroundLayer;
+        BoxCollider groundBox = ground.AddComponent<BoxCollider>();
+        groundBox.center = new Vector3(0, -0.5f, length / 2);
+        groundBox.size = new Vector3(20, 1, length + 100);
+
+        for (int i = 0; i < Track.Length; i++)
+        {
+            RoadSection section = Make<RoadSection>("Section" + i);
+            section.environmentType = Track[i].Item1;
+            section.roadType = Track[i].Item2;
+            section.transform.position = new Vector3(0, 0, 100 * i + 50);
+            BoxCollider box = section.gameObject.AddComponent<BoxCollider>();
+            box.isTrigger = true;
+            box.size = new Vector3(10, 6, 99);
+        }
+
+        BuildGameUI();
+    }
+
+    static void BuildPlayer()
+    {
+        GameObject player = Make("Player", null, false);
+        player.tag = "Player";
+        player.transform.position = new Vector3(0, 0.5f, 0);
+        player.AddComponent<BoxCollider>().isTrigger = true;
+        player.AddComponent<PlayerController>();
+        player.AddComponent<PlayerTurnController>();
+        ShadowController shadows = player.AddComponent<ShadowController>();
+        shadows.shadow = Make<MeshRenderer>("Shadow", player.transform).gameObject;
+        shadows.petShadow = Make("PetShadow", player.transform);
+        Make<MeshRenderer>("PetShadowMesh", shadows.petShadow.transform);
+        player.SetActive(true);
+    }
+
+    static void BuildGameUI()
+    {
+        GameObject ui = Make("GameUIManager", null, false);
+        BlackBGControl black = Make<BlackBGControl>("BlackBG", ui.transform);
+        black.blackSprite = Make<tk2dSprite>("BlackSprite", black.transform);
+        black.blackSprite.gameObject.AddComponent<MeshRenderer>();
+        Make<PlayerUI>(UIBoxType.GamePlayerUI.ToString(), ui.transform, false);
+        GameResumeBox resume = Make<GameResumeBox>(UIBoxType.GameResumeBox.ToString(), ui.transform, false);
+        resume.NumberText = Make<tk2dSprite>("Number", resume.transform, false);
+        ui.AddComponent<GameUIManager>().blackBGControl = black;
+        ui.SetActive(true);
     }
 }

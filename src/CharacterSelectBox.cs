@@ -13,12 +13,33 @@ public class CharacterSelectBox : UIBoxBase
     public GameObject newPlayerGiftBtn;
     /// <summary>Set when the pet box was opened from here.</summary>
     public bool isChangeFromPetBox;
+    /// <summary>One card a character, in the order of PlayerData's model states.</summary>
+    public ModelInfo[] modelInfos;
 
     int curIndex;
 
     public override void Init()
     {
         Instance = this;
+        ShowCards();
+    }
+
+    /// <summary>Turns the actor camera to the characters and refreshes the cards.</summary>
+    public override void Show()
+    {
+        base.Show();
+        ActorCameraController.Instance.SetState(ActorCameraController.State.ShowModel);
+        ShowCards();
+    }
+
+    /// <summary>Fills each card from its character's model state.</summary>
+    void ShowCards()
+    {
+        int[] modelState = PlayerData.Instance.GetModelState();
+        for (int i = 0; i < modelInfos.Length; i++)
+        {
+            modelInfos[i].Init(modelState[i]);
+        }
     }
 
     public override void Hide()

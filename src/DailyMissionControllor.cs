@@ -7,6 +7,9 @@ public class DailyMissionControllor : MonoBehaviour
 {
     public static DailyMissionControllor Instance;
 
+    /// <summary>The count of each daily mission, in DailyMissionType order.</summary>
+    public EasyFontTextMesh[] countTexts;
+
     void Awake()
     {
         Instance = this;
@@ -15,5 +18,11 @@ public class DailyMissionControllor : MonoBehaviour
     /// <summary>Refreshes the panel after progress changes.</summary>
     public void SetData()
     {
+        for (int i = 0; i < countTexts.Length; i++)
+        {
+            int count;
+            MonoSingletonBase<DailyMissionCheckManager>.Instance.missionCount.TryGetValue((DailyMissionType)i, out count);
+            countTexts[i].text = count.ToString();
+        }
     }
 }

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Starts the run once the game scene has loaded.
+/// Sets the game scene up, starts the run once the scene has loaded, and ends it when the
+/// player's HP runs out.
 /// </summary>
 public class GameController : MonoBehaviour
 {
@@ -10,14 +11,36 @@ public class GameController : MonoBehaviour
     void Awake()
     {
         Instance = this;
+        GameData.Instance.PlayerHPEvent += PlayerHPChange;
+        GlobalConst.IsReady = true;
     }
 
     /// <summary>Called by LoadingPage when the game scene is ready.</summary>
     public void StartFromLoading()
     {
+        GameData gameData = GameData.Instance;
+        string gameMode = PlayerData.Instance.GetGameMode();
+        gameData.isTiaoZhanModel = gameMode == PlayerData.GameMode.TiaoZhan.ToString();
+        gameData.IsWuJingMode = gameMode == PlayerData.GameMode.WuJin.ToString();
+        gameData.selectedModelType = IDTool.GetModelType(PlayerData.Instance.GetSelectedModel());
+        gameData.selectedPetType = IDTool.GetModelType(PlayerData.Instance.GetSelectedPet());
+        gameData.CurPlayerHP = gameData.MaxPlayerHP;
         BossManager.Instance.Init();
         MissionCheckManager.Instance.Init();
         DropItemManager.Instance.Init();
-        GameData.Instance.isStartRun = true;
+        PlayerCamera.Instance.StartGame();
+        gameData.isStartRun = true;
+    }
+
+    void PlayerHPChange(float hp)
+    {
+        if (hp > 0 || !GameData.Instance.isStartRun)
+        {
+            return;
+        }
+        GameData.Instance.isStartRun = false;
+        PlayerCamera.Instance.GameEndMove();
+        FogController.Instance.SetGameEndFog();
+        PlayerController.Instance.GetComponent<ShadowController>().Dead();
     }
 }

@@ -48,7 +48,7 @@ public class GameData : MonoSingletonBase<GameData>
     public float MaxEnergy = 100;
 
     bool isPause;
-    PlayerState curPlayerState = PlayerState.Normal;
+    PlayerState curPlayerState = PlayerState.Null;
     float curPlayerHP = 100;
     float curEnergyNum;
 

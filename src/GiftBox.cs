@@ -7,6 +7,9 @@ public class GiftBox : UIBoxBase
 {
     public static GiftBox Instance;
 
+    /// <summary>Title of the gift on offer.</summary>
+    public EasyFontTextMesh titleText;
+
     PayType payType;
     /// <summary>What the caller retries once the offer is bought.</summary>
     System.Action buyCallBack;
@@ -21,6 +24,7 @@ public class GiftBox : UIBoxBase
     {
         this.payType = payType;
         buyCallBack = callBack;
+        titleText.text = PayJsonData.Instance.GetGiftTitle(payType);
         UIManager.Instance.Show(UIBoxType.GiftBox);
     }
 

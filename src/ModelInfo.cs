@@ -281,6 +281,7 @@ public class ModelInfo : MonoBehaviour
             // The summoned id is the next row, the same one the cost was read from.
             modelId += 1;
             PlayerData.Instance.UpdateModelState(modelId);
+            Init(modelId);
 
             //检测是否能解锁限时礼包
             if (ModelData.Instance.GetDataRow() / 5 > PlayerData.Instance.GetModelState().Length && (SingletonBase<PayJsonData>.Instance.GetIsActivedState(PayType.CharactersGift)))

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The running player. Holds the lane, the take-off height and the power-up times; running,
-/// jumping, turning and the power-ups themselves are driven elsewhere.
+/// The running player: runs forward at GameData.runSpeed while the run is on, and has the camera
+/// follow it each frame. Holds the lane, the take-off height and the power-up times.
 /// </summary>
 public class PlayerController : MonoBehaviour
 {
@@ -22,6 +22,24 @@ public class PlayerController : MonoBehaviour
     {
         Instance = this;
         playerY = transform.position.y;
+    }
+
+    void Update()
+    {
+        if (!GameData.Instance.isStartRun || GameData.Instance.IsPause || GameData.Instance.IsDead)
+        {
+            return;
+        }
+        transform.position += transform.forward * GameData.Instance.runSpeed * Time.deltaTime;
+        if (IsPlayerGrounded())
+        {
+            playerY = transform.position.y;
+        }
+    }
+
+    void LateUpdate()
+    {
+        PlayerCamera.Instance.UpdateCamera();
     }
 
     public Vector3 GetPlayerDir()

@@ -8,6 +8,8 @@ public class PlayerTurnController : MonoBehaviour
     public static PlayerTurnController Instance;
 
     public float turnSpeed = 5;
+    /// <summary>The distance between two lanes.</summary>
+    public float laneWidth = 1.7f;
 
     void Awake()
     {
@@ -17,6 +19,7 @@ public class PlayerTurnController : MonoBehaviour
     /// <summary>The point on the road's centre line level with the player.</summary>
     public Vector3 GetPlayerCenterPos()
     {
-        return PlayerController.Instance.transform.position;
+        Transform player = PlayerController.Instance.transform;
+        return player.position - player.right * laneWidth * ((int)PlayerController.Instance.laneType - (int)LaneType.Center);
     }
 }

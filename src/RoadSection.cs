@@ -2,9 +2,21 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// One placed piece of road; itemList holds the items spawned into it, so they go with it.
+/// One placed piece of road, of one environment and road type; itemList holds the items spawned
+/// into it. When the player enters it, the fog and the road curve follow its types.
 /// </summary>
 public class RoadSection : MonoBehaviour
 {
+    public EnvironmentType environmentType;
+    public RoadType roadType;
     public List<Transform> itemList = new List<Transform>();
+
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.CompareTag("Player"))
+        {
+            FogController.Instance.ChangeFog(environmentType);
+            GameMaterialsController.Instance.ChangeCurve(roadType);
+        }
+    }
 }

@@ -259,7 +259,7 @@ namespace UnityEngine
         /// <summary>Forgets every object and pending call: a fresh start of the program.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in Objects.ToList()) go.destroyed = true;
+            foreach (GameObject go in Objects.ToList()) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
             Objects.Clear();
             scheduled.Clear();
             touching.Clear();

@@ -10,7 +10,16 @@ namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        public static Camera main { get { return (Camera)Object.FindObjectOfType(typeof(Camera)); } }
+        /// <summary>The first active camera tagged MainCamera.</summary>
+        public static Camera main
+        {
+            get
+            {
+                foreach (GameObject go in EngineLoop.Objects)
+                    if (go.tag == "MainCamera" && go.activeInHierarchy && go.GetComponent<Camera>() != null) return go.GetComponent<Camera>();
+                return null;
+            }
+        }
         public float depth;
         public float fieldOfView = 60;
         public Color backgroundColor;

@@ -1,0 +1,150 @@
+using UnityEngine;
+using Xunit;
+
+[Collection("Engine")]
+public class RunTests
+{
+    /// <summary>Boots, then starts the selected level from the level info box as a user does.</summary>
+    static void StartLevel()
+    {
+        Boot.NewProfile();
+        Boot.StartFresh();
+        EngineLoop.Run(2);
+        LevelInfoBoxControl.Instance.SendMessage("StartGameBtOnClick");
+        EngineLoop.Run(2);
+    }
+
+    static Transform Player { get { return PlayerController.Instance.transform; } }
+
+    [Fact]
+    public void StartingALevelLoadsTheGameSceneAndStartsTheRun()
+    {
+        StartLevel();
+
+        Assert.True(GameData.Instance.isStartRun);
+        Assert.Equal(UIBoxType.GamePlayerUI, GameUIManager.Instance.curBoxType);
+        Assert.True(PlayerUI.Instance.gameObject.activeSelf);
+        Assert.False(LoadingPage.Instance.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void ThePlayerRunsWithTheCameraAndShadowFollowing()
+    {
+        StartLevel();
+        float z = Player.position.z;
+        EngineLoop.Run(1);
+
+        Assert.InRange(Player.position.z - z, 19, 21);
+        Assert.InRange(PlayerCamera.Instance.transform.position.z, Player.position.z - 0.1f, Player.position.z + 0.1f);
+        Assert.Equal(0, Player.GetComponent<ShadowController>().shadow.transform.position.y, 3);
+    }
+
+    [Fact]
+    public void EnteringASectionOfAnotherTypeChangesTheFogAndTheCurve()
+    {
+        StartLevel();
+        EngineLoop.Run(3);
+        Assert.Equal(1, Scenes.RoadMaterial.GetFloat("_TurnOnCurve"));
+        Assert.True(Scenes.RoadMaterial.GetVector("_UVOffset").x < 0);
+
+        // Section 2 (SenLin, a single-lane road) starts at z = 200; its 3 s fade is over by z = 270.
+        while (Player.position.z < 270) EngineLoop.Step();
+        Color senLin = new Color(60f / 255f, 182f / 255f, 1);
+        Assert.Equal(senLin.g, RenderSettings.fogColor.g, 2);
+        Assert.Equal(senLin.b, Camera.main.backgroundColor.b, 2);
+        Assert.Equal(0, Scenes.RoadMaterial.GetFloat("_TurnOnCurve"));
+    }
+
+    [Fact]
+    public void TheResumeBoxPausesCountsDownAndResumes()
+    {
+        StartLevel();
+        GameUIManager.Instance.Show(UIBoxType.GameResumeBox);
+        Assert.True(GameData.Instance.IsPause);
+        float z = Player.position.z;
+
+        EngineLoop.Run(2);
+        Assert.True(GameData.Instance.IsPause);
+        Assert.Equal(z, Player.position.z);
+
+        EngineLoop.Run(1);
+        Assert.False(GameData.Instance.IsPause);
+        Assert.False(GameResumeBox.Instance.gameObject.activeSelf);
+        Assert.True(Player.position.z > z);
+    }
+
+    [Fact]
+    public void HPRunningOutEndsTheRunAndTheMenuOpensOnTheLevelInfoBox()
+    {
+        StartLevel();
+        GameData.Instance.AddPlayerHP(-GameData.Instance.MaxPlayerHP);
+        float z = Player.position.z;
+        EngineLoop.Run(1);
+
+        Assert.True(GameData.Instance.IsDead);
+        Assert.Equal(z, Player.position.z);
+        Assert.False(Player.GetComponent<ShadowController>().shadow.activeSelf);
+        Assert.False(PlayerCamera.Instance.isRunning);
+
+        GlobalConst.SceneName = SceneStyle.UIScene;
+        GlobalConst.ShowBoxType = UIBoxType.LevelInfoBox;
+        LoadingPage.Instance.LoadScene();
+        EngineLoop.Run(2);
+        Assert.Equal(UIBoxType.LevelInfoBox, UIManager.Instance.curBoxType);
+        Assert.True(LevelInfoBoxControl.Instance.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void WhileJumpingTheCameraKeepsTheTakeOffHeightAndEasesToTheLaneOffset()
+    {
+        StartLevel();
+        PlayerController.Instance.laneType = LaneType.Left;
+        GameData.Instance.CurPlayerState = PlayerState.Jump;
+        PlayerCamera.Instance.isJump = true;
+        Player.position += Vector3.up * 2;
+        EngineLoop.Run(2);
+
+        Transform cam = PlayerCamera.Instance.transform;
+        Assert.Equal(PlayerController.Instance.playerY, cam.position.y, 2);
+        // The camera sits 0.6 from the player towards the middle of the road.
+        Assert.Equal(Player.position.x + 0.6f, cam.position.x, 2);
+    }
+
+    [Fact]
+    public void ChangeFogIgnoresTheEnvironmentItIsIn()
+    {
+        StartLevel();
+        EngineLoop.Run(4);
+        RenderSettings.fogColor = Color.red;
+        FogController.Instance.ChangeFog(EnvironmentType.JiaoWai);
+        EngineLoop.Run(1);
+        Assert.Equal(Color.red.r, RenderSettings.fogColor.r);
+    }
+
+    [Fact]
+    public void ChangeCurveIsIgnoredDuringABossFightAndInTiaoZhanMode()
+    {
+        StartLevel();
+        EngineLoop.Run(4);
+        BossManager.Instance.IsAttackingBoss = true;
+        GameMaterialsController.Instance.ChangeCurve(RoadType.SingleLaneRoad);
+        EngineLoop.Run(4);
+        Assert.Equal(1, Scenes.RoadMaterial.GetFloat("_TurnOnCurve"));
+        BossManager.Instance.IsAttackingBoss = false;
+    }
+
+    [Fact]
+    public void ThePlayerStopsWhilePausedOrDead()
+    {
+        StartLevel();
+        GameData.Instance.IsPause = true;
+        float z = Player.position.z;
+        EngineLoop.Run(1);
+        Assert.Equal(z, Player.position.z);
+
+        GameData.Instance.IsPause = false;
+        GameData.Instance.AddPlayerHP(-1000);
+        EngineLoop.Run(1);
+        Assert.Equal(z, Player.position.z);
+    }
+}
