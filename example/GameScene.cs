@@ -17,9 +17,16 @@ public static partial class Scenes
 
     public static Material RoadMaterial;
 
+    // What each part of the game adds to the scene, in a file of its own.
+    static partial void BuildPickups(SpawnPool itemPool);
+    static partial void BuildObstacles(SpawnPool itemPool);
+    static partial void BuildBossFight(SpawnPool itemPool);
+    static partial void BuildExtras(SpawnPool itemPool, Transform gameUI);
+    static partial void BuildGameGuides(Transform gameUI);
+
     public static void BuildGameScene()
     {
-        PoolManager.Pools.Create("ItemPool");
+        SpawnPool itemPool = PoolManager.Pools.Create("ItemPool");
 
         GameObject controller = Make("GameController");
         controller.AddComponent<DropItemManager>();
@@ -55,7 +62,13 @@ public static partial class Scenes
             box.size = new Vector3(10, 6, 99);
         }
 
-        BuildGameUI();
+        Transform gameUI = BuildGameUI();
+        BuildPickups(itemPool);
+        BuildObstacles(itemPool);
+        BuildBossFight(itemPool);
+        BuildExtras(itemPool, gameUI);
+        BuildGameGuides(gameUI);
+        gameUI.gameObject.SetActive(true);
     }
 
     static void BuildPlayer()
@@ -73,7 +86,8 @@ public static partial class Scenes
         player.SetActive(true);
     }
 
-    static void BuildGameUI()
+    /// <summary>The game's UI, left inactive so that boxes added to it are known when it wakes.</summary>
+    static Transform BuildGameUI()
     {
         GameObject ui = Make("GameUIManager", null, false);
         BlackBGControl black = Make<BlackBGControl>("BlackBG", ui.transform);
@@ -83,6 +97,6 @@ public static partial class Scenes
         GameResumeBox resume = Make<GameResumeBox>(UIBoxType.GameResumeBox.ToString(), ui.transform, false);
         resume.NumberText = Make<tk2dSprite>("Number", resume.transform, false);
         ui.AddComponent<GameUIManager>().blackBGControl = black;
-        ui.SetActive(true);
+        return ui.transform;
     }
 }

@@ -40,6 +40,10 @@ public static partial class Scenes
         return c;
     }
 
+    // What the gift boxes and the guides add to the menu, each in a file of its own.
+    static partial void BuildGiftBoxes(Transform ui);
+    static partial void BuildMenuGuides(Transform ui);
+
     /// <summary>The first scene: the loading page with its boot, and the menu's boxes.</summary>
     public static void BuildMenuScene()
     {
@@ -59,6 +63,8 @@ public static partial class Scenes
         black.blackSprite.gameObject.AddComponent<MeshRenderer>();
         Make<MainInterfaceControl>(UIBoxType.MainInterface.ToString(), ui.transform, false);
         BuildMenuBoxes(ui.transform);
+        BuildGiftBoxes(ui.transform);
+        BuildMenuGuides(ui.transform);
         ui.AddComponent<UIManager>().blackBGControl = black;
         ui.SetActive(true);
     }
