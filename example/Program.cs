@@ -25,6 +25,7 @@ public static class Program
         Console.WriteLine("MainInterface shown: " + MainInterfaceControl.Instance.gameObject.activeSelf
             + ", top box: " + UIManager.Instance.curBoxType + ", music: " + AudioManger.Instance.curMusic);
         MenuDemo.Run();
+        PickupDemo.Run();
         RunDemo.Run();
     }
 }

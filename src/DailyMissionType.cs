@@ -3,4 +3,5 @@ public enum DailyMissionType
 {
     KillBoss,
     UpgradePet,
+    GetCoin,
 }

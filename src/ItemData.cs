@@ -30,4 +30,12 @@ public class ItemData : SingletonBase<ItemData>
     {
         return table.GetInt(id, "AddPower");
     }
+
+    /// <summary>
+    /// The pickup sound's name; "" for none.
+    /// </summary>
+    public string GetSoundName(int id)
+    {
+        return table.GetString(id, "Sound");
+    }
 }

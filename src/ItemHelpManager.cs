@@ -12,13 +12,22 @@ public class ItemHelpManager : MonoBehaviour
         Instance = this;
     }
 
-    /// <summary>No DailyMissionType counts pickups yet.</summary>
+    /// <summary>Coins picked up count towards the daily coin mission.</summary>
     public void DailyMissionCheck(ItemType itemType)
     {
+        if (itemType == ItemType.Coin)
+        {
+            DailyMissionCheckManager.Instance.Check(DailyMissionType.GetCoin, 1);
+        }
     }
 
-    /// <summary>The pickup sound of the item id; sound is not rebuilt.</summary>
+    /// <summary>Plays the item's pickup sound from ItemData, if it has one.</summary>
     public void PlaySound(int id)
     {
+        string soundName = ItemData.Instance.GetSoundName(id);
+        if (soundName.Length > 0)
+        {
+            AudioManger.Instance.PlaySoundByName(soundName);
+        }
     }
 }

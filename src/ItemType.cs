@@ -19,4 +19,6 @@ public enum ItemType
     HaMaJing,
     BianFuJing,
     WuGongJing,
+    /// <summary>Any other prop: power-ups and springs.</summary>
+    Prop,
 }

@@ -20,4 +20,21 @@ public static class Boot
         Scenes.Register();
         EngineLoop.LoadScene(SceneStyle.UIScene.ToString());
     }
+
+    /// <summary>Boots, then starts the selected level from the level info box as a user does;
+    /// offTrack moves the player to the left lane, away from the track's props.</summary>
+    public static void StartLevel(bool offTrack = false)
+    {
+        NewProfile();
+        StartFresh();
+        EngineLoop.Run(2);
+        LevelInfoBoxControl.Instance.SendMessage("StartGameBtOnClick");
+        EngineLoop.Run(2);
+        if (offTrack)
+        {
+            PlayerController.Instance.laneType = LaneType.Left;
+            PlayerController.Instance.transform.position += new Vector3(-1.7f, 0, 0);
+            EngineLoop.Step();
+        }
+    }
 }

@@ -4,22 +4,12 @@ using Xunit;
 [Collection("Engine")]
 public class RunTests
 {
-    /// <summary>Boots, then starts the selected level from the level info box as a user does.</summary>
-    static void StartLevel()
-    {
-        Boot.NewProfile();
-        Boot.StartFresh();
-        EngineLoop.Run(2);
-        LevelInfoBoxControl.Instance.SendMessage("StartGameBtOnClick");
-        EngineLoop.Run(2);
-    }
-
     static Transform Player { get { return PlayerController.Instance.transform; } }
 
     [Fact]
     public void StartingALevelLoadsTheGameSceneAndStartsTheRun()
     {
-        StartLevel();
+        Boot.StartLevel();
 
         Assert.True(GameData.Instance.isStartRun);
         Assert.Equal(UIBoxType.GamePlayerUI, GameUIManager.Instance.curBoxType);
@@ -30,7 +20,7 @@ public class RunTests
     [Fact]
     public void ThePlayerRunsWithTheCameraAndShadowFollowing()
     {
-        StartLevel();
+        Boot.StartLevel();
         float z = Player.position.z;
         EngineLoop.Run(1);
 
@@ -42,7 +32,7 @@ public class RunTests
     [Fact]
     public void EnteringASectionOfAnotherTypeChangesTheFogAndTheCurve()
     {
-        StartLevel();
+        Boot.StartLevel(true);
         EngineLoop.Run(3);
         Assert.Equal(1, Scenes.RoadMaterial.GetFloat("_TurnOnCurve"));
         Assert.True(Scenes.RoadMaterial.GetVector("_UVOffset").x < 0);
@@ -58,7 +48,7 @@ public class RunTests
     [Fact]
     public void TheResumeBoxPausesCountsDownAndResumes()
     {
-        StartLevel();
+        Boot.StartLevel();
         GameUIManager.Instance.Show(UIBoxType.GameResumeBox);
         Assert.True(GameData.Instance.IsPause);
         float z = Player.position.z;
@@ -76,7 +66,7 @@ public class RunTests
     [Fact]
     public void HPRunningOutEndsTheRunAndTheMenuOpensOnTheLevelInfoBox()
     {
-        StartLevel();
+        Boot.StartLevel();
         GameData.Instance.AddPlayerHP(-GameData.Instance.MaxPlayerHP);
         float z = Player.position.z;
         EngineLoop.Run(1);
@@ -97,7 +87,7 @@ public class RunTests
     [Fact]
     public void WhileJumpingTheCameraKeepsTheTakeOffHeightAndEasesToTheLaneOffset()
     {
-        StartLevel();
+        Boot.StartLevel();
         PlayerController.Instance.laneType = LaneType.Left;
         GameData.Instance.CurPlayerState = PlayerState.Jump;
         PlayerCamera.Instance.isJump = true;
@@ -113,7 +103,7 @@ public class RunTests
     [Fact]
     public void ChangeFogIgnoresTheEnvironmentItIsIn()
     {
-        StartLevel();
+        Boot.StartLevel();
         EngineLoop.Run(4);
         RenderSettings.fogColor = Color.red;
         FogController.Instance.ChangeFog(EnvironmentType.JiaoWai);
@@ -124,7 +114,7 @@ public class RunTests
     [Fact]
     public void ChangeCurveIsIgnoredDuringABossFightAndInTiaoZhanMode()
     {
-        StartLevel();
+        Boot.StartLevel();
         EngineLoop.Run(4);
         BossManager.Instance.IsAttackingBoss = true;
         GameMaterialsController.Instance.ChangeCurve(RoadType.SingleLaneRoad);
@@ -136,7 +126,7 @@ public class RunTests
     [Fact]
     public void ThePlayerStopsWhilePausedOrDead()
     {
-        StartLevel();
+        Boot.StartLevel();
         GameData.Instance.IsPause = true;
         float z = Player.position.z;
         EngineLoop.Run(1);
