@@ -13,7 +13,12 @@ public static partial class Scenes
         (EnvironmentType.JiaoWai, RoadType.StraightRoad),
         (EnvironmentType.SenLin, RoadType.SingleLaneRoad),
         (EnvironmentType.RongYan, RoadType.LeftRightTurnRoad),
+        (EnvironmentType.ShanDong, RoadType.BridgeRoad),
+        (EnvironmentType.ShanDong, RoadType.StraightRoad),
+        (EnvironmentType.SenLin, RoadType.StraightRoad),
     };
+
+    public static RoadSection[] Sections;
 
     public static Material RoadMaterial;
 
@@ -51,9 +56,10 @@ public static partial class Scenes
         groundBox.center = new Vector3(0, -0.5f, length / 2);
         groundBox.size = new Vector3(20, 1, length + 100);
 
+        Sections = new RoadSection[Track.Length];
         for (int i = 0; i < Track.Length; i++)
         {
-            RoadSection section = Make<RoadSection>("Section" + i);
+            RoadSection section = Sections[i] = Make<RoadSection>("Section" + i);
             section.environmentType = Track[i].Item1;
             section.roadType = Track[i].Item2;
             section.transform.position = new Vector3(0, 0, 100 * i + 50);
@@ -93,7 +99,11 @@ public static partial class Scenes
         BlackBGControl black = Make<BlackBGControl>("BlackBG", ui.transform);
         black.blackSprite = Make<tk2dSprite>("BlackSprite", black.transform);
         black.blackSprite.gameObject.AddComponent<MeshRenderer>();
-        Make<PlayerUI>(UIBoxType.GamePlayerUI.ToString(), ui.transform, false);
+        PlayerUI hud = Make<PlayerUI>(UIBoxType.GamePlayerUI.ToString(), ui.transform, false);
+        PlayerInfo info = Fill(Make<PlayerInfo>("PlayerInfo", hud.transform, false));
+        info.FruitCountArr = new FruitCount[5];
+        for (int i = 0; i < 5; i++) info.FruitCountArr[i] = Make<FruitCount>("Fruit" + i, info.transform, false);
+        info.gameObject.SetActive(true);
         GameResumeBox resume = Make<GameResumeBox>(UIBoxType.GameResumeBox.ToString(), ui.transform, false);
         resume.NumberText = Make<tk2dSprite>("Number", resume.transform, false);
         ui.AddComponent<GameUIManager>().blackBGControl = black;

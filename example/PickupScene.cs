@@ -8,11 +8,11 @@ public static partial class Scenes
     /// <summary>
     /// An item as its prefab holds it: the script, an "Item"-tagged trigger child, and (reach above
     /// 0) a trigger reaching ahead that plays its animation. Init and SetData are called as the
-    /// section generator calls them.
+    /// section generator calls them; build adds the prefab's other parts first.
     /// </summary>
-    public static T MakeItem<T>(int id, ItemType type, Vector3 pos, float reach = 0, Transform parent = null) where T : ItemBase
+    public static T MakeItem<T>(int id, ItemType type, Vector3 pos, float reach = 0, Action<T> build = null) where T : ItemBase
     {
-        GameObject go = Make(typeof(T).Name, parent, false);
+        GameObject go = Make(typeof(T).Name, null, false);
         go.transform.position = pos;
         T item = go.AddComponent<T>();
         item.id = id;
@@ -33,6 +33,7 @@ public static partial class Scenes
             prop.modelTran = Make("Model", go.transform).transform;
             prop.propAnim = prop.modelTran.gameObject.AddComponent<Animation>();
         }
+        if (build != null) build(item);
         go.SetActive(true);
         item.Init();
         item.SetData(id);

@@ -25,7 +25,9 @@ public static class Program
         Console.WriteLine("MainInterface shown: " + MainInterfaceControl.Instance.gameObject.activeSelf
             + ", top box: " + UIManager.Instance.curBoxType + ", music: " + AudioManger.Instance.curMusic);
         MenuDemo.Run();
+        GiftDemo.Run();
         PickupDemo.Run();
+        ObstacleDemo.Run();
         RunDemo.Run();
     }
 }

@@ -2,8 +2,9 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// One placed piece of road, of one environment and road type; itemList holds the items spawned
-/// into it. When the player enters it, the fog and the road curve follow its types.
+/// One placed piece of road, of one environment and road type; itemList holds the items placed
+/// in it. When the player enters it, the fog and the road curve follow its types, and its items'
+/// trigger animations start.
 /// </summary>
 public class RoadSection : MonoBehaviour
 {
@@ -17,6 +18,13 @@ public class RoadSection : MonoBehaviour
         {
             FogController.Instance.ChangeFog(environmentType);
             GameMaterialsController.Instance.ChangeCurve(roadType);
+            foreach (Transform item in itemList.ToArray())
+            {
+                if (item.gameObject.activeInHierarchy)
+                {
+                    item.GetComponent<ItemBase>().TriggerItemAnimation();
+                }
+            }
         }
     }
 }
