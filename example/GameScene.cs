@@ -6,7 +6,8 @@ public static partial class Scenes
 {
     public const int GroundLayer = 10;
 
-    /// <summary>The track: each section's environment and road type, 100 units each.</summary>
+    /// <summary>The track: each section's environment and road type, 100 units each. Props lie in
+    /// 0-400, obstacles and monsters in 500-700, the in-run extras in 700-800, the boss fight after.</summary>
     public static readonly (EnvironmentType, RoadType)[] Track =
     {
         (EnvironmentType.JiaoWai, RoadType.StraightRoad),
@@ -16,6 +17,10 @@ public static partial class Scenes
         (EnvironmentType.ShanDong, RoadType.BridgeRoad),
         (EnvironmentType.ShanDong, RoadType.StraightRoad),
         (EnvironmentType.SenLin, RoadType.StraightRoad),
+        (EnvironmentType.JiaoWai, RoadType.StraightRoad),
+        (EnvironmentType.RongYan, RoadType.StraightRoad),
+        (EnvironmentType.RongYan, RoadType.StraightRoad),
+        (EnvironmentType.RongYan, RoadType.StraightRoad),
     };
 
     public static RoadSection[] Sections;

@@ -19,7 +19,7 @@ public static class ObstacleDemo
         Console.WriteLine("== Obstacles, monsters and the firecracker ==");
         MonsterBase[] monsters = Scenes.Monsters.ToArray();
         string last = null;
-        while (!GameData.Instance.IsDead && PlayerController.Instance.transform.position.z < 660)
+        while (!GameData.Instance.IsDead && PlayerController.Instance.transform.position.z < 670)
         {
             EngineLoop.Step();
             string status = Status(monsters);

@@ -52,6 +52,7 @@ public static partial class Scenes
         InSection(MakeMonster<AngryEggObs>(27, ItemType.CommonObstacle, new Vector3(right, y, 598), 0,
             egg => egg.modelObj = Make("Chick", egg.transform)));
         InSection(MakeMonster<LeftHaMaObs>(26, ItemType.HaMaJing, new Vector3(left - 4.1f, y, 615)));
-        MakeMonster<EYuObs>(25, ItemType.CommonObstacle, new Vector3(right, y, 640), 10);
+        MakeMonster<EYuObs>(25, ItemType.CommonObstacle, new Vector3(left, y, 640), 10);
+        MakeItem<LoveProp>(4, ItemType.Prop, new Vector3(right, y, 660)).isCanBeAbsorb = false;
     }
 }
