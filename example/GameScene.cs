@@ -105,9 +105,11 @@ public static partial class Scenes
         black.blackSprite = Make<tk2dSprite>("BlackSprite", black.transform);
         black.blackSprite.gameObject.AddComponent<MeshRenderer>();
         PlayerUI hud = Make<PlayerUI>(UIBoxType.GamePlayerUI.ToString(), ui.transform, false);
+        hud.bossModelButton = Make("BossModelButton", hud.transform);
+        hud.bossNameHint = Make("BossNameHint", hud.transform, false);
         PlayerInfo info = Fill(Make<PlayerInfo>("PlayerInfo", hud.transform, false));
         info.FruitCountArr = new FruitCount[5];
-        for (int i = 0; i < 5; i++) info.FruitCountArr[i] = Make<FruitCount>("Fruit" + i, info.transform, false);
+        for (int i = 0; i < 5; i++) info.FruitCountArr[i] = Fill(Make<FruitCount>("Fruit" + i, info.transform, false));
         info.gameObject.SetActive(true);
         GameResumeBox resume = Make<GameResumeBox>(UIBoxType.GameResumeBox.ToString(), ui.transform, false);
         resume.NumberText = Make<tk2dSprite>("Number", resume.transform, false);

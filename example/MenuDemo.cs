@@ -8,7 +8,7 @@ public static class MenuDemo
     {
         Console.WriteLine("== Menu: characters and pets ==");
         PlayerData data = PlayerData.Instance;
-        data.AddItemNum(PlayerData.ItemType.Coin, 3000);
+        data.AddItemNum(PlayerData.ItemType.Coin, 4000);
         data.AddItemNum(PlayerData.ItemType.Jewel, 150);
         Console.WriteLine("profile: " + Balances());
 

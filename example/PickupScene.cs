@@ -6,14 +6,12 @@ using UnityEngine;
 public static partial class Scenes
 {
     /// <summary>
-    /// An item as its prefab holds it: the script, an "Item"-tagged trigger child, and (reach above
-    /// 0) a trigger reaching ahead that plays its animation. Init and SetData are called as the
-    /// section generator calls them; build adds the prefab's other parts first.
+    /// An item as its prefab holds it, inactive: the script, an "Item"-tagged trigger child, and
+    /// (reach above 0) a trigger reaching ahead that plays its animation; build adds the rest.
     /// </summary>
-    public static T MakeItem<T>(int id, ItemType type, Vector3 pos, float reach = 0, Action<T> build = null) where T : ItemBase
+    public static T ItemPrefab<T>(int id, ItemType type, float reach = 0, Action<T> build = null) where T : ItemBase
     {
         GameObject go = Make(typeof(T).Name, null, false);
-        go.transform.position = pos;
         T item = go.AddComponent<T>();
         item.id = id;
         item.itemType = type;
@@ -34,7 +32,15 @@ public static partial class Scenes
             prop.propAnim = prop.modelTran.gameObject.AddComponent<Animation>();
         }
         if (build != null) build(item);
-        go.SetActive(true);
+        return item;
+    }
+
+    /// <summary>An item placed on the track; Init and SetData are called as the section generator calls them.</summary>
+    public static T MakeItem<T>(int id, ItemType type, Vector3 pos, float reach = 0, Action<T> build = null) where T : ItemBase
+    {
+        T item = ItemPrefab(id, type, reach, build);
+        item.transform.position = pos;
+        item.gameObject.SetActive(true);
         item.Init();
         item.SetData(id);
         return item;
@@ -69,8 +75,8 @@ public static partial class Scenes
         controller.AddComponent<SpaceGameController>();
         controller.AddComponent<SpaceGameData>();
         AddPrefab(itemPool, "FX_guaiwushouji02", typeof(ParticleSystem));
-        AddPrefab(itemPool, "coin", typeof(DropItem));
-        AddPrefab(itemPool, "Score", typeof(DropItem));
+        foreach (string label in new[] { "coin", "Score" })
+            itemPool.AddPrefab(label, () => Fill(Make<DropItem>(label, null, false)).gameObject);
 
         Transform player = PlayerController.Instance.transform;
         PlayerController controls = PlayerController.Instance;

@@ -6,6 +6,8 @@ public static class Program
 {
     public static void Main()
     {
+        // A fixed seed, so that each run plays out the same.
+        UnityEngine.Random.InitState(3);
         Scenes.Register();
         EngineLoop.LoadScene(SceneStyle.UIScene.ToString());
 
@@ -24,10 +26,12 @@ public static class Program
         }
         Console.WriteLine("MainInterface shown: " + MainInterfaceControl.Instance.gameObject.activeSelf
             + ", top box: " + UIManager.Instance.curBoxType + ", music: " + AudioManger.Instance.curMusic);
+        GuideDemo.Run();
         MenuDemo.Run();
         GiftDemo.Run();
         PickupDemo.Run();
         ObstacleDemo.Run();
+        ExtrasDemo.Run();
         RunDemo.Run();
     }
 }

@@ -18,7 +18,7 @@ public static class RunDemo
         LevelInfoBoxControl.Instance.SendMessage("StartGameBtOnClick");
         EngineLoop.Run(2);
         Console.WriteLine("game scene ready, top box " + GameUIManager.Instance.curBoxType + ", run on " + GameData.Instance.isStartRun);
-        for (int i = 0; i < 6; i++)
+        for (int i = 0; i < 4; i++)
         {
             EngineLoop.Run(2.5f);
             Print("running");
@@ -29,6 +29,8 @@ public static class RunDemo
         Print("resume box counting, paused " + GameData.Instance.IsPause);
         EngineLoop.Run(2);
         Print("resumed, paused " + GameData.Instance.IsPause);
+        EngineLoop.Run(2.5f);
+        Print("running");
 
         GameData.Instance.AddPlayerHP(-GameData.Instance.MaxPlayerHP);
         EngineLoop.Run(3);

@@ -32,7 +32,7 @@ public class CharacterSelectBox : UIBoxBase
         ShowCards();
     }
 
-    /// <summary>Fills each card from its character's model state.</summary>
+    /// <summary>Fills each card from its character's model state; the card in front is ModelInfo.Instance.</summary>
     void ShowCards()
     {
         int[] modelState = PlayerData.Instance.GetModelState();
@@ -40,6 +40,7 @@ public class CharacterSelectBox : UIBoxBase
         {
             modelInfos[i].Init(modelState[i]);
         }
+        ModelInfo.Instance = modelInfos[curIndex];
     }
 
     public override void Hide()
@@ -71,13 +72,16 @@ public class CharacterSelectBox : UIBoxBase
         {
             curIndex--;
         }
+        ModelInfo.Instance = modelInfos[curIndex];
     }
 
-    /// <summary>Goes on to the level selection.</summary>
+    /// <summary>Goes on to the level selection, with the current level's info box open.</summary>
     public void StartGameOnClick()
     {
         AudioManger.Instance.PlaySound(AudioManger.SoundName.ButtonClick);
         HideNow();
         UIManager.Instance.Show(UIBoxType.LevelSelectBox);
+        LevelInfoBoxControl.Instance.InitData(PlayerData.Instance.GetCurrentChallengeLevel());
+        UIManager.Instance.Show(UIBoxType.LevelInfoBox);
     }
 }

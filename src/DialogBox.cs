@@ -1,8 +1,11 @@
+using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Story dialog box. Each Show...Dialog call shows it; when the player closes it (Back), it hides
-/// and calls back with the seconds it was shown.
+/// The story dialogs of the current level, read from Data/DialogData: UIBegin, UIMiddle and UIEnd
+/// in the menu's guides, Middle1, Middle2... during the run. Each Show* shows the dialog's lines one
+/// by one, each for its Time, then hides and calls its handler with the seconds shown.
 /// </summary>
 public class DialogBox : UIBoxBase
 {
@@ -10,57 +13,90 @@ public class DialogBox : UIBoxBase
 
     public static DialogBox Instance;
 
+    public tk2dSprite roleSprite;
+    public EasyFontTextMesh dialogText;
+
     /// <summary>
-    /// Middle dialogs still to come in this run, set by the scene. Each ShowMiddlDialog uses one.
+    /// Middle dialogs of the level still to come in this run. Each ShowMiddlDialog uses one.
     /// </summary>
     public int GameMiddleDialogCount;
 
-    DialogEndEventHandler endHandler;
-    float showTime;
+    static DataTable table = new DataTable("DialogData");
+    /// <summary>The line ids of each dialog of the level, by dialog name.</summary>
+    Dictionary<string, List<string>> dialogs = new Dictionary<string, List<string>>();
+    int middleDialogCount;
 
+    /// <summary>Reads the current level's dialogs and counts its middle ones.</summary>
     public override void Init()
     {
         Instance = this;
+        dialogs.Clear();
+        string level = PlayerData.Instance.GetCurrentChallengeLevel().ToString();
+        foreach (string id in table.Ids)
+        {
+            if (table.GetString(id, "Level") != level) continue;
+            string dialog = table.GetString(id, "Dialog");
+            if (!dialogs.ContainsKey(dialog)) dialogs[dialog] = new List<string>();
+            dialogs[dialog].Add(id);
+        }
+        middleDialogCount = 0;
+        while (dialogs.ContainsKey("Middle" + (middleDialogCount + 1))) middleDialogCount++;
+        GameMiddleDialogCount = middleDialogCount;
     }
 
     /// <summary>Dialog at the start of a menu guide.</summary>
     public void ShowUIBeginDialog(DialogEndEventHandler handler)
     {
-        StartDialog(handler);
+        StartDialog("UIBegin", handler);
     }
 
     /// <summary>Dialog in the middle of a menu guide.</summary>
     public void ShowUIMiddleDialog(DialogEndEventHandler handler)
     {
-        StartDialog(handler);
+        StartDialog("UIMiddle", handler);
     }
 
     /// <summary>Dialog at the end of a menu guide.</summary>
     public void ShowUIEndDialog(DialogEndEventHandler handler)
     {
-        StartDialog(handler);
+        StartDialog("UIEnd", handler);
     }
 
-    /// <summary>Dialog during a run; uses up one of GameMiddleDialogCount.</summary>
+    /// <summary>The next middle dialog of the run; uses up one of GameMiddleDialogCount.</summary>
     public void ShowMiddlDialog(DialogEndEventHandler handler)
     {
+        string dialog = "Middle" + (middleDialogCount - GameMiddleDialogCount + 1);
         if (GameMiddleDialogCount > 0)
         {
             GameMiddleDialogCount--;
         }
-        StartDialog(handler);
+        StartDialog(dialog, handler);
     }
 
-    void StartDialog(DialogEndEventHandler handler)
+    void StartDialog(string dialog, DialogEndEventHandler handler)
     {
+        List<string> lines;
+        if (!dialogs.TryGetValue(dialog, out lines)) lines = new List<string>();
         gameObject.SetActive(true);
-        endHandler = handler;
-        showTime = 0f;
+        StartCoroutine(ShowLines(lines, handler));
     }
 
-    void Update()
+    IEnumerator ShowLines(List<string> lines, DialogEndEventHandler handler)
     {
-        showTime += Time.deltaTime;
+        float alldialogshowTime = 0;
+        foreach (string id in lines)
+        {
+            roleSprite.SetSprite(table.GetString(id, "Role"));
+            dialogText.text = table.GetString(id, "Text");
+            float time = table.GetFloat(int.Parse(id), "Time");
+            yield return new WaitForSeconds(time);
+            alldialogshowTime += time;
+        }
+        Hide();
+        if (handler != null)
+        {
+            handler(alldialogshowTime);
+        }
     }
 
     public override void Hide()
@@ -76,16 +112,8 @@ public class DialogBox : UIBoxBase
         }
     }
 
-    /// <summary>The player closes the dialog: it hides, then the callback gets the time shown.</summary>
+    /// <summary>The back key does not cut a story dialog short.</summary>
     public override void Back()
     {
-        AudioManger.Instance.PlaySound(AudioManger.SoundName.ButtonClick);
-        DialogEndEventHandler handler = endHandler;
-        endHandler = null;
-        Hide();
-        if (handler != null)
-        {
-            handler(showTime);
-        }
     }
 }

@@ -193,7 +193,7 @@ public class DropItemManager : MonoBehaviour
 		Vector3 tempScreenPos = mainCamera.WorldToScreenPoint(pos);
 		Vector3 truePos = uiCamera.ScreenToWorldPoint(tempScreenPos);
 		
-		string prefabName = string.Empty;
+		string prefabName = type.ToString();
 		
 		Transform itemTran = itemPool.Spawn(prefabName, transform);
 		truePos = new Vector3(truePos.x, truePos.y, 0) + Vector3.up * 30;

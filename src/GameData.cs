@@ -36,8 +36,8 @@ public class GameData : MonoSingletonBase<GameData>
     public int selectedPetType = 1;
     public MissionCheckManager.CheckType curMissionType = MissionCheckManager.CheckType.None;
 
-    public int CollectCoin;
-    public int ScoreCount;
+    int collectCoin;
+    int scoreCount;
     public int KillBossCount;
     public int appleConut, bananaConut, grapeConut, pearConut, radishConut;
     public int JumpObstacleCount, RollObstacleCount, BusObstacleCount, TuoBusObstacleCount, JumpCarCount;
@@ -54,6 +54,28 @@ public class GameData : MonoSingletonBase<GameData>
 
     public override void Init()
     {
+    }
+
+    /// <summary>The run's coins; the running total is reported to the level's mission.</summary>
+    public int CollectCoin
+    {
+        get { return collectCoin; }
+        set
+        {
+            collectCoin = value;
+            MissionCheckManager.Instance.Check(MissionCheckManager.CheckType.GetCoin, collectCoin);
+        }
+    }
+
+    /// <summary>The run's score; the running total is reported to the level's mission.</summary>
+    public int ScoreCount
+    {
+        get { return scoreCount; }
+        set
+        {
+            scoreCount = value;
+            MissionCheckManager.Instance.Check(MissionCheckManager.CheckType.GetScore, scoreCount);
+        }
     }
 
     /// <summary>Raises GameStateChangeEvent(isPause, isGameEnd) when it changes.</summary>

@@ -1,1 +1,6 @@
-public class ItemDropType : UnityEngine.MonoBehaviour { }
+/// <summary>The labels that DropItemManager.PlaceItem puts on the UI, by their prefab names.</summary>
+public enum ItemDropType
+{
+    coin,
+    Score,
+}

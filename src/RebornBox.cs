@@ -23,11 +23,12 @@ public class RebornBox : UIBoxBase
         Hide();
     }
 
-    /// <summary>Full HP again; the boss fight resumes through BossManager.Reborn.</summary>
+    /// <summary>Full HP again and the run going on; the boss fight resumes through BossManager.Reborn.</summary>
     public void Reborn()
     {
         Hide();
         GameData.Instance.CurPlayerHP = GameData.Instance.MaxPlayerHP;
+        GameData.Instance.isStartRun = true;
         BossManager.Instance.Reborn();
     }
 }

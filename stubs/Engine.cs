@@ -293,7 +293,8 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in live)
                 foreach (Coroutine co in mb.coroutines.ToArray())
                     if (!co.done && co.waitUntil <= Time.time && (co.waitFor == null || co.waitFor.done)) Advance(co);
-            foreach (MonoBehaviour mb in live)
+            // Invokes go on while the object is inactive, as in the engine (coroutines stop).
+            foreach (MonoBehaviour mb in Objects.ToArray().SelectMany(go => go.components.OfType<MonoBehaviour>()))
                 foreach (var inv in mb.invokes.Where(i => i.Value <= Time.time).ToList())
                     if (mb.invokes.Remove(inv) && !mb.destroyed) Call(mb, inv.Key);
             foreach (var s in scheduled.Where(s => s.Key <= Time.time).ToList())
@@ -355,8 +356,8 @@ namespace UnityEngine
 
         internal static void ActiveChanged(GameObject go, bool nowActive)
         {
-            List<GameObject> affected = new List<GameObject>();
-            Collect(go.transform, affected);
+            List<GameObject> affected = new List<GameObject> { go };
+            foreach (Transform child in go.transform) Collect(child, affected);
             foreach (GameObject g in affected)
                 foreach (MonoBehaviour mb in g.components.OfType<MonoBehaviour>().ToArray())
                 {
@@ -369,7 +370,7 @@ namespace UnityEngine
                 }
         }
 
-        /// <summary>The object and its descendants whose own active flag is on.</summary>
+        /// <summary>The object and its descendants, as long as their own active flag is on.</summary>
         static void Collect(Transform t, List<GameObject> into)
         {
             if (!t.gameObject.activeSelf) return;

@@ -208,7 +208,7 @@ namespace UnityEngine
         internal static void CheckTriggers(HashSet<(Collider, Collider)> touching)
         {
             Collider[] all = Colliders(-1).ToArray();
-            HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
+            List<(Collider, Collider)> now = new List<(Collider, Collider)>();
             for (int i = 0; i < all.Length; i++)
                 for (int j = i + 1; j < all.Length; j++)
                     if ((all[i].isTrigger || all[j].isTrigger) && all[i].gameObject != all[j].gameObject && Overlap(all[i], all[j]))
