@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -120,7 +121,13 @@ public class RunTests
         GameMaterialsController.Instance.ChangeCurve(RoadType.SingleLaneRoad);
         EngineLoop.Run(4);
         Assert.Equal(1, Scenes.RoadMaterial.GetFloat("_TurnOnCurve"));
+
         BossManager.Instance.IsAttackingBoss = false;
+        typeof(PlayerData).GetField("gameMode", BindingFlags.NonPublic | BindingFlags.Instance)
+            .SetValue(PlayerData.Instance, PlayerData.GameMode.TiaoZhan.ToString());
+        GameMaterialsController.Instance.ChangeCurve(RoadType.SingleLaneRoad);
+        EngineLoop.Run(4);
+        Assert.Equal(1, Scenes.RoadMaterial.GetFloat("_TurnOnCurve"));
     }
 
     [Fact]
