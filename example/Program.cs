@@ -32,6 +32,7 @@ public static class Program
         PickupDemo.Run();
         ObstacleDemo.Run();
         ExtrasDemo.Run();
+        BossDemo.Run();
         RunDemo.Run();
     }
 }

@@ -1,18 +1,9 @@
-using UnityEngine;
-
 /// <summary>
 /// The score a hit on the boss gives in challenge mode.
 /// </summary>
-public class BossAddScore : MonoBehaviour
+public class BossAddScore : SingletonBase<BossAddScore>
 {
-    public static BossAddScore Instance;
-
     public int hitBossScore = 100;
-
-    void Awake()
-    {
-        Instance = this;
-    }
 
     public int GetHitBoss()
     {

@@ -40,6 +40,12 @@ public class FireCrackerFlyAttackProp : PropBase
         // A random roll of ±40° around z spreads simultaneous launches apart.
         transform.rotation = Quaternion.Euler(0, 0, Random.Range(-40f, 40f));
     }
+    /// <summary>Picked up on the track, it takes off at the boss.</summary>
+    public override void GetItem()
+    {
+        base.GetItem();
+        SetFire(attackBossHp, true);
+    }
     void Update()
     {
         if (GameData.Instance.IsPause)

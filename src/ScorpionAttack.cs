@@ -4,13 +4,16 @@ using DG.Tweening;
 using PathologicalGames;
 
 /// <summary>
-/// The scorpion boss's blade. Like AlligatorBossAttack it counts itself, recycles after its time
-/// or when the boss is gone, and pauses with the game.
+/// The scorpion boss's blade. It flies back along its forward at the player, hurts on contact and is
+/// recycled; like AlligatorBossAttack it counts itself, is recycled after its time or when the boss
+/// is gone, and pauses with the game.
 /// </summary>
 public class ScorpionAttack : ObstacleBase
 {
     private float recycleTime;
-    public float flySpeed;
+    /// <summary>Units a second at attack speed 1, and how far the blade flies.</summary>
+    public float flySpeed = 30;
+    public float flyDistance = 120;
 
     public override void Init()
     {
@@ -29,7 +32,7 @@ public class ScorpionAttack : ObstacleBase
 
     public void FlyToPlayer(float speed)
     {
-        flySpeed = speed;
+        transform.DOMove(transform.position - transform.forward * flyDistance, flyDistance / (flySpeed * speed)).SetEase(Ease.Linear);
     }
 
     public void DelayRecycle(float time)

@@ -147,6 +147,7 @@ public class ScorpionBoss : BossBase {
 
 	public void HorizontalAxe()
 	{
+		bossAttackSetList.RemoveAt(0);
 		Transform attackHorTran = itemPool.Spawn("ScorpionAttackHorizontal");
 		attackHorTran.gameObject.SetActive(true);
 		attackHorTran.position = transform.position + transform.up * 0.8f + transform.forward * 1f;
