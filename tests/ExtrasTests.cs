@@ -122,6 +122,9 @@ public class ExtrasTests
         // Level 1's first step shows bubble text 1.
         Assert.Equal(GuideTextData.Instance.GetText(1), GameGuideBox.Instance.TipText.text);
 
+        // Out of the check and back in: still one step.
+        jump.transform.position = Ahead(40, 1.7f);
+        EngineLoop.Step();
         jump.transform.position = Ahead(2, 1.7f);
         for (int i = 0; i < 4; i++) Scenes.MakeItem<ObstacleBase>(11, ItemType.CommonObstacle, Ahead(5 + 3 * i, 1.7f));
         EngineLoop.Run(1);
