@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -18,5 +19,24 @@ public class BootTests
         Assert.True(MainInterfaceControl.Instance.gameObject.activeSelf);
         Assert.Equal(UIBoxType.MainInterface, UIManager.Instance.curBoxType);
         Assert.Equal(AudioManger.MusicName.UIBackground.ToString(), AudioManger.Instance.curMusic);
+    }
+
+    [Fact]
+    public void TheProfileSavedOnASceneChangeIsReadBackOnTheNextStart()
+    {
+        Boot.NewProfile();
+        Boot.StartFresh();
+        EngineLoop.Run(2);
+        PlayerData.Instance.AddItemNum(PlayerData.ItemType.Coin, 1234);
+        PlayerData.Instance.UpdateModelState(202);
+        PlayerData.Instance.SetUIGuideToFalse(UIGuideType.LevelInfoGuide);
+        LevelInfoBoxControl.Instance.SendMessage("StartGameBtOnClick");
+
+        // A new start of the program: the profile comes from what was saved.
+        typeof(SingletonBase<PlayerData>).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        Assert.Equal(1234, PlayerData.Instance.GetItemNum(PlayerData.ItemType.Coin));
+        Assert.Equal(new[] { 101, 202, 300 }, PlayerData.Instance.GetModelState());
+        Assert.False(PlayerData.Instance.GetUIGuideState(UIGuideType.LevelInfoGuide));
+        Assert.True(PlayerData.Instance.GetUIGuideState(UIGuideType.BackGuide));
     }
 }
