@@ -29,6 +29,7 @@ public class GameController : MonoBehaviour
         MissionCheckManager.Instance.Init();
         DropItemManager.Instance.Init();
         PlayerCamera.Instance.StartGame();
+        gameData.CurPlayerState = PlayerState.Normal;
         gameData.isStartRun = true;
     }
 

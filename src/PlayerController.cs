@@ -81,7 +81,7 @@ public class PlayerController : MonoBehaviour
         if (Countdown(ref enlargeTime, dt))
         {
             transform.localScale = Vector3.one;
-            GameData.Instance.CurPlayerState = PlayerState.Null;
+            GameData.Instance.CurPlayerState = PlayerState.Normal;
         }
         if (Countdown(ref protectShieldTime, dt)) protectShield.SetActive(false);
     }
@@ -132,7 +132,7 @@ public class PlayerController : MonoBehaviour
     {
         GameData.Instance.isJump = false;
         PlayerCamera.Instance.isJump = false;
-        GameData.Instance.CurPlayerState = enlargeTime > 0 ? PlayerState.Enlarge : PlayerState.Null;
+        GameData.Instance.CurPlayerState = enlargeTime > 0 ? PlayerState.Enlarge : PlayerState.Normal;
     }
 
     void TakeOff()

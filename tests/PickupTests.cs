@@ -88,7 +88,7 @@ public class PickupTests
         z = Player.position.z;
         EngineLoop.Run(0.5f);
         Assert.InRange(Player.position.z - z, 9, 11);
-        Assert.Equal(PlayerState.Null, Data.CurPlayerState);
+        Assert.Equal(PlayerState.Normal, Data.CurPlayerState);
         Assert.Equal(1, Player.localScale.x);
     }
 
@@ -138,7 +138,7 @@ public class PickupTests
         Assert.False(PlayerController.Instance.IsPlayerGrounded());
 
         EngineLoop.Run(0.6f);
-        Assert.Equal(PlayerState.Null, Data.CurPlayerState);
+        Assert.Equal(PlayerState.Normal, Data.CurPlayerState);
         Assert.Equal(0.5f, Player.position.y, 3);
     }
 
@@ -157,7 +157,7 @@ public class PickupTests
         EngineLoop.Run(0.6f);
         Assert.Equal(LaneType.Right, PlayerController.Instance.laneType);
         Assert.Equal(bed.targetPosition.position.x, Player.position.x, 1);
-        Assert.Equal(PlayerState.Null, Data.CurPlayerState);
+        Assert.Equal(PlayerState.Normal, Data.CurPlayerState);
     }
 
     [Fact]

@@ -19,15 +19,24 @@ public class RunTests
     }
 
     [Fact]
-    public void ThePlayerRunsWithTheCameraAndShadowFollowing()
+    public void ThePlayerRunsWithTheCameraFollowingAndTheShadowOnTheGroundWhileInTheAir()
     {
-        Boot.StartLevel();
+        Boot.StartLevel(true);
         float z = Player.position.z;
         EngineLoop.Run(1);
 
+        Assert.Equal(PlayerState.Normal, GameData.Instance.CurPlayerState);
         Assert.InRange(Player.position.z - z, 19, 21);
         Assert.InRange(PlayerCamera.Instance.transform.position.z, Player.position.z - 0.1f, Player.position.z + 0.1f);
-        Assert.Equal(0, Player.GetComponent<ShadowController>().shadow.transform.position.y, 3);
+        GameObject shadow = Player.GetComponent<ShadowController>().shadow;
+        Assert.False(shadow.activeSelf);
+
+        // Within 5 of the ground, the shadow lies on it, larger with height.
+        PlayerController.Instance.StartSpringJump(Player.position);
+        EngineLoop.Run(0.1f);
+        Assert.True(shadow.activeSelf);
+        Assert.Equal(0, shadow.transform.position.y, 3);
+        Assert.Equal(1 + PlayerController.Instance.GetJumpHight() * 0.8f, shadow.transform.localScale.x, 2);
     }
 
     [Fact]
