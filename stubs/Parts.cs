@@ -197,10 +197,8 @@ namespace UnityEngine
             }).ToArray();
         }
 
-        static bool Overlap(Collider a, Collider b)
+        static bool Overlap(Vector3 amin, Vector3 amax, Vector3 bmin, Vector3 bmax)
         {
-            a.Bounds(out Vector3 amin, out Vector3 amax);
-            b.Bounds(out Vector3 bmin, out Vector3 bmax);
             return amin.x <= bmax.x && amax.x >= bmin.x && amin.y <= bmax.y && amax.y >= bmin.y && amin.z <= bmax.z && amax.z >= bmin.z;
         }
 
@@ -208,10 +206,12 @@ namespace UnityEngine
         internal static void CheckTriggers(HashSet<(Collider, Collider)> touching)
         {
             Collider[] all = Colliders(-1).ToArray();
+            Vector3[] min = new Vector3[all.Length], max = new Vector3[all.Length];
+            for (int i = 0; i < all.Length; i++) all[i].Bounds(out min[i], out max[i]);
             List<(Collider, Collider)> now = new List<(Collider, Collider)>();
             for (int i = 0; i < all.Length; i++)
                 for (int j = i + 1; j < all.Length; j++)
-                    if ((all[i].isTrigger || all[j].isTrigger) && all[i].gameObject != all[j].gameObject && Overlap(all[i], all[j]))
+                    if ((all[i].isTrigger || all[j].isTrigger) && all[i].gameObject != all[j].gameObject && Overlap(min[i], max[i], min[j], max[j]))
                         now.Add((all[i], all[j]));
             foreach (var pair in now)
                 if (!touching.Contains(pair))
