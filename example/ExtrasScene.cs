@@ -21,16 +21,23 @@ public static partial class Scenes
             return label.gameObject;
         });
 
-        Butterfly = MakeItem<LittleButterflyProp>(40, ItemType.Prop, new Vector3(0, 0.5f, 705), 0, b =>
+        Put<LittleButterflyProp>(40, ItemType.Prop, new Vector3(0, 0.5f, 705), 0, b =>
         {
             b.animCon = Make<Animator>("Butterfly", b.transform).gameObject.AddComponent<LittleButterflyAnimControl>();
             b.renderList = new[] { b.animCon.gameObject };
+            Butterfly = b;
         });
         float[] lanes = { -1.7f, 0, 1.7f };
         Placeholders = new UnSeeButterflyCoinProp[3];
         for (int i = 0; i < 3; i++)
-            Placeholders[i] = InSection(MakeItem<UnSeeButterflyCoinProp>(41, ItemType.Prop, new Vector3(lanes[i], 0.5f, 730 + 15 * i), 0,
-                p => Make("Model", p.transform)));
+        {
+            int lane = i;
+            Put<UnSeeButterflyCoinProp>(41, ItemType.Prop, new Vector3(lanes[i], 0.5f, 730 + 15 * i), 0, p =>
+            {
+                Make("Model", p.transform);
+                Placeholders[lane] = p;
+            });
+        }
 
         Trigger<NewPlayerGuideCheck>("NewPlayerGuideCheck", PlayerController.Instance.transform, new Vector3(6, 4, 20));
 

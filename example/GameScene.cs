@@ -1,4 +1,6 @@
 // The host's part: the game scene's objects, as the engine builds them from the scene file.
+using System;
+using System.Collections.Generic;
 using PathologicalGames;
 using UnityEngine;
 
@@ -6,7 +8,7 @@ public static partial class Scenes
 {
     public const int GroundLayer = 10;
 
-    /// <summary>The track: each section's environment and road type, 100 units each. Props lie in
+    /// <summary>The track: each section prefab's environment and road type, 100 units each. Props lie in
     /// 0-400, obstacles and monsters in 500-700, the in-run extras in 700-800, the boss fight after.</summary>
     public static readonly (EnvironmentType, RoadType)[] Track =
     {
@@ -23,7 +25,8 @@ public static partial class Scenes
         (EnvironmentType.RongYan, RoadType.StraightRoad),
     };
 
-    public static RoadSection[] Sections;
+    /// <summary>What the section prefabs hold beside their road: each item as its prefab holds it, at its place on the track.</summary>
+    static readonly List<(Vector3, Func<GameObject>)> Layout = new List<(Vector3, Func<GameObject>)>();
 
     public static Material RoadMaterial;
 
@@ -54,23 +57,13 @@ public static partial class Scenes
 
         BuildPlayer();
 
-        float length = 100 * Track.Length;
-        GameObject ground = Make("Ground");
-        ground.layer = GroundLayer;
-        BoxCollider groundBox = ground.AddComponent<BoxCollider>();
-        groundBox.center = new Vector3(0, -0.5f, length / 2);
-        groundBox.size = new Vector3(20, 1, length + 100);
-
-        Sections = new RoadSection[Track.Length];
+        Layout.Clear();
+        CreateSectionManage track = controller.AddComponent<CreateSectionManage>();
         for (int i = 0; i < Track.Length; i++)
         {
-            RoadSection section = Sections[i] = Make<RoadSection>("Section" + i);
-            section.environmentType = Track[i].Item1;
-            section.roadType = Track[i].Item2;
-            section.transform.position = new Vector3(0, 0, 100 * i + 50);
-            BoxCollider box = section.gameObject.AddComponent<BoxCollider>();
-            box.isTrigger = true;
-            box.size = new Vector3(10, 6, 99);
+            int index = i;
+            track.sectionNames.Add("Section" + i);
+            itemPool.AddPrefab("Section" + i, () => BuildSection(index));
         }
 
         Transform gameUI = BuildGameUI();
@@ -80,6 +73,48 @@ public static partial class Scenes
         BuildExtras(itemPool, gameUI);
         BuildGameGuides(gameUI);
         gameUI.gameObject.SetActive(true);
+    }
+
+    /// <summary>Section prefab i: its road's types, the trigger that the player enters, the ground, and
+    /// the items of the layout that lie in it.</summary>
+    static GameObject BuildSection(int i)
+    {
+        RoadSection section = Make<RoadSection>("Section" + i, null, false);
+        section.environmentType = Track[i].Item1;
+        section.roadType = Track[i].Item2;
+        BoxCollider box = section.gameObject.AddComponent<BoxCollider>();
+        box.isTrigger = true;
+        box.center = new Vector3(0, 0, 50);
+        box.size = new Vector3(10, 6, 99);
+        BoxCollider ground = Make<BoxCollider>("Ground", section.transform);
+        ground.gameObject.layer = GroundLayer;
+        ground.center = new Vector3(0, -0.5f, 50);
+        ground.size = new Vector3(20, 1, 100);
+        foreach (var (pos, make) in Layout)
+        {
+            if ((int)(pos.z / 100) != i) continue;
+            Transform item = make().transform;
+            item.SetParent(section.transform, false);
+            item.localPosition = pos - new Vector3(0, 0, 100 * i);
+        }
+        return section.gameObject;
+    }
+
+    /// <summary>Puts what make builds (an item as its prefab holds it) at pos on the track, into the
+    /// section prefab that covers pos; set fills in what that section prefab holds for it.</summary>
+    public static void Put<T>(Vector3 pos, Func<GameObject> make, Action<T> set = null) where T : ItemBase
+    {
+        Layout.Add((pos, () =>
+        {
+            GameObject go = make();
+            if (set != null) set(go.GetComponent<T>());
+            return go;
+        }));
+    }
+
+    public static void Put<T>(int id, ItemType type, Vector3 pos, float reach = 0, Action<T> build = null) where T : ItemBase
+    {
+        Put<T>(pos, () => ItemPrefab(id, type, reach, build).gameObject);
     }
 
     static void BuildPlayer()
@@ -107,7 +142,10 @@ public static partial class Scenes
         PlayerUI hud = Make<PlayerUI>(UIBoxType.GamePlayerUI.ToString(), ui.transform, false);
         hud.bossModelButton = Make("BossModelButton", hud.transform);
         hud.bossNameHint = Make("BossNameHint", hud.transform, false);
-        PlayerInfo info = Fill(Make<PlayerInfo>("PlayerInfo", hud.transform, false));
+        PlayerInfo info = Make<PlayerInfo>("PlayerInfo", hud.transform, false);
+        info.mustKillHandGuide = Make("MustKillHandGuide", info.transform, false).transform;
+        Make("Hand", info.mustKillHandGuide);
+        Fill(info);
         info.FruitCountArr = new FruitCount[5];
         for (int i = 0; i < 5; i++) info.FruitCountArr[i] = Fill(Make<FruitCount>("Fruit" + i, info.transform, false));
         info.gameObject.SetActive(true);

@@ -5,8 +5,10 @@ using UnityEngine;
 
 public static class ObstacleDemo
 {
-    static string Status(MonsterBase[] monsters)
+    static string Status()
     {
+        // The monsters built so far: each section's come as the section is laid.
+        MonsterBase[] monsters = Scenes.Monsters.ToArray();
         GameData d = GameData.Instance;
         string states = string.Join(", ", monsters.Select(m => m.GetType().Name + " " + (!m.gameObject.activeSelf ? "gone"
             : m.GetComponentInChildren<Animator>().triggers.LastOrDefault() ?? "waiting")));
@@ -17,12 +19,11 @@ public static class ObstacleDemo
     public static void Run()
     {
         Console.WriteLine("== Obstacles, monsters and the firecracker ==");
-        MonsterBase[] monsters = Scenes.Monsters.ToArray();
         string last = null;
         while (!GameData.Instance.IsDead && PlayerController.Instance.transform.position.z < 670)
         {
             EngineLoop.Step();
-            string status = Status(monsters);
+            string status = Status();
             if (status == last) continue;
             Console.WriteLine(string.Format("z {0,5:F1}: {1}", PlayerController.Instance.transform.position.z, status));
             last = status;

@@ -8,25 +8,22 @@ public static partial class Scenes
 {
     public static readonly List<MonsterBase> Monsters = new List<MonsterBase>();
 
-    /// <summary>A monster as its prefab holds it: a model with the animator and a shadow.</summary>
-    public static T MakeMonster<T>(int id, ItemType type, Vector3 pos, float reach = 0, Action<T> build = null) where T : MonsterBase
+    /// <summary>What a monster's prefab holds beside an item's: a model with the animator, and a shadow.</summary>
+    public static void MonsterParts(MonsterBase monster)
     {
-        T made = MakeItem<T>(id, type, pos, reach, monster =>
-        {
-            Make<Animator>("Model", monster.transform).gameObject.AddComponent<MonsterAnimatorManager>();
-            monster.shadow = Make("Shadow", monster.transform);
-            if (build != null) build(monster);
-        });
-        Monsters.Add(made);
-        return made;
+        Make<Animator>("Model", monster.transform).gameObject.AddComponent<MonsterAnimatorManager>();
+        monster.shadow = Make("Shadow", monster.transform);
     }
 
-    /// <summary>Places the item in the section it stands in, as the section generator does.</summary>
-    public static T InSection<T>(T item) where T : ItemBase
+    /// <summary>A monster put on the track; the demo watches each one built.</summary>
+    static void PutMonster<T>(int id, ItemType type, Vector3 pos, float reach = 0, Action<T> build = null) where T : MonsterBase
     {
-        item.belongSection = Sections[(int)(item.transform.position.z / 100)];
-        item.belongSection.itemList.Add(item.transform);
-        return item;
+        Put<T>(id, type, pos, reach, monster =>
+        {
+            MonsterParts(monster);
+            if (build != null) build(monster);
+            Monsters.Add(monster);
+        });
     }
 
     static partial void BuildObstacles(SpawnPool itemPool)
@@ -39,20 +36,19 @@ public static partial class Scenes
         Trigger<ItemTypeCheck>("ItemTypeCheck", PlayerController.Instance.transform, new Vector3(8, 4, 1)).transform.localPosition = new Vector3(0, 0, -3);
 
         float left = -1.7f, right = 1.7f, y = 0.5f;
-        MakeItem<ObstacleBase>(11, ItemType.CommonObstacle, new Vector3(right, y, 510));
-        MakeItem<ObstacleBase>(12, ItemType.JumpObstacle, new Vector3(0, y, 520));
-        MakeItem<ObstacleBase>(15, ItemType.CarObstacle, new Vector3(0, y, 525));
-        MakeItem<ObstacleBase>(16, ItemType.MovingCar, new Vector3(left, y, 528));
-        MakeItem<ObstacleBase>(14, ItemType.LadderObstacle, new Vector3(left, y, 532));
-        MakeMonster<HaMaObs>(21, ItemType.HaMaJing, new Vector3(right, y, 545), 10);
-        MakeItem<NormalFireCrackerProp>(30, ItemType.Prop, new Vector3(right, y, 555)).forwardLen = 30;
-        MakeMonster<MeiNvObs>(24, ItemType.CommonObstacle, new Vector3(0, y, 583), 10);
-        MakeMonster<HeiChiHeiObs>(23, ItemType.HeiChiHei, new Vector3(right, 2, 586), 10);
-        MakeMonster<BianFuObs>(22, ItemType.BianFuJing, new Vector3(right, 3, 592), 10);
-        InSection(MakeMonster<AngryEggObs>(27, ItemType.CommonObstacle, new Vector3(right, y, 598), 0,
-            egg => egg.modelObj = Make("Chick", egg.transform)));
-        InSection(MakeMonster<LeftHaMaObs>(26, ItemType.HaMaJing, new Vector3(left - 4.1f, y, 615)));
-        MakeMonster<EYuObs>(25, ItemType.CommonObstacle, new Vector3(left, y, 640), 10);
-        MakeItem<LoveProp>(4, ItemType.Prop, new Vector3(right, y, 660)).isCanBeAbsorb = false;
+        Put<ObstacleBase>(11, ItemType.CommonObstacle, new Vector3(right, y, 510));
+        Put<ObstacleBase>(12, ItemType.JumpObstacle, new Vector3(0, y, 520));
+        Put<ObstacleBase>(15, ItemType.CarObstacle, new Vector3(0, y, 525));
+        Put<ObstacleBase>(16, ItemType.MovingCar, new Vector3(left, y, 528));
+        Put<ObstacleBase>(14, ItemType.LadderObstacle, new Vector3(left, y, 532));
+        PutMonster<HaMaObs>(21, ItemType.HaMaJing, new Vector3(right, y, 545), 10);
+        Put<NormalFireCrackerProp>(30, ItemType.Prop, new Vector3(right, y, 555), 0, cracker => cracker.forwardLen = 30);
+        PutMonster<MeiNvObs>(24, ItemType.CommonObstacle, new Vector3(0, y, 583), 10);
+        PutMonster<HeiChiHeiObs>(23, ItemType.HeiChiHei, new Vector3(right, 2, 586), 10);
+        PutMonster<BianFuObs>(22, ItemType.BianFuJing, new Vector3(right, 3, 592), 10);
+        PutMonster<AngryEggObs>(27, ItemType.CommonObstacle, new Vector3(right, y, 598), 0, egg => egg.modelObj = Make("Chick", egg.transform));
+        PutMonster<LeftHaMaObs>(26, ItemType.HaMaJing, new Vector3(left - 4.1f, y, 615));
+        PutMonster<EYuObs>(25, ItemType.CommonObstacle, new Vector3(left, y, 640), 10);
+        Put<LoveProp>(4, ItemType.Prop, new Vector3(right, y, 660), 0, love => love.isCanBeAbsorb = false);
     }
 }

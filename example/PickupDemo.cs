@@ -19,7 +19,6 @@ public static class PickupDemo
         Console.WriteLine("== Pickups and power-ups ==");
         LevelInfoBoxControl.Instance.SendMessage("StartGameBtOnClick");
         EngineLoop.Run(2);
-        GameData.Instance.AddPlayerHP(-60);
         string last = null;
         while (!GameData.Instance.isSpaceGame && Time.time < 200)
         {

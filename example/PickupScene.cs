@@ -35,17 +35,6 @@ public static partial class Scenes
         return item;
     }
 
-    /// <summary>An item placed on the track; Init and SetData are called as the section generator calls them.</summary>
-    public static T MakeItem<T>(int id, ItemType type, Vector3 pos, float reach = 0, Action<T> build = null) where T : ItemBase
-    {
-        T item = ItemPrefab(id, type, reach, build);
-        item.transform.position = pos;
-        item.gameObject.SetActive(true);
-        item.Init();
-        item.SetData(id);
-        return item;
-    }
-
     /// <summary>A pooled prefab: an object with these components, added while it is inactive.</summary>
     public static void AddPrefab(SpawnPool pool, string name, params Type[] components)
     {
@@ -90,22 +79,25 @@ public static partial class Scenes
             particles.particleArr[i] = Make<ParticleItem>(((PlayerParticleType)i).ToString(), player, false).gameObject;
 
         float right = 1.7f, y = 0.5f;
-        foreach (float z in new[] { 20f, 22, 24 }) MakeItem<CoinProp>(1, ItemType.Coin, new Vector3(0, y, z));
-        MakeItem<LeafProp>(2, ItemType.Score, new Vector3(0, y, 30));
-        MakeItem<MagnetProp>(3, ItemType.Prop, new Vector3(0, y, 40));
-        foreach (float z in new[] { 50f, 52, 54 }) MakeItem<CoinProp>(1, ItemType.Coin, new Vector3(right, y, z));
-        MakeItem<LeafProp>(2, ItemType.Score, new Vector3(0, y, 65), 15).isMoving = true;
-        MakeItem<SpeedUpProp>(6, ItemType.Prop, new Vector3(0, y, 80));
-        MakeItem<LoveProp>(4, ItemType.Prop, new Vector3(0, y, 100));
-        MakeItem<ProtectShieldProp>(5, ItemType.Prop, new Vector3(0, y, 110));
-        MakeItem<SpringProp>(9, ItemType.Prop, new Vector3(0, y, 150));
-        SpringBedProp bed = MakeItem<SpringBedProp>(10, ItemType.Prop, new Vector3(0, y, 230));
-        bed.targetPosition = Make("Target", bed.transform).transform;
-        bed.targetPosition.position = new Vector3(right, y, 270);
-        bed.laneType = LaneType.Right;
-        MakeItem<SuperPowerProp>(7, ItemType.Prop, new Vector3(right, y, 300));
-        MakeItem<ProtectShieldProp>(5, ItemType.Prop, new Vector3(right, y, 310));
-        MakeItem<SpringProp>(9, ItemType.Prop, new Vector3(right, y, 330));
-        MakeItem<SpaceProp>(8, ItemType.Prop, new Vector3(right, y, 390));
+        foreach (float z in new[] { 20f, 22, 24 }) Put<CoinProp>(1, ItemType.Coin, new Vector3(0, y, z));
+        Put<LeafProp>(2, ItemType.Score, new Vector3(0, y, 30));
+        Put<MagnetProp>(3, ItemType.Prop, new Vector3(0, y, 40));
+        foreach (float z in new[] { 50f, 52, 54 }) Put<CoinProp>(1, ItemType.Coin, new Vector3(right, y, z));
+        Put<LeafProp>(2, ItemType.Score, new Vector3(0, y, 65), 15, leaf => leaf.isMoving = true);
+        Put<SpeedUpProp>(6, ItemType.Prop, new Vector3(0, y, 80));
+        Put<ObstacleBase>(11, ItemType.CommonObstacle, new Vector3(0, y, 90));
+        Put<LoveProp>(4, ItemType.Prop, new Vector3(0, y, 100));
+        Put<ProtectShieldProp>(5, ItemType.Prop, new Vector3(0, y, 110));
+        Put<SpringProp>(9, ItemType.Prop, new Vector3(0, y, 150));
+        Put<SpringBedProp>(10, ItemType.Prop, new Vector3(0, y, 230), 0, bed =>
+        {
+            bed.targetPosition = Make("Target", bed.transform).transform;
+            bed.targetPosition.localPosition = new Vector3(right, 0, 40);
+            bed.laneType = LaneType.Right;
+        });
+        Put<SuperPowerProp>(7, ItemType.Prop, new Vector3(right, y, 300));
+        Put<ProtectShieldProp>(5, ItemType.Prop, new Vector3(right, y, 310));
+        Put<SpringProp>(9, ItemType.Prop, new Vector3(right, y, 330));
+        Put<SpaceProp>(8, ItemType.Prop, new Vector3(right, y, 390));
     }
 }

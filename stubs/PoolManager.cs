@@ -76,11 +76,10 @@ namespace PathologicalGames
 
         public void Despawn(Transform instance)
         {
+            // An instance the pool did not spawn (one a section prefab holds) is only hidden: it is not re-used.
             string prefabName;
-            if (!prefabOf.TryGetValue(instance, out prefabName))
-                throw new InvalidOperationException(instance.name + " was not spawned by pool " + poolName);
             instance.gameObject.SetActive(false);
-            if (isDespawned.Add(instance)) despawned[prefabName].Push(instance);
+            if (prefabOf.TryGetValue(instance, out prefabName) && isDespawned.Add(instance)) despawned[prefabName].Push(instance);
         }
     }
 }

@@ -1,4 +1,7 @@
+using System;
+using System.Collections.Generic;
 using System.Reflection;
+using PathologicalGames;
 using UnityEngine;
 
 /// <summary>Starts the program afresh: a new engine, the first scene built.</summary>
@@ -36,5 +39,58 @@ public static class Boot
             PlayerController.Instance.transform.position += new Vector3(-1.7f, 0, 0);
             EngineLoop.Step();
         }
+    }
+
+    static int laid;
+
+    /// <summary>Lays a section holding the items (built at their places on the track) through
+    /// CreateSectionManage, as the track's sections are laid.</summary>
+    public static RoadSection Lay(params ItemBase[] items)
+    {
+        string name = "Laid" + laid++;
+        PoolManager.Pools["ItemPool"].AddPrefab(name, () =>
+        {
+            GameObject section = Scenes.Make(name);
+            section.AddComponent<RoadSection>();
+            foreach (ItemBase item in items) item.transform.SetParent(section.transform);
+            return section;
+        });
+        return CreateSectionManage.Instance.CreateSection(name, Vector3.zero, Vector3.forward);
+    }
+
+    public static T MakeItem<T>(int id, ItemType type, Vector3 pos, float reach = 0, Action<T> build = null) where T : ItemBase
+    {
+        T item = Scenes.ItemPrefab(id, type, reach, build);
+        item.transform.position = pos;
+        Lay(item);
+        return item;
+    }
+
+    public static T MakeMonster<T>(int id, ItemType type, Vector3 pos, float reach = 0, Action<T> build = null) where T : MonsterBase
+    {
+        return MakeItem<T>(id, type, pos, reach, monster =>
+        {
+            Scenes.MonsterParts(monster);
+            if (build != null) build(monster);
+        });
+    }
+
+    /// <summary>The pool's prefab, laid at pos.</summary>
+    public static T Place<T>(string prefab, Vector3 pos) where T : ItemBase
+    {
+        T item = PoolManager.Pools["ItemPool"].Spawn(prefab).GetComponent<T>();
+        item.transform.position = pos;
+        Lay(item);
+        return item;
+    }
+
+    /// <summary>An attack point: what the boss does when the player touches it, and in which lanes.</summary>
+    public static BossAttackPoint PlaceAttack(BossAttackPoint.AttackType type, Vector3 pos, bool fast, params int[] lanes)
+    {
+        BossAttackPoint point = Place<BossAttackPoint>("BossAttackPoint", pos);
+        point.attackType = type;
+        point.isFastAction = fast;
+        point.attackLane = new List<int>(lanes);
+        return point;
     }
 }

@@ -19,7 +19,7 @@ public class BossTests
     static T StartWithBoss<T>(float dz) where T : BossBase
     {
         Boot.StartLevel(true);
-        return Scenes.Place<T>(typeof(T).Name, Lane(dz, 0, 0));
+        return Boot.Place<T>(typeof(T).Name, Lane(dz, 0, 0));
     }
 
     static float Ahead(BossBase boss)
@@ -40,7 +40,7 @@ public class BossTests
 
     static FireCrackerFlyAttackProp Firecracker(float attack)
     {
-        FireCrackerFlyAttackProp cracker = Scenes.Place<FireCrackerFlyAttackProp>("FireCrackerFlyAttackProp", Lane(2, -1));
+        FireCrackerFlyAttackProp cracker = Boot.Place<FireCrackerFlyAttackProp>("FireCrackerFlyAttackProp", Lane(2, -1));
         cracker.attackBossHp = attack;
         return cracker;
     }
@@ -50,7 +50,7 @@ public class BossTests
     {
         Boot.StartLevel(true);
         PlayerController.Instance.StartMustKill();
-        Scenes.Place<BossEnterTipsProp>("BossEnterTipsProp", Lane(2));
+        Boot.Place<BossEnterTipsProp>("BossEnterTipsProp", Lane(2));
         EngineLoop.Run(0.2f);
 
         Assert.True(Bosses.IsAttackingBoss);
@@ -100,15 +100,15 @@ public class BossTests
         Assert.Equal(1, boss.bossAnimation.animator.speed);
 
         // The other bosses register as the current one as they are laid.
-        Assert.Same(Scenes.Place<AlligatorBoss>("AlligatorBoss", Lane(150)), Bosses.currentBoss);
-        Assert.Same(Scenes.Place<SnakeBoss>("SnakeBoss", Lane(150)), Bosses.currentBoss);
+        Assert.Same(Boot.Place<AlligatorBoss>("AlligatorBoss", Lane(150)), Bosses.currentBoss);
+        Assert.Same(Boot.Place<SnakeBoss>("SnakeBoss", Lane(150)), Bosses.currentBoss);
     }
 
     [Fact]
     public void TheScorpionsClipSendsBladesThatFlyAtThePlayerHurtAndRecycle()
     {
         ScorpionBoss boss = StartWithBoss<ScorpionBoss>(60);
-        Scenes.PlaceAttack(BossAttackPoint.AttackType.AxeVertical, Lane(2), false, 0, -1);
+        Boot.PlaceAttack(BossAttackPoint.AttackType.AxeVertical, Lane(2), false, 0, -1);
         EngineLoop.Run(0.3f);
         Assert.Equal("VeticalAttackAction", LastTrigger(boss));
         Assert.Empty(Active<ScorpionAttack>());
@@ -123,7 +123,7 @@ public class BossTests
         Assert.Equal(0, Active<ScorpionAttack>()[0].transform.position.x, 1);
 
         // The fast combined attack: a horizontal blade across the lanes, then the vertical ones.
-        Scenes.PlaceAttack(BossAttackPoint.AttackType.AxeHorizontalAndVertical, Lane(2), true, 1, 0);
+        Boot.PlaceAttack(BossAttackPoint.AttackType.AxeHorizontalAndVertical, Lane(2), true, 1, 0);
         EngineLoop.Run(0.5f);
         Assert.Equal("FastVeticalAttackAction", LastTrigger(boss));
         Assert.Equal(5, Data.bossAttackCount);
@@ -135,7 +135,7 @@ public class BossTests
     {
         AlligatorBoss boss = StartWithBoss<AlligatorBoss>(60);
         EngineLoop.Run(0.5f);
-        Scenes.PlaceAttack(BossAttackPoint.AttackType.Stone, Lane(2), false, -1, 1);
+        Boot.PlaceAttack(BossAttackPoint.AttackType.Stone, Lane(2), false, -1, 1);
         EngineLoop.Run(0.7f);
         Assert.Equal("AttackAction", LastTrigger(boss));
         AlligatorBossAttack[] stones = Active<AlligatorBossAttack>();
@@ -160,9 +160,9 @@ public class BossTests
     public void ThePassingBossRaisesStonesMovesTheSnakeToTheirLaneAndDropsRewards()
     {
         SnakeBoss boss = StartWithBoss<SnakeBoss>(30);
-        UnseeBossObs obs = Scenes.Place<UnseeBossObs>("UnseeBossObs", Lane(50, 1));
+        UnseeBossObs obs = Boot.Place<UnseeBossObs>("UnseeBossObs", Lane(50, 1));
         obs.obsType = UnseeBossObs.ObsType.StoneObs;
-        UnSeeBossAwardProp award = Scenes.Place<UnSeeBossAwardProp>("UnSeeBossAwardProp", Lane(55, 1));
+        UnSeeBossAwardProp award = Boot.Place<UnSeeBossAwardProp>("UnSeeBossAwardProp", Lane(55, 1));
         Vector3 obsPos = obs.transform.position, awardPos = award.transform.position;
         Assert.False(award.transform.GetChild(0).gameObject.activeSelf);
         EngineLoop.Run(1);
@@ -175,7 +175,7 @@ public class BossTests
         // The coin it turns into bounces down onto its spot.
         EngineLoop.Run(1);
         Assert.False(award.gameObject.activeSelf);
-        Assert.Contains(Active<CoinProp>(), c => Vector3.Distance(c.transform.position, awardPos) < 0.01f);
+        Assert.Contains(award.belongSection.itemList, c => c.GetComponent<CoinProp>() != null && Vector3.Distance(c.position, awardPos) < 0.01f);
     }
 
     [Fact]
@@ -213,7 +213,7 @@ public class BossTests
         Assert.False(boss.hpProgress.gameObject.activeSelf);
         Assert.Equal(20, PlayerController.Instance.magnetTime, 0);
         Assert.Equal(1, DailyMissionCheckManager.Instance.missionCount[DailyMissionType.KillBoss]);
-        RoadSection reward = Active<RoadSection>().Single();
+        RoadSection reward = Active<RoadSection>().Single(s => s.name == "PropSectionInBossModel");
         Assert.Equal(18, reward.itemList.Count);
         Assert.Equal(Player.position.z + 100, reward.transform.position.z, 0);
 
@@ -277,15 +277,15 @@ public class BossTests
     public void TheScorpionIgnoresPointsWithoutTwoLanesAndSpawnsVerticalBladesInSortedLaneOrder()
     {
         ScorpionBoss boss = StartWithBoss<ScorpionBoss>(60);
-        BossAttackPoint odd = Scenes.PlaceAttack(BossAttackPoint.AttackType.AxeVertical, Lane(2), false, 1, 0, -1);
+        BossAttackPoint odd = Boot.PlaceAttack(BossAttackPoint.AttackType.AxeVertical, Lane(2), false, 1, 0, -1);
         EngineLoop.Run(1);
         Assert.False(odd.gameObject.activeSelf);
         Assert.Null(LastTrigger(boss));
 
         // A horizontal attack takes its own lanes, so the vertical one after it uses its own.
-        Scenes.PlaceAttack(BossAttackPoint.AttackType.AxeHorizontal, Lane(2), false, -1, 0);
+        Boot.PlaceAttack(BossAttackPoint.AttackType.AxeHorizontal, Lane(2), false, -1, 0);
         EngineLoop.Run(1);
-        Scenes.PlaceAttack(BossAttackPoint.AttackType.AxeVertical, Lane(2), false, 1, 0);
+        Boot.PlaceAttack(BossAttackPoint.AttackType.AxeVertical, Lane(2), false, 1, 0);
         EngineLoop.Run(0.6f);
         float[] xs = Active<ScorpionAttack>().Where(a => a.name == "ScorpionAttackVetical").Select(a => a.transform.position.x).ToArray();
         Assert.Equal(new[] { 0f, 1.7f }, xs.Select(x => (float)System.Math.Round(x, 1)));
@@ -300,11 +300,11 @@ public class BossTests
         boss.BeAttack(10);
         EngineLoop.Run(0.5f);
         Assert.Equal(0, boss.curHp);
-        Assert.Single(Active<RoadSection>());
+        Assert.Single(Active<RoadSection>(), s => s.name == "PropSectionInBossModel");
         Assert.Equal(1, DailyMissionCheckManager.Instance.missionCount[DailyMissionType.KillBoss]);
 
         Data.isTiaoZhanModel = true;
-        AlligatorBoss challenged = Scenes.Place<AlligatorBoss>("AlligatorBoss", Lane(60, 0, 0));
+        AlligatorBoss challenged = Boot.Place<AlligatorBoss>("AlligatorBoss", Lane(60, 0, 0));
         Assert.False(challenged.hpProgress.gameObject.activeSelf);
         int score = Data.ScoreCount;
         challenged.BeAttack(60);
@@ -319,7 +319,7 @@ public class BossTests
     {
         AlligatorBoss boss = StartWithBoss<AlligatorBoss>(60);
         EngineLoop.Run(0.5f);
-        Scenes.PlaceAttack(BossAttackPoint.AttackType.Saw, Lane(2), true, 0, 1);
+        Boot.PlaceAttack(BossAttackPoint.AttackType.Saw, Lane(2), true, 0, 1);
         EngineLoop.Run(0.5f);
         Assert.Equal(2, Active<AlligatorBossAttack>().Length);
         boss.BeAttack(100);

@@ -14,13 +14,14 @@ public class ExtrasTests
     public void TheButterflyLeadsOverItsPlaceholdersTurningEachIntoItsProp()
     {
         Boot.StartLevel(true);
-        LittleButterflyProp butterfly = Scenes.MakeItem<LittleButterflyProp>(40, ItemType.Prop, Ahead(90), 0, b =>
+        LittleButterflyProp butterfly = Boot.MakeItem<LittleButterflyProp>(40, ItemType.Prop, Ahead(90), 0, b =>
         {
             b.animCon = Scenes.Make<Animator>("Butterfly", b.transform).gameObject.AddComponent<LittleButterflyAnimControl>();
             b.renderList = new[] { b.animCon.gameObject };
         });
-        UnSeeButterflyCoinProp[] coins = new[] { -1.7f, 0 }.Select((x, i) => Scenes.InSection(
-            Scenes.MakeItem<UnSeeButterflyCoinProp>(41, ItemType.Prop, new Vector3(x, 0.5f, Ahead(130 + 15 * i).z)))).ToArray();
+        UnSeeButterflyCoinProp[] coins = new[] { -1.7f, 0 }.Select((x, i) => Scenes.ItemPrefab<UnSeeButterflyCoinProp>(41, ItemType.Prop, 0,
+            p => p.transform.position = new Vector3(x, 0.5f, Ahead(130 + 15 * i).z))).ToArray();
+        Boot.Lay(coins);
         Assert.Equal(1000, butterfly.renderList[0].transform.localPosition.y);
 
         EngineLoop.Run(0.6f);
@@ -116,7 +117,7 @@ public class ExtrasTests
     {
         Boot.StartLevel(true);
         NewPlayerGuide guide = GameGuideBox.Instance.NewPlayerGuideGO.GetComponent<NewPlayerGuide>();
-        ItemBase jump = Scenes.MakeItem<ObstacleBase>(12, ItemType.JumpObstacle, Ahead(2, 1.7f));
+        ItemBase jump = Boot.MakeItem<ObstacleBase>(12, ItemType.JumpObstacle, Ahead(2, 1.7f));
         EngineLoop.Run(0.2f);
         Assert.Equal(GameGuideType.Jump, guide.curGuideType);
         // Level 1's first step shows bubble text 1.
@@ -126,11 +127,11 @@ public class ExtrasTests
         jump.transform.position = Ahead(40, 1.7f);
         EngineLoop.Step();
         jump.transform.position = Ahead(2, 1.7f);
-        for (int i = 0; i < 4; i++) Scenes.MakeItem<ObstacleBase>(11, ItemType.CommonObstacle, Ahead(5 + 3 * i, 1.7f));
+        for (int i = 0; i < 4; i++) Boot.MakeItem<ObstacleBase>(11, ItemType.CommonObstacle, Ahead(5 + 3 * i, 1.7f));
         EngineLoop.Run(1);
         Assert.Equal(GameGuideType.Left, guide.curGuideType);
         Assert.False(guide.isFinishNewPlayerGuide);
-        Scenes.MakeItem<ObstacleBase>(22, ItemType.BianFuJing, Ahead(2, 1.7f));
+        Boot.MakeItem<ObstacleBase>(22, ItemType.BianFuJing, Ahead(2, 1.7f));
         EngineLoop.Run(0.2f);
         Assert.True(guide.isFinishNewPlayerGuide);
     }

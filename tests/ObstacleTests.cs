@@ -22,19 +22,19 @@ public class ObstacleTests
     public void AnObstacleHurtsUnlessShieldEnlargedOrMustKillKnocksItAway()
     {
         Boot.StartLevel(true);
-        ObstacleBase hurts = Scenes.MakeItem<ObstacleBase>(11, ItemType.CommonObstacle, Ahead(1));
+        ObstacleBase hurts = Boot.MakeItem<ObstacleBase>(11, ItemType.CommonObstacle, Ahead(1));
         EngineLoop.Run(0.1f);
         Assert.Equal(80, Data.CurPlayerHP);
         Assert.True(hurts.isHurtPlayer);
 
         PlayerController.Instance.ShowProtectShield(1);
-        HaMaObs shielded = Scenes.MakeMonster<HaMaObs>(21, ItemType.HaMaJing, Ahead(1));
+        HaMaObs shielded = Boot.MakeMonster<HaMaObs>(21, ItemType.HaMaJing, Ahead(1));
         EngineLoop.Run(0.1f);
         PlayerController.Instance.StartEnlarge(1);
-        HaMaObs enlarged = Scenes.MakeMonster<HaMaObs>(21, ItemType.HaMaJing, Ahead(1));
+        HaMaObs enlarged = Boot.MakeMonster<HaMaObs>(21, ItemType.HaMaJing, Ahead(1));
         EngineLoop.Run(0.1f);
         Data.isMustKill = true;
-        HaMaObs mustKill = Scenes.MakeMonster<HaMaObs>(21, ItemType.HaMaJing, Ahead(1));
+        HaMaObs mustKill = Boot.MakeMonster<HaMaObs>(21, ItemType.HaMaJing, Ahead(1));
         EngineLoop.Run(0.1f);
 
         Assert.Equal(80, Data.CurPlayerHP);
@@ -54,10 +54,10 @@ public class ObstacleTests
     public void MonstersRunAtThePlayerStayOrCrossAsTheirKindDoes()
     {
         Boot.StartLevel(true);
-        HaMaObs runner = Scenes.MakeMonster<HaMaObs>(21, ItemType.HaMaJing, Ahead(40), 10);
-        MeiNvObs stayer = Scenes.MakeMonster<MeiNvObs>(24, ItemType.CommonObstacle, Ahead(40, 1.7f), 10);
-        BianFuObs bat = Scenes.MakeMonster<BianFuObs>(22, ItemType.BianFuJing, Ahead(40, 0, 2.5f), 10);
-        LeftHaMaObs crosser = Scenes.MakeMonster<LeftHaMaObs>(26, ItemType.HaMaJing, Ahead(60));
+        HaMaObs runner = Boot.MakeMonster<HaMaObs>(21, ItemType.HaMaJing, Ahead(40), 10);
+        MeiNvObs stayer = Boot.MakeMonster<MeiNvObs>(24, ItemType.CommonObstacle, Ahead(40, 1.7f), 10);
+        BianFuObs bat = Boot.MakeMonster<BianFuObs>(22, ItemType.BianFuJing, Ahead(40, 0, 2.5f), 10);
+        LeftHaMaObs crosser = Boot.MakeMonster<LeftHaMaObs>(26, ItemType.HaMaJing, Ahead(60));
         float runnerZ = runner.transform.position.z, stayerZ = stayer.transform.position.z;
         EngineLoop.Run(1.7f);
 
@@ -77,11 +77,11 @@ public class ObstacleTests
     public void TheEggOpensWhenTriggeredAndExplodesOnlyOnceOpen()
     {
         Boot.StartLevel(true);
-        AngryEggObs closed = Scenes.MakeMonster<AngryEggObs>(27, ItemType.CommonObstacle, Ahead(1), 0, e => e.modelObj = new GameObject("Chick"));
+        AngryEggObs closed = Boot.MakeMonster<AngryEggObs>(27, ItemType.CommonObstacle, Ahead(1), 0, e => e.modelObj = new GameObject("Chick"));
         EngineLoop.Run(0.1f);
         Assert.DoesNotContain("FireCracker", AudioManger.Instance.playingSounds);
 
-        AngryEggObs egg = Scenes.MakeMonster<AngryEggObs>(27, ItemType.CommonObstacle, Ahead(20), 0, e => e.modelObj = new GameObject("Chick"));
+        AngryEggObs egg = Boot.MakeMonster<AngryEggObs>(27, ItemType.CommonObstacle, Ahead(20), 0, e => e.modelObj = new GameObject("Chick"));
         egg.TriggerItemAnimation();
         Assert.False(egg.modelObj.activeSelf);
         EngineLoop.Run(0.35f);
@@ -90,7 +90,7 @@ public class ObstacleTests
         EngineLoop.Run(0.7f);
         Assert.Contains("FireCracker", AudioManger.Instance.playingSounds);
 
-        AngryEggObs attacked = Scenes.MakeMonster<AngryEggObs>(27, ItemType.CommonObstacle, Ahead(30), 0, e => e.modelObj = new GameObject("Chick"));
+        AngryEggObs attacked = Boot.MakeMonster<AngryEggObs>(27, ItemType.CommonObstacle, Ahead(30), 0, e => e.modelObj = new GameObject("Chick"));
         attacked.BeAttackedAnimation();
         Assert.False(attacked.gameObject.activeSelf);
     }
@@ -99,12 +99,12 @@ public class ObstacleTests
     public void TheFirecrackerAttacksTheObstaclesWithinSixOfWhereItLands()
     {
         Boot.StartLevel(true);
-        NormalFireCrackerProp cracker = Scenes.MakeItem<NormalFireCrackerProp>(30, ItemType.Prop, Ahead(1));
+        NormalFireCrackerProp cracker = Boot.MakeItem<NormalFireCrackerProp>(30, ItemType.Prop, Ahead(1));
         cracker.forwardLen = 30;
         // It lands on the road's middle line, 30 ahead of where it was picked up.
         Vector3 target = new Vector3(0, 0.5f, cracker.transform.position.z + 30);
-        MeiNvObs near = Scenes.MakeMonster<MeiNvObs>(24, ItemType.CommonObstacle, target + new Vector3(0, 0, 5.5f));
-        MeiNvObs far = Scenes.MakeMonster<MeiNvObs>(24, ItemType.CommonObstacle, target + new Vector3(0, 0, 7f));
+        MeiNvObs near = Boot.MakeMonster<MeiNvObs>(24, ItemType.CommonObstacle, target + new Vector3(0, 0, 5.5f));
+        MeiNvObs far = Boot.MakeMonster<MeiNvObs>(24, ItemType.CommonObstacle, target + new Vector3(0, 0, 7f));
         EngineLoop.Run(1.2f);
 
         Assert.Equal("BeHitTrigger", LastTrigger(near));
@@ -116,10 +116,10 @@ public class ObstacleTests
     public void ObstaclesPassedUnhurtAreCountedByTheirSharedCounters()
     {
         Boot.StartLevel(true);
-        Scenes.MakeItem<ObstacleBase>(15, ItemType.CarObstacle, Ahead(5, 1.7f));
-        Scenes.MakeItem<ObstacleBase>(16, ItemType.MovingCar, Ahead(7, 3.4f));
-        Scenes.MakeItem<ObstacleBase>(14, ItemType.LadderObstacle, Ahead(9, 1.7f));
-        Scenes.MakeItem<ObstacleBase>(12, ItemType.JumpObstacle, Ahead(11));
+        Boot.MakeItem<ObstacleBase>(15, ItemType.CarObstacle, Ahead(5, 1.7f));
+        Boot.MakeItem<ObstacleBase>(16, ItemType.MovingCar, Ahead(7, 3.4f));
+        Boot.MakeItem<ObstacleBase>(14, ItemType.LadderObstacle, Ahead(9, 1.7f));
+        Boot.MakeItem<ObstacleBase>(12, ItemType.JumpObstacle, Ahead(11));
         EngineLoop.Run(1);
 
         Assert.Equal(2, Data.JumpCarCount);

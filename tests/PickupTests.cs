@@ -11,7 +11,7 @@ public class PickupTests
     static T Ahead<T>(int id, float dz, float dx = 0) where T : PropBase
     {
         ItemType type = typeof(T) == typeof(CoinProp) ? ItemType.Coin : typeof(T) == typeof(LeafProp) ? ItemType.Score : ItemType.Prop;
-        T prop = Scenes.MakeItem<T>(id, type, Player.position + new Vector3(dx, 0, dz));
+        T prop = Boot.MakeItem<T>(id, type, Player.position + new Vector3(dx, 0, dz));
         prop.isCanBeAbsorb = false;
         return prop;
     }

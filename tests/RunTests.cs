@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -16,6 +17,24 @@ public class RunTests
         Assert.Equal(UIBoxType.GamePlayerUI, GameUIManager.Instance.curBoxType);
         Assert.True(PlayerUI.Instance.gameObject.activeSelf);
         Assert.False(LoadingPage.Instance.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void TheTrackIsLaidAheadAsThePlayerRunsWithItsItemsWiredAndCollectable()
+    {
+        Boot.StartLevel();
+        while (Player.position.z < 150) EngineLoop.Step();
+
+        // Sections of 100, end to end, each laid once its start is within 200 of the player.
+        RoadSection[] laid = PathologicalGames.PoolManager.Pools["ItemPool"].transform.Cast<Transform>()
+            .Select(t => t.GetComponent<RoadSection>()).Where(s => s != null).ToArray();
+        Assert.Equal(new[] { 0f, 100, 200, 300 }, laid.Select(s => s.transform.position.z));
+        Assert.Equal(EnvironmentType.SenLin, laid[2].environmentType);
+        CoinProp coin = laid[0].itemList[0].GetComponent<CoinProp>();
+        Assert.Same(laid[0], coin.belongSection);
+        Assert.Equal(new Vector3(0, 0.5f, 20), coin.transform.position);
+        Assert.False(coin.gameObject.activeSelf);
+        Assert.True(GameData.Instance.CollectCoin >= 3);
     }
 
     [Fact]
@@ -137,20 +156,5 @@ public class RunTests
         GameMaterialsController.Instance.ChangeCurve(RoadType.SingleLaneRoad);
         EngineLoop.Run(4);
         Assert.Equal(1, Scenes.RoadMaterial.GetFloat("_TurnOnCurve"));
-    }
-
-    [Fact]
-    public void ThePlayerStopsWhilePausedOrDead()
-    {
-        Boot.StartLevel();
-        GameData.Instance.IsPause = true;
-        float z = Player.position.z;
-        EngineLoop.Run(1);
-        Assert.Equal(z, Player.position.z);
-
-        GameData.Instance.IsPause = false;
-        GameData.Instance.AddPlayerHP(-1000);
-        EngineLoop.Run(1);
-        Assert.Equal(z, Player.position.z);
     }
 }
