@@ -12,8 +12,10 @@ public static class ObstacleDemo
         GameData d = GameData.Instance;
         string states = string.Join(", ", monsters.Select(m => m.GetType().Name + " " + (!m.gameObject.activeSelf ? "gone"
             : m.GetComponentInChildren<Animator>().triggers.LastOrDefault() ?? "waiting")));
-        return string.Format("HP {0}, coins {1}, jump {2}, cars {3}, bus {4}, fruit {5}; {6}", d.CurPlayerHP, d.CollectCoin,
-            d.JumpObstacleCount, d.JumpCarCount, d.BusObstacleCount, d.appleConut + d.bananaConut, states);
+        ObstacleBase shielded = Scenes.ShieldedObstacle;
+        return string.Format("HP {0}, coins {1}, jump {2}, cars {3}, bus {4}, fruit {5}; {6}; obstacle at z 450 {7}", d.CurPlayerHP, d.CollectCoin,
+            d.JumpObstacleCount, d.JumpCarCount, d.BusObstacleCount, d.appleConut + d.bananaConut, states,
+            shielded == null ? "not laid" : !shielded.gameObject.activeSelf ? "gone" : shielded.transform.position.z > 450 ? "flying off" : "standing");
     }
 
     public static void Run()

@@ -7,6 +7,7 @@ using UnityEngine;
 public static partial class Scenes
 {
     public static readonly List<MonsterBase> Monsters = new List<MonsterBase>();
+    public static ObstacleBase ShieldedObstacle;
 
     /// <summary>What a monster's prefab holds beside an item's: a model with the animator, and a shadow.</summary>
     public static void MonsterParts(MonsterBase monster)
@@ -36,6 +37,7 @@ public static partial class Scenes
         Trigger<ItemTypeCheck>("ItemTypeCheck", PlayerController.Instance.transform, new Vector3(8, 4, 1)).transform.localPosition = new Vector3(0, 0, -3);
 
         float left = -1.7f, right = 1.7f, y = 0.5f;
+        Put<ObstacleBase>(11, ItemType.CommonObstacle, new Vector3(right, y, 450), 0, obstacle => ShieldedObstacle = obstacle);
         Put<ObstacleBase>(11, ItemType.CommonObstacle, new Vector3(right, y, 510));
         Put<ObstacleBase>(12, ItemType.JumpObstacle, new Vector3(0, y, 520));
         Put<ObstacleBase>(15, ItemType.CarObstacle, new Vector3(0, y, 525));

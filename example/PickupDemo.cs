@@ -19,6 +19,10 @@ public static class PickupDemo
         Console.WriteLine("== Pickups and power-ups ==");
         LevelInfoBoxControl.Instance.SendMessage("StartGameBtOnClick");
         EngineLoop.Run(2);
+        GameData d = GameData.Instance;
+        Console.WriteLine(string.Format("pet {0}, character {1}: coin double chance {2:0%}, score double chance {3:0%}, coins x{4}; HUD at the start: HP bar {5:F2}, energy bar {6:F2}",
+            PetData.Instance.GetName(PlayerData.Instance.GetSelectedPet()), ModelData.Instance.GetName(PlayerData.Instance.GetSelectedModel()),
+            d.coinDoubleRate, d.scoreDoubleRate, d.CoinMultiple, PlayerInfo.Instance.hpProgress.progress, PlayerInfo.Instance.energyProgress.progress));
         string last = null;
         while (!GameData.Instance.isSpaceGame && Time.time < 200)
         {
@@ -28,6 +32,9 @@ public static class PickupDemo
             Console.WriteLine(string.Format("z {0,5:F1} y {1:F1}: {2}", PlayerController.Instance.transform.position.z, PlayerController.Instance.transform.position.y, status));
             last = status;
         }
+        int picked;
+        DailyMissionCheckManager.Instance.missionCount.TryGetValue(DailyMissionType.GetCoin, out picked);
+        Console.WriteLine("coins " + d.CollectCoin + " for " + picked + " coins picked up: the bonuses added " + (d.CollectCoin - picked));
         Console.WriteLine("the shield refused while enlarged is still on the track at z " + UnityEngine.Object.FindObjectOfType<ProtectShieldProp>().transform.position.z);
     }
 }

@@ -24,7 +24,14 @@ public class GameController : MonoBehaviour
         gameData.IsWuJingMode = gameMode == PlayerData.GameMode.WuJin.ToString();
         gameData.selectedModelType = IDTool.GetModelType(PlayerData.Instance.GetSelectedModel());
         gameData.selectedPetType = IDTool.GetModelType(PlayerData.Instance.GetSelectedPet());
+        // The pet's skill text says which of the two doubles its percent raises.
+        int petId = PlayerData.Instance.GetSelectedPet();
+        string petSkill = PetData.Instance.GetSkill1Desc(petId);
+        gameData.coinDoubleRate = petSkill.StartsWith("金币双倍") ? PetData.Instance.GetSkill1Percent(petId) : 0;
+        gameData.scoreDoubleRate = petSkill.StartsWith("积分双倍") ? PetData.Instance.GetSkill1Percent(petId) : 0;
+        gameData.CoinMultiple = 1 + ModelData.Instance.GetCoinAddPercent(PlayerData.Instance.GetSelectedModel());
         gameData.CurPlayerHP = gameData.MaxPlayerHP;
+        gameData.CurEnergyNum = 0;
         BossManager.Instance.Init();
         MissionCheckManager.Instance.Init();
         DropItemManager.Instance.Init();

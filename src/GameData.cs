@@ -29,7 +29,8 @@ public class GameData : MonoSingletonBase<GameData>
     public float protectShieldTime = 10;
     public float coinDoubleRate;
     public float scoreDoubleRate;
-    public int CoinMultiple = 1;
+    /// <summary>The selected character's coin bonus: 1.1 is +10%.</summary>
+    public float CoinMultiple = 1;
     public int ScoreMultiple = 1;
 
     public int selectedModelType = 1;
@@ -38,7 +39,7 @@ public class GameData : MonoSingletonBase<GameData>
 
     int collectCoin;
     int scoreCount;
-    public int KillBossCount;
+    public int KillBossCount, KillHaMaCount;
     public int appleConut, bananaConut, grapeConut, pearConut, radishConut;
     public int JumpObstacleCount, RollObstacleCount, BusObstacleCount, TuoBusObstacleCount, JumpCarCount;
     public int DodgeRollStoneCount, DodgePortraitstoneCount;

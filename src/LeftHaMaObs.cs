@@ -22,6 +22,13 @@ public class LeftHaMaObs : MonsterBase
 		moveSpeed = 10f;
 	}
 
+	/// <summary>A toad knocked away counts for the level's KillHaMa mission.</summary>
+	protected override void PlayHitObsAction()
+	{
+		base.PlayHitObsAction();
+		MissionCheckManager.Instance.Check(MissionCheckManager.CheckType.KillHaMa, ++GameData.Instance.KillHaMaCount);
+	}
+
 	public override void TriggerItemAnimation()
 	{
 		monsterAnimator.Run();

@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -9,10 +10,13 @@ public class ObstacleBase : ItemBase
 {
     /// <summary>The HP one hit costs.</summary>
     public float hurtHP = 20;
+    /// <summary>Set when knocked away, so that a second hit or blast does not knock it again.</summary>
+    bool isKnockedAway;
 
     public override void Init()
     {
         isHurtPlayer = false;
+        isKnockedAway = false;
     }
 
     public override void GetItem()
@@ -28,12 +32,39 @@ public class ObstacleBase : ItemBase
 
     public virtual void BeAttackedAnimation()
     {
+        if (isKnockedAway) return;
+        isKnockedAway = true;
         DropItem();
         PlayeHitParticle();
         PlayHitObsAction();
     }
 
-    protected virtual void PlayHitObsAction() { }
+    /// <summary>Flies off as MonsterBase's monsters do: a second forward, with a small lift and a
+    /// random drift, at six times the run speed; then hidden.</summary>
+    protected virtual void PlayHitObsAction()
+    {
+        // Coroutines cannot start on an inactive object.
+        if (gameObject.activeInHierarchy)
+        {
+            StartCoroutine(FlyOff());
+        }
+    }
+
+    IEnumerator FlyOff()
+    {
+        Vector3 velocity = (Vector3.up * 0.1f + transform.forward + transform.right * Random.Range(-0.05f, 0.05f)) * GameData.Instance.runSpeed * 6;
+        float time = 1;
+        while (time > 0)
+        {
+            if (!GameData.Instance.IsPause)
+            {
+                time -= Time.deltaTime;
+                transform.position += velocity * Time.deltaTime;
+            }
+            yield return null;
+        }
+        gameObject.SetActive(false);
+    }
 
     /// <summary>A fruit may drop where it was hit, at the level's rates.</summary>
     protected void DropItem()

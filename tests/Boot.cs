@@ -17,6 +17,8 @@ public static class Boot
     public static void StartFresh()
     {
         EngineLoop.Reset();
+        // A fixed seed, so that each test plays out the same: the selected pet's doubles among them.
+        UnityEngine.Random.InitState(0);
         GlobalConst.SceneName = SceneStyle.UIScene;
         GlobalConst.ShowBoxType = UIBoxType.MainInterface;
         GlobalConst.IsReady = GlobalConst.IsUIReady = false;
@@ -25,10 +27,12 @@ public static class Boot
     }
 
     /// <summary>Boots, then starts the selected level from the level info box as a user does;
-    /// offTrack moves the player to the left lane, away from the track's props.</summary>
-    public static void StartLevel(bool offTrack = false)
+    /// offTrack moves the player to the left lane, away from the track's props; profile makes the
+    /// profile it starts from.</summary>
+    public static void StartLevel(bool offTrack = false, Action profile = null)
     {
         NewProfile();
+        if (profile != null) profile();
         StartFresh();
         EngineLoop.Run(2);
         LevelInfoBoxControl.Instance.SendMessage("StartGameBtOnClick");
