@@ -9,7 +9,7 @@ public static partial class Scenes
     public const int GroundLayer = 10;
 
     /// <summary>The track: each section prefab's environment and road type, 100 units each. Props lie in
-    /// 0-400, obstacles and monsters in 500-700, the in-run extras in 700-800, the boss fight after.</summary>
+    /// 0-400, what the steering dodges in 400-500, obstacles and monsters in 500-700, the in-run extras in 700-800, the boss fight after.</summary>
     public static readonly (EnvironmentType, RoadType)[] Track =
     {
         (EnvironmentType.JiaoWai, RoadType.StraightRoad),

@@ -36,6 +36,10 @@ public static partial class Scenes
         Trigger<ItemTypeCheck>("ItemTypeCheck", PlayerController.Instance.transform, new Vector3(8, 4, 1)).transform.localPosition = new Vector3(0, 0, -3);
 
         float left = -1.7f, right = 1.7f, y = 0.5f;
+        // What SteerDemo's drags dodge: an obstacle in its lane, one to jump over, a high one to roll under.
+        Put<ObstacleBase>(11, ItemType.CommonObstacle, new Vector3(right, y, 468));
+        Put<ObstacleBase>(12, ItemType.JumpObstacle, new Vector3(0, y, 472));
+        Put<ObstacleBase>(13, ItemType.RollObstacle, new Vector3(0, 1.25f, 486));
         Put<ObstacleBase>(11, ItemType.CommonObstacle, new Vector3(right, y, 510));
         Put<ObstacleBase>(12, ItemType.JumpObstacle, new Vector3(0, y, 520));
         Put<ObstacleBase>(15, ItemType.CarObstacle, new Vector3(0, y, 525));

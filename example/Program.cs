@@ -30,6 +30,7 @@ public static class Program
         MenuDemo.Run();
         GiftDemo.Run();
         PickupDemo.Run();
+        SteerDemo.Run();
         ObstacleDemo.Run();
         ExtrasDemo.Run();
         BossDemo.Run();

@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The running player: runs forward at GameData.runSpeed while the run is on, and has the camera
-/// follow it each frame. Holds the lane, the take-off height and the power-up times.
+/// follow it each frame. Holds the lane, the take-off height and the power-up times, and steers by the
+/// user's drags on the slide area.
 /// </summary>
 public class PlayerController : MonoBehaviour
 {
@@ -20,13 +21,19 @@ public class PlayerController : MonoBehaviour
     public GameObject protectShield;
     public float springJumpHeight = 6;
     public float springJumpTime = 1.2f;
+    public float jumpHeight = 2, jumpTime = 0.6f, rollTime = 0.6f, laneChangeTime = 0.2f;
 
     /// <summary>What is left of each power-up, counted down while the run goes on.</summary>
     public float magnetTime, speedUpTime, enlargeTime, protectShieldTime;
 
     float moveTime, moveDuration, arcHeight;
     Vector3 flyFrom, flyTo;
-    bool isSpringJump;
+    bool isJumping;
+    /// <summary>The sideways distance left to the new lane's line, and the roll's time left.</summary>
+    float sideLeft, rollLeft;
+    /// <summary>The run's jumps and rolls; the running totals are reported to the level's mission.</summary>
+    int jumpCount, rollCount;
+    Vector3 downPos;
 
     void Awake()
     {
@@ -67,9 +74,14 @@ public class PlayerController : MonoBehaviour
         {
             float speed = speedUpTime > 0 ? GameData.Instance.maxRunSpeed : GameData.Instance.runSpeed;
             transform.position += transform.forward * speed * dt;
-            if (isSpringJump)
+            // Sideways to the new lane's line, a lane's width in laneChangeTime.
+            float step = dt / laneChangeTime * PlayerTurnController.Instance.laneWidth;
+            float side = Mathf.Clamp(sideLeft, -step, step);
+            transform.position += transform.right * side;
+            sideLeft -= side;
+            if (isJumping)
             {
-                SpringJump(dt);
+                Jump(dt);
             }
             else if (IsPlayerGrounded())
             {
@@ -84,6 +96,58 @@ public class PlayerController : MonoBehaviour
             GameData.Instance.CurPlayerState = PlayerState.Normal;
         }
         if (Countdown(ref protectShieldTime, dt)) protectShield.SetActive(false);
+        if (Countdown(ref rollLeft, dt))
+        {
+            SetBoxHeight(2);
+            Land();
+        }
+    }
+
+    void SlideOnDown()
+    {
+        downPos = Input.mousePosition;
+    }
+
+    /// <summary>A drag of more than 30 px: sideways moves one lane (none past the outer ones), up
+    /// jumps and down rolls from the ground. Ignored while the run is off, paused, dead or flying a path.</summary>
+    void SlideOnUp()
+    {
+        Vector3 drag = Input.mousePosition - downPos;
+        GameData data = GameData.Instance;
+        if (!data.isStartRun || data.IsPause || data.IsDead || isGoingPath || Mathf.Max(Mathf.Abs(drag.x), Mathf.Abs(drag.y)) <= 30)
+        {
+            return;
+        }
+        if (Mathf.Abs(drag.x) > Mathf.Abs(drag.y))
+        {
+            LaneType lane = (LaneType)Mathf.Clamp((int)laneType + (drag.x > 0 ? 1 : -1), (int)LaneType.Left, (int)LaneType.Right);
+            sideLeft += ((int)lane - (int)laneType) * PlayerTurnController.Instance.laneWidth;
+            laneType = lane;
+        }
+        else if (isJumping || rollLeft > 0)
+        {
+            return;
+        }
+        else if (drag.y > 0)
+        {
+            StartJump(jumpHeight, jumpTime);
+            MissionCheckManager.Instance.Check(MissionCheckManager.CheckType.Jump, ++jumpCount);
+        }
+        else
+        {
+            rollLeft = rollTime;
+            SetBoxHeight(0.5f);
+            data.CurPlayerState = PlayerState.Roll;
+            MissionCheckManager.Instance.Check(MissionCheckManager.CheckType.Roll, ++rollCount);
+        }
+    }
+
+    /// <summary>Scales the height of the player's box, keeping its bottom where it is: rolling halves it.</summary>
+    void SetBoxHeight(float scale)
+    {
+        BoxCollider box = GetComponent<BoxCollider>();
+        box.center += Vector3.up * box.size.y * (scale - 1) / 2;
+        box.size = new Vector3(box.size.x, box.size.y * scale, box.size.z);
     }
 
     /// <summary>Counts the time down; true on the frame it runs out.</summary>
@@ -99,19 +163,28 @@ public class PlayerController : MonoBehaviour
         PlayerCamera.Instance.UpdateCamera();
     }
 
-    /// <summary>Up and down along a parabola from the take-off height while running on.</summary>
-    void SpringJump(float dt)
+    /// <summary>Up and down along a parabola arcHeight above the take-off height, landing
+    /// moveDuration later, while running on.</summary>
+    void Jump(float dt)
     {
         moveTime += dt;
-        float t = Mathf.Clamp01(moveTime / springJumpTime);
+        float t = Mathf.Clamp01(moveTime / moveDuration);
         Vector3 pos = transform.position;
-        pos.y = playerY + 4 * springJumpHeight * t * (1 - t);
+        pos.y = playerY + 4 * arcHeight * t * (1 - t);
         transform.position = pos;
         if (t >= 1)
         {
-            isSpringJump = false;
+            isJumping = false;
             Land();
         }
+    }
+
+    void StartJump(float height, float time)
+    {
+        arcHeight = height;
+        moveDuration = time;
+        isJumping = true;
+        TakeOff();
     }
 
     /// <summary>Along an arc from where the flight began to its target.</summary>
@@ -194,14 +267,14 @@ public class PlayerController : MonoBehaviour
     public void StartSpringJump(Vector3 springPos)
     {
         playerY = springPos.y;
-        isSpringJump = true;
-        TakeOff();
+        StartJump(springJumpHeight, springJumpTime);
     }
 
     /// <summary>Flies to targetPos in useTime along an arc curveValue of the distance high, landing in laneType.</summary>
     public void GoToTarget(LaneType laneType, Vector3 targetPos, float curveValue, float useTime, bool isSpringForward, bool isSpringVeryShort)
     {
         this.laneType = laneType;
+        sideLeft = 0;
         flyFrom = transform.position;
         flyTo = targetPos;
         moveDuration = useTime;

@@ -25,20 +25,29 @@ public static class Boot
     }
 
     /// <summary>Boots, then starts the selected level from the level info box as a user does;
-    /// offTrack moves the player to the left lane, away from the track's props.</summary>
-    public static void StartLevel(bool offTrack = false)
+    /// offTrack drags the player to the left lane, away from the track's props; level is the profile's selected level.</summary>
+    public static void StartLevel(bool offTrack = false, int level = 1)
     {
         NewProfile();
+        typeof(PlayerData).GetField("selectedLevel", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(PlayerData.Instance, level);
         StartFresh();
         EngineLoop.Run(2);
         LevelInfoBoxControl.Instance.SendMessage("StartGameBtOnClick");
         EngineLoop.Run(2);
         if (offTrack)
         {
-            PlayerController.Instance.laneType = LaneType.Left;
-            PlayerController.Instance.transform.position += new Vector3(-1.7f, 0, 0);
-            EngineLoop.Step();
+            Drag(-80, 0);
+            EngineLoop.Run(0.25f);
         }
+    }
+
+    /// <summary>A finger's drag over the game's slide area, by dx, dy pixels.</summary>
+    public static void Drag(float dx, float dy)
+    {
+        Input.mousePosition = new Vector3(400, 240, 0);
+        PlayerController.Instance.SendMessage("SlideOnDown");
+        Input.mousePosition += new Vector3(dx, dy, 0);
+        PlayerController.Instance.SendMessage("SlideOnUp");
     }
 
     static int laid;

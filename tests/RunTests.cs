@@ -116,12 +116,10 @@ public class RunTests
     [Fact]
     public void WhileJumpingTheCameraKeepsTheTakeOffHeightAndEasesToTheLaneOffset()
     {
-        Boot.StartLevel();
-        PlayerController.Instance.laneType = LaneType.Left;
-        GameData.Instance.CurPlayerState = PlayerState.Jump;
-        PlayerCamera.Instance.isJump = true;
-        Player.position += Vector3.up * 2;
-        EngineLoop.Run(2);
+        Boot.StartLevel(true);
+        Boot.Drag(0, 80);
+        EngineLoop.Run(0.3f);
+        Assert.True(PlayerController.Instance.GetJumpHight() > 1);
 
         Transform cam = PlayerCamera.Instance.transform;
         Assert.Equal(PlayerController.Instance.playerY, cam.position.y, 2);
