@@ -27,7 +27,7 @@ public static class Boot
     }
 
     /// <summary>Boots, then starts the selected level from the level info box as a user does;
-    /// offTrack moves the player to the left lane, away from the track's props; profile makes the
+    /// offTrack drags the player to the left lane, away from the track's props; profile makes the
     /// profile it starts from.</summary>
     public static void StartLevel(bool offTrack = false, Action profile = null)
     {
@@ -39,10 +39,18 @@ public static class Boot
         EngineLoop.Run(2);
         if (offTrack)
         {
-            PlayerController.Instance.laneType = LaneType.Left;
-            PlayerController.Instance.transform.position += new Vector3(-1.7f, 0, 0);
-            EngineLoop.Step();
+            Drag(-80, 0);
+            EngineLoop.Run(0.25f);
         }
+    }
+
+    /// <summary>A finger's drag over the game's slide area, by dx, dy pixels.</summary>
+    public static void Drag(float dx, float dy)
+    {
+        Input.mousePosition = new Vector3(400, 240, 0);
+        PlayerController.Instance.SendMessage("SlideOnDown");
+        Input.mousePosition += new Vector3(dx, dy, 0);
+        PlayerController.Instance.SendMessage("SlideOnUp");
     }
 
     static int laid;
