@@ -53,6 +53,14 @@ public class CharacterDetailBox : UIBoxBase
         SetModel(nextModelId);
     }
 
+    /// <summary>Opens the one-key full level offer for the selected character.</summary>
+    public void OneKeyFullLevelOnClick()
+    {
+        AudioManger.Instance.PlaySound(AudioManger.SoundName.ButtonClick);
+        OneKeyFullLevelBox.Instance.InitData(PlayerData.Instance.GetSelectedModel());
+        UIManager.Instance.Show(UIBoxType.OneKeyFullLevelBox);
+    }
+
     /// <summary>Sets the selected character to its maximum level.</summary>
     public void UpgradeToFullLevel()
     {

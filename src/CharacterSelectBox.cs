@@ -24,12 +24,21 @@ public class CharacterSelectBox : UIBoxBase
         ShowCards();
     }
 
-    /// <summary>Turns the actor camera to the characters and refreshes the cards.</summary>
+    /// <summary>Turns the actor camera to the characters, refreshes the cards and starts the guide due
+    /// on this level: the upgrade chain on level 2, the pet chain on 3, the left-role chain on 4.</summary>
     public override void Show()
     {
         base.Show();
         ActorCameraController.Instance.SetState(ActorCameraController.State.ShowModel);
         ShowCards();
+        newPlayerGiftBtn.SetActive(!PlayerData.Instance.GetNewPlayerGiftState());
+        int level = PlayerData.Instance.GetCurrentChallengeLevel();
+        if (level == 2 && PlayerData.Instance.GetUIGuideState(UIGuideType.CharaterDetailGuide))
+            GameGuideBox.Instance.Show(UIGuideType.MainInterfaceUpgradeGuide);
+        else if (level == 3 && PlayerData.Instance.GetUIGuideState(UIGuideType.PetDetailUpgradeGuide))
+            GameGuideBox.Instance.Show(UIGuideType.MainInterfacePetUpgradeGuide);
+        else if (level == 4 && PlayerData.Instance.GetUIGuideState(UIGuideType.LeftRoleGuide))
+            GameGuideBox.Instance.Show(UIGuideType.LeftRoleGuide);
     }
 
     /// <summary>Fills each card from its character's model state; the card in front is ModelInfo.Instance.</summary>
@@ -73,6 +82,12 @@ public class CharacterSelectBox : UIBoxBase
             curIndex--;
         }
         ModelInfo.Instance = modelInfos[curIndex];
+    }
+
+    public void NewPlayerGiftBtnOnClick()
+    {
+        AudioManger.Instance.PlaySound(AudioManger.SoundName.ButtonClick);
+        UIManager.Instance.Show(UIBoxType.NewPlayerGiftBox);
     }
 
     /// <summary>Goes on to the level selection, with the current level's info box open.</summary>

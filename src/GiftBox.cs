@@ -39,4 +39,25 @@ public class GiftBox : UIBoxBase
         AudioManger.Instance.PlaySound(AudioManger.SoundName.ButtonClick);
         Hide();
     }
+
+    /// <summary>Buys the offer through billing; paid, its items are added, the box closes and the action that needed them runs again.</summary>
+    void BuyBtnOnClick()
+    {
+        AudioManger.Instance.PlaySound(AudioManger.SoundName.ButtonClick);
+        PayBuild.PayBuildPayManage.Instance.Pay((int)payType, BuyCallBack);
+    }
+
+    void BuyCallBack(string result)
+    {
+        if (result.CompareTo("Success") != 0)
+            return;
+        PlayerData.ItemType[] typeArr = PayJsonData.Instance.GetGiftItemsTypeArr(payType);
+        int[] countArr = PayJsonData.Instance.GetGiftItemsCountsArr(payType);
+        for (int i = 0; i < typeArr.Length; i++)
+        {
+            PlayerData.Instance.AddItemNum(typeArr[i], countArr[i]);
+        }
+        Hide();
+        buyCallBack();
+    }
 }

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The menu's main interface; its start button enters the character select box.
+/// The menu's main interface; its start button enters the character select box. On level 1 the
+/// start-game guide points at it.
 /// </summary>
 public class MainInterfaceControl : UIBoxBase
 {
@@ -10,6 +11,15 @@ public class MainInterfaceControl : UIBoxBase
     public override void Init()
     {
         Instance = this;
+    }
+
+    public override void Show()
+    {
+        base.Show();
+        if (PlayerData.Instance.GetCurrentChallengeLevel() == 1 && PlayerData.Instance.GetUIGuideState(UIGuideType.MainInterfaceStartGameGuide))
+        {
+            GameGuideBox.Instance.Show(UIGuideType.MainInterfaceStartGameGuide);
+        }
     }
 
     public override void Hide()

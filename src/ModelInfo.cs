@@ -119,7 +119,7 @@ public class ModelInfo : MonoBehaviour
             LVText.text = nameText + " 等级" + modelLevel;
         }
         // The bonus is stored as a fraction: 0.25 shows "+25%".
-        ScoreAddText.text = "+" + ModelData.Instance.GetCoinAddPercent(showModelId)*100f + "%";
+        ScoreAddText.text = "+" + (ModelData.Instance.GetCoinAddPercent(showModelId)*100f).ToString("0") + "%";
         //左下角文字
         descText.text = ModelData.Instance.GetDesc(showModelId);
 

@@ -1,12 +1,12 @@
-/// <summary>The goods that can be bought through billing.</summary>
+/// <summary>The goods that can be bought through billing; each value is the good's pay id.</summary>
 public enum PayType
 {
-    NewPlayerGift,
+    NewPlayerGift = 1,
     CoinGift,
     JewelGift,
     CharactersGift,
-    PetGift,
+    PetGift = 15,
     MonthCardGift,
-    OneKey2FullLV,
-    OneKey2FullPet,
+    OneKey2FullLV = 12,
+    OneKey2FullPet = 7,
 }

@@ -188,7 +188,7 @@ public class PetBox : UIBoxBase
 		petDesc.text = PetData.Instance.GetDes(id);
 		float percent = PetData.Instance.GetSkill1Percent(id) * 100f;
 		// Every "S" in the skill text becomes the percentage, e.g. 0.25 gives "25".
-		skill1Text.text = PetData.Instance.GetSkill1Desc(id).Replace("S", percent.ToString());
+		skill1Text.text = PetData.Instance.GetSkill1Desc(id).Replace("S", percent.ToString("0"));
 		int maxLevel = PetData.Instance.GetMaxLevel(id);
 		int modelLevel = IDTool.GetModelLevel(id);
 

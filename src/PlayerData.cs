@@ -191,6 +191,11 @@ public class PlayerData : SingletonBase<PlayerData>
         isUIGuideEnd = true;
     }
 
+    public bool GetNewPlayerGiftState()
+    {
+        return newPlayerGiftState;
+    }
+
     public void SetNewPlayerGiftState(bool state)
     {
         newPlayerGiftState = state;

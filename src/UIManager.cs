@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// The menu scene's boxes: each child named after its UIBoxType holds that box. Each box is
 /// initialised once; Show shows the box over the dimming backdrop, and Hide, called by the boxes
-/// from their own Hide, only updates which box is on top.
+/// from their own Hide, places the backdrop behind the box now on top.
 /// </summary>
 public class UIManager : MonoBehaviour
 {
@@ -49,11 +49,12 @@ public class UIManager : MonoBehaviour
             Debug.LogWarning("No box " + boxType + " in this scene");
             return;
         }
-        box.Show();
         BlackBGControl.Instance.Show(boxType);
         shownBoxes.Remove(boxType);
         shownBoxes.Add(boxType);
         curBoxType = boxType;
+        // Last, so that a box its Show opens (a guide) is on top.
+        box.Show();
     }
 
     public void Hide(UIBoxType boxType)
@@ -62,6 +63,13 @@ public class UIManager : MonoBehaviour
         if (shownBoxes.Count > 0)
         {
             curBoxType = shownBoxes[shownBoxes.Count - 1];
+            BlackBGControl.Instance.Show(curBoxType);
         }
+    }
+
+    /// <summary>The device's back key: the box on top goes back.</summary>
+    public void Back()
+    {
+        boxDic[curBoxType].Back();
     }
 }

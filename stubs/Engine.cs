@@ -301,6 +301,7 @@ namespace UnityEngine
                 if (scheduled.Remove(s)) s.Value();
             DG.Tweening.DOTween.Tick(Time.deltaTime);
             ForEachLive(live, "LateUpdate");
+            Input.keysDown.Clear();
         }
 
         static List<MonoBehaviour> LiveBehaviours()

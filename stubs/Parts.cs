@@ -230,9 +230,14 @@ namespace UnityEngine
         public static float fogStartDistance, fogEndDistance;
     }
 
+    public enum KeyCode { Escape }
+
     public static class Input
     {
         public static Vector3 mousePosition;
+        /// <summary>The keys the device reports pressed in this frame; the host adds one, the loop clears them after the frame.</summary>
+        public static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
+        public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
     }
 
     public class AsyncOperation
