@@ -1,44 +1,46 @@
-// The host's part: the menu's upgrade guide chain, each guide's button clicked by its handler's name.
+// The host's part: the menu's guides, each reached from the menu on its level, its buttons clicked by their handlers' names.
 using System;
 using UnityEngine;
 
 public static class GuideDemo
 {
+    /// <summary>Each level's chain: the buttons the guides' hands point at, in turn.</summary>
+    static readonly string[][] Chains =
+    {
+        new[] { "MainInterfaceStartGameGuideBtnOnClick" },
+        new[] { "MainInterfaceUpgradeGuideBtnOnClick", "CharaterDetailGuideBtnOnClick", "BackGuideBtnOnClick", "ModelBoxGuideBtnOnClick" },
+        new[] { "MainInterfacePetUpgradeGuideOnClick", "PetDetailUpgradeGuideOnClick", "BackGuideBtnOnClick" },
+        new[] { "LeftRoleGuideBtnOnClick", "ModelBoxGuideBtnOnClick" },
+    };
+
     public static void Run()
     {
-        GameGuideBox guide = GameGuideBox.Instance;
-        Console.WriteLine("== Guides: the upgrade chain from the main interface, level " + PlayerData.Instance.GetCurrentChallengeLevel() + " ==");
-        Console.WriteLine("character-detail guide's price: " + Price(guide.goCharaterDetailGuideBtn) + "; " + State());
-
-        Show(guide, UIGuideType.MainInterfaceStartGameGuide);
-        Click(guide, "MainInterfaceStartGameGuideBtnOnClick");
-        Show(guide, UIGuideType.MainInterfaceUpgradeGuide);
-        Click(guide, "MainInterfaceUpgradeGuideBtnOnClick");
-        PlayDialog();
-        PrintGuide(guide);
-        Click(guide, "CharaterDetailGuideBtnOnClick");
-        Console.WriteLine(State());
-        PlayDialog();
-        PrintGuide(guide);
-        Click(guide, "BackGuideBtnOnClick");
-        ModelInfo card = CharacterSelectBox.Instance.modelInfos[0];
-        Console.WriteLine("card: " + card.LVText.text + " [" + card.upgradeText.text + " " + card.upgradeCountText.text + "]");
-        PrintGuide(guide);
-        Console.WriteLine("guides still due: character detail " + PlayerData.Instance.GetUIGuideState(UIGuideType.CharaterDetailGuide)
-            + ", model box " + PlayerData.Instance.GetUIGuideState(UIGuideType.ModelBoxGuide));
-    }
-
-    static void Show(GameGuideBox guide, UIGuideType type)
-    {
-        guide.Show(type);
-        PrintGuide(guide);
-    }
-
-    static void Click(GameGuideBox guide, string handler)
-    {
-        Console.WriteLine("-- click " + handler);
-        guide.gameObject.SendMessage(handler);
-        Console.WriteLine("top box: " + UIManager.Instance.curBoxType + ", selected model " + PlayerData.Instance.GetSelectedModel());
+        for (int level = 1; level <= 4; level++)
+        {
+            if (level > 1)
+            {
+                // The program started on a device whose saved profile is at this level.
+                Program.Start(";101|200|300;101;101|101|" + level + "|" + level + "|0;XunBao;000000;");
+                EngineLoop.Run(2);
+                Console.WriteLine("== Guides: level " + level + ", from the main interface's start button ==");
+                MainInterfaceControl.Instance.gameObject.SendMessage("EnterModelBtOnClick");
+            }
+            else Console.WriteLine("== Guides: level 1, on the main interface ==");
+            Console.WriteLine(State());
+            foreach (string handler in Chains[level - 1])
+            {
+                PlayDialog();
+                PrintGuide(GameGuideBox.Instance);
+                Console.WriteLine("-- click " + handler);
+                GameGuideBox.Instance.gameObject.SendMessage(handler);
+            }
+            PlayDialog();
+            Console.WriteLine("top box: " + UIManager.Instance.curBoxType + ", guide box shown " + GameGuideBox.Instance.gameObject.activeSelf
+                + ", actor camera depth " + ActorCameraController.Instance.GetComponent<Camera>().depth + "; " + State());
+        }
+        Console.WriteLine("-- the program started again on the saved profile");
+        Program.Start(Program.Profile);
+        EngineLoop.Run(2);
     }
 
     /// <summary>Prints the mask that is on and where the hand goes.</summary>
@@ -58,6 +60,7 @@ public static class GuideDemo
         DialogBox box = DialogBox.Instance;
         float start = Time.time;
         string line = null;
+        if (!box.gameObject.activeSelf) return;
         while (box.gameObject.activeSelf)
         {
             if (box.dialogText.text != line) Console.WriteLine("  " + box.roleSprite.spriteName + ": " + (line = box.dialogText.text));
@@ -66,15 +69,10 @@ public static class GuideDemo
         Console.WriteLine("dialog over after " + (Time.time - start).ToString("F1") + " s");
     }
 
-    static string Price(GameObject button)
-    {
-        return button.transform.Find("UpgradeCount").GetComponent<EasyFontTextMesh>().text + " " + button.transform.Find("UpgradeType").GetComponent<tk2dSprite>().spriteName;
-    }
-
     static string State()
     {
         PlayerData data = PlayerData.Instance;
         return "coins " + data.GetItemNum(PlayerData.ItemType.Coin) + ", jewels " + data.GetItemNum(PlayerData.ItemType.Jewel)
-            + ", model states " + string.Join(",", data.GetModelState());
+            + ", model states " + string.Join(",", data.GetModelState()) + ", pet states " + string.Join(",", data.GetPetState());
     }
 }

@@ -8,19 +8,23 @@ public static class MenuDemo
     {
         Console.WriteLine("== Menu: characters and pets ==");
         PlayerData data = PlayerData.Instance;
-        data.AddItemNum(PlayerData.ItemType.Coin, 4000);
-        data.AddItemNum(PlayerData.ItemType.Jewel, 150);
         Console.WriteLine("profile: " + Balances());
 
-        Click(MainInterfaceControl.Instance, "EnterModelBtOnClick");
+        // On level 1 the start-game guide's hand points at the main interface's start button.
+        Click(GameGuideBox.Instance, "MainInterfaceStartGameGuideBtnOnClick");
         Console.WriteLine("top box: " + UIManager.Instance.curBoxType + ", actor camera at " + ActorCameraController.Instance.transform.localPosition);
         foreach (ModelInfo card in CharacterSelectBox.Instance.modelInfos) PrintCard(card);
 
         ModelInfo[] cards = CharacterSelectBox.Instance.modelInfos;
         Console.WriteLine("-- summon " + cards[1].LVText.text + " (5000 coins)");
         Click(cards[1], "UpgradeOnClick");
-        Console.WriteLine("offer shown: " + GiftBox.Instance.titleText.text + " (top box " + UIManager.Instance.curBoxType + "); " + Balances());
-        Click(GiftBox.Instance, "Back");
+        Console.WriteLine("offer shown: " + GiftBox.Instance.titleText.text + " (top box " + UIManager.Instance.curBoxType + ", backdrop alpha " + Backdrop() + "); " + Balances());
+        Click(GiftBox.Instance, "BuyBtnOnClick");
+        Console.WriteLine("bought, billing answered unpaid: " + Balances() + ", offer open " + GiftBox.Instance.gameObject.activeSelf + ", card " + cards[1].LVText.text);
+        Console.WriteLine("-- the back key");
+        Input.keysDown.Add(KeyCode.Escape);
+        EngineLoop.Run(0.5f);
+        Console.WriteLine("offer open " + GiftBox.Instance.gameObject.activeSelf + ", top box " + UIManager.Instance.curBoxType + ", backdrop alpha " + Backdrop());
         Console.WriteLine("-- summon " + cards[2].LVText.text + " (100 jewels)");
         Click(cards[2], "UpgradeOnClick");
         PrintCard(cards[2]);
@@ -62,6 +66,11 @@ public static class MenuDemo
     {
         box.gameObject.SendMessage(handler);
         EngineLoop.Run(0.5f);
+    }
+
+    static string Backdrop()
+    {
+        return BlackBGControl.Instance.blackSprite.color.a.ToString("0.0");
     }
 
     static string Balances()

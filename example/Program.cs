@@ -1,15 +1,20 @@
 // The host's part: starts the first scene and runs frames, printing what happens.
 using System;
+using System.Reflection;
 using UnityEngine;
 
 public static class Program
 {
+    /// <summary>The saved profile the device holds, in PlayerData's format: balances; characters; pets; the selected
+    /// character, pet and level, the challenge level, the month card's month; the mode; the gift flags; the guides taken.</summary>
+    public const string Profile = "Coin=4000,Jewel=150;102|200|300;101;102|101|1|1|0;XunBao;000000;";
+
     public static void Main()
     {
         // A fixed seed, so that each run plays out the same.
         UnityEngine.Random.InitState(3);
         Scenes.Register();
-        EngineLoop.LoadScene(SceneStyle.UIScene.ToString());
+        Start(Profile);
 
         Console.WriteLine("== Boot: the loading page, then the menu ==");
         LoadingPage page = UnityEngine.Object.FindObjectOfType<LoadingPage>();
@@ -34,5 +39,15 @@ public static class Program
         ExtrasDemo.Run();
         BossDemo.Run();
         RunDemo.Run();
+    }
+
+    /// <summary>Starts the program afresh on a device whose storage holds this profile: what an earlier start held in
+    /// memory is gone, PlayerData reads the storage again, and the first scene is built.</summary>
+    public static void Start(string profile)
+    {
+        EngineLoop.Reset();
+        PlayerPrefs.SetString("PlayerData", profile);
+        typeof(SingletonBase<PlayerData>).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        EngineLoop.LoadScene(SceneStyle.UIScene.ToString());
     }
 }

@@ -12,12 +12,15 @@ public class BootTests
     [Fact]
     public void BootReachesTheMainInterfaceWithTheMenuMusic()
     {
+        Boot.NewProfile();
         Boot.StartFresh();
         EngineLoop.Run(2);
 
         Assert.False(LoadingPage.Instance.gameObject.activeSelf);
         Assert.True(MainInterfaceControl.Instance.gameObject.activeSelf);
-        Assert.Equal(UIBoxType.MainInterface, UIManager.Instance.curBoxType);
+        // On level 1 the start-game guide points at the main interface's start button.
+        Assert.Equal(UIBoxType.GameGuideBox, UIManager.Instance.curBoxType);
+        Assert.True(GameGuideBox.Instance.MainInterfaceStartGameGuideGO.activeSelf);
         Assert.Equal(AudioManger.MusicName.UIBackground.ToString(), AudioManger.Instance.curMusic);
     }
 

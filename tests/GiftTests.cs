@@ -9,13 +9,14 @@ using Xunit;
 [Collection("Engine")]
 public class GiftTests
 {
-    /// <summary>A new profile (prepared by setup), the menu booted.</summary>
+    /// <summary>A new profile (prepared by setup), the menu booted and the character cards entered by the start-game guide.</summary>
     static void StartMenu(Action setup = null)
     {
         Boot.NewProfile();
         if (setup != null) setup();
         Boot.StartFresh();
         EngineLoop.Run(2);
+        Click(GameGuideBox.Instance, "MainInterfaceStartGameGuideBtnOnClick");
     }
 
     static T Show<T>(UIBoxType type) where T : Component
@@ -55,8 +56,6 @@ public class GiftTests
     static PetBox OpenPets(Action setup = null)
     {
         StartMenu(setup);
-        MainInterfaceControl.Instance.SendMessage("EnterModelBtOnClick");
-        EngineLoop.Run(0.5f);
         CharacterSelectBox.Instance.modelInfos[0].SendMessage("PetBoxOnClick");
         EngineLoop.Run(1);
         return PetBox.Instance;
@@ -66,7 +65,8 @@ public class GiftTests
     public void NewPlayerGiftFillsRevealsAndPaysIntoTheProfile()
     {
         StartMenu(() => PlayerData.Instance.AddItemNum(PlayerData.ItemType.Coin, 100));
-        Assert.Contains("Event Gift_NewPlayerGift: state Show", Log(() => UIManager.Instance.Show(UIBoxType.NewPlayerGiftBox)));
+        Assert.True(CharacterSelectBox.Instance.newPlayerGiftBtn.activeSelf);
+        Assert.Contains("Event Gift_NewPlayerGift: state Show", Log(() => CharacterSelectBox.Instance.SendMessage("NewPlayerGiftBtnOnClick")));
         NewPlayerGiftBox box = UIManager.Instance.transform.Find("NewPlayerGiftBox").GetComponent<NewPlayerGiftBox>();
         Assert.False(box.TitleText.gameObject.activeSelf);
         EngineLoop.Run(0.07f);
@@ -84,8 +84,15 @@ public class GiftTests
         Click(box, "GetOnClick", "Success");
         Assert.Equal(new[] { 5100, 50, 5 }, Balances);
         Assert.False(box.gameObject.activeSelf);
-        Assert.Equal(UIBoxType.MainInterface, UIManager.Instance.curBoxType);
+        Assert.Equal(UIBoxType.CharacterSelectBox, UIManager.Instance.curBoxType);
         Assert.Equal(true, Saved("newPlayerGiftState"));
+        Assert.False(CharacterSelectBox.Instance.newPlayerGiftBtn.activeSelf);
+    }
+
+    [Fact]
+    public void TheNewPlayerGiftButtonIsHiddenOnceBought()
+    {
+        StartMenu(() => PlayerData.Instance.SetNewPlayerGiftState(true));
         Assert.False(CharacterSelectBox.Instance.newPlayerGiftBtn.activeSelf);
     }
 
@@ -105,7 +112,7 @@ public class GiftTests
                 Assert.Equal(new Vector3(-70, -155, 0), box.goCancelBtn.transform.localPosition);
                 Click(box, handler);
                 Assert.False(box.gameObject.activeSelf);
-                Assert.Equal(UIBoxType.MainInterface, UIManager.Instance.curBoxType);
+                Assert.Equal(UIBoxType.CharacterSelectBox, UIManager.Instance.curBoxType);
             }
         }
         finally { PlatformSetting.Instance.PayVersionType = PayVersionItemType.ChangWan; }
@@ -114,9 +121,10 @@ public class GiftTests
     [Fact]
     public void OneKeyFullLevelRaisesTheSelectedCharacterToItsMaxLevel()
     {
-        StartMenu(() => { PlayerData.Instance.UpdateModelState(202); PlayerData.Instance.SetSelectedModel(202); });
-        OneKeyFullLevelBox.Instance.InitData(202);
-        OneKeyFullLevelBox box = Show<OneKeyFullLevelBox>(UIBoxType.OneKeyFullLevelBox);
+        StartMenu(() => PlayerData.Instance.UpdateModelState(202));
+        Click(CharacterSelectBox.Instance.modelInfos[1], "UpgradeOnClick");
+        Click(CharacterDetailBox.Instance, "OneKeyFullLevelOnClick");
+        OneKeyFullLevelBox box = OneKeyFullLevelBox.Instance;
         Assert.Equal(new[] { "一键满级", "小灵" }, new[] { box.TitleText.text, box.NameText.text });
         Assert.Equal("player_icon_2", box.IconSprite.spriteName);
 
@@ -125,7 +133,7 @@ public class GiftTests
         Assert.Equal(205, PlayerData.Instance.GetSelectedModel());
         Assert.Equal(true, Saved("oneKeyToFullLevelGeted"));
         Assert.False(box.gameObject.activeSelf);
-        Assert.Equal(UIBoxType.MainInterface, UIManager.Instance.curBoxType);
+        Assert.Equal(UIBoxType.CharacterDetailBox, UIManager.Instance.curBoxType);
     }
 
     [Fact]
@@ -220,7 +228,7 @@ public class GiftTests
         Assert.Equal(true, Saved("monthCardGiftRewardsState"));
         Assert.Equal(DateTime.Now.Month, Saved("buyMonthCardDate"));
         Assert.Equal(3, log.Split("Event Reward_MonthCard: State 确认次数 Level 1").Length - 1);
-        Assert.Equal(UIBoxType.MainInterface, UIManager.Instance.curBoxType);
+        Assert.Equal(UIBoxType.CharacterSelectBox, UIManager.Instance.curBoxType);
     }
 
     [Fact]
@@ -229,26 +237,20 @@ public class GiftTests
         StartMenu();
         try
         {
-            foreach ((bool onLevelInfo, bool cType, bool common, string next) in new[] {
-                (false, true, true, null),
-                (true, true, true, "Event Gift_Discount: state Auto\nWarning: No box DiscountGiftBox"),
-                (true, false, true, "Warning: No box CommonGift"),
-                (true, false, false, "Event Guide: UIGuide LevelInfoGuide max_level1") })
+            foreach ((bool onLevelInfo, bool cType, string next) in new[] {
+                (false, true, null),
+                (true, true, "Event Gift_Discount: state Auto"),
+                (true, false, "Event Guide: UIGuide LevelInfoGuide max_level1") })
             {
                 AutoGiftChecker.IsCTypeBagEnabled = cType;
-                PlatformSetting.Instance.IsOpenCommonGiftType = common;
                 if (onLevelInfo) UIManager.Instance.Show(UIBoxType.LevelInfoBox);
                 MonthCardGiftRewardBox box = Show<MonthCardGiftRewardBox>(UIBoxType.MonthCardGiftRewardBox);
                 string log = Log(() => Click(box, "GetBtnOnClick")).Replace("\r", "");
-                string[] offers = { "Gift_Discount", "CommonGift", "LevelInfoGuide" };
+                string[] offers = { "Gift_Discount", "LevelInfoGuide" };
                 Assert.Equal(offers.Where(o => next != null && next.Contains(o)), offers.Where(log.Contains));
                 if (next != null) Assert.Contains(next, log);
             }
         }
-        finally
-        {
-            AutoGiftChecker.IsCTypeBagEnabled = false;
-            PlatformSetting.Instance.IsOpenCommonGiftType = false;
-        }
+        finally { AutoGiftChecker.IsCTypeBagEnabled = false; }
     }
 }

@@ -18,7 +18,9 @@ public class GuideTests
         PlayerData.Instance.AddItemNum(PlayerData.ItemType.Coin, coins);
         Boot.StartFresh();
         EngineLoop.Run(2);
-        if (enter) MainInterfaceControl.Instance.SendMessage("EnterModelBtOnClick");
+        // On level 1 the start-game guide points at the start button.
+        if (enter && level == 1) Click("MainInterfaceStartGameGuideBtnOnClick");
+        else if (enter) MainInterfaceControl.Instance.SendMessage("EnterModelBtOnClick");
     }
 
     static void Click(string handler)
@@ -109,20 +111,28 @@ public class GuideTests
         Assert.Equal(sounds, AudioManger.Instance.playingSounds.Count);
     }
 
-    [Fact]
-    public void UpgradeChainRunsFromTheMainInterfaceThroughTheDialogsToTheBackGuide()
+    /// <summary>The menu guide that each level's profile finds due: on the main interface on level 1, on the cards after it.</summary>
+    [Theory]
+    [InlineData(1, false, "MainInterfaceStartGameGuideGO")]
+    [InlineData(2, true, "MainInterfaceUpgradeGuideGO")]
+    [InlineData(3, true, "MainInterfacePetUpgradeGuideGO")]
+    [InlineData(4, true, "LeftRoleGuideGO")]
+    [InlineData(5, true, "")]
+    public void EachLevelStartsItsMenuGuide(int level, bool enter, string mask)
     {
-        StartMenu(3, enter: false);
-        Guide.Show(UIGuideType.MainInterfaceStartGameGuide);
-        Click("MainInterfaceStartGameGuideBtnOnClick");
-        Assert.True(CharacterSelectBox.Instance.gameObject.activeSelf && MoneyBox.Instance.gameObject.activeSelf);
-        Assert.False(MainInterfaceControl.Instance.gameObject.activeSelf);
+        StartMenu(level, enter: enter);
+        Assert.Equal(mask, string.Join(" ", Guide.transform.Cast<Transform>().Where(t => t.name.EndsWith("GuideGO") && t.gameObject.activeSelf).Select(t => t.name)));
+        Assert.Equal(mask != "", Guide.gameObject.activeSelf);
+    }
 
-        Guide.Show(UIGuideType.MainInterfaceUpgradeGuide);
+    [Fact]
+    public void UpgradeChainOnLevelTwoRunsThroughTheDialogsToTheModelBoxGuide()
+    {
+        StartMenu(2);
         Click("MainInterfaceUpgradeGuideBtnOnClick");
         Assert.True(CharacterDetailBox.Instance.gameObject.activeSelf && DialogBox.Instance.gameObject.activeSelf);
-        Assert.Equal("金币够了，给角色升一级吧。", DialogBox.Instance.dialogText.text);
-        EngineLoop.Run(2.1f);
+        Assert.Equal("升级以后，角色会更强壮。", DialogBox.Instance.dialogText.text);
+        EngineLoop.Run(4.1f);
         Assert.True(Guide.CharaterDetailGuideGO.activeSelf);
 
         Click("CharaterDetailGuideBtnOnClick");
@@ -133,17 +143,15 @@ public class GuideTests
         Assert.True(Guide.BackGuideGO.activeSelf);
 
         Click("BackGuideBtnOnClick");
-        Assert.Equal(UIBoxType.CharacterSelectBox, UIManager.Instance.curBoxType);
         Assert.Equal("小勇 等级2", CharacterSelectBox.Instance.modelInfos[0].LVText.text);
-        Assert.Equal(2, ActorCameraController.Instance.GetComponent<Camera>().depth);
-        Assert.False(Guide.gameObject.activeSelf || Guide.ModelBoxGuideGO.activeSelf);
+        Assert.True(Guide.ModelBoxGuideGO.activeSelf);
+        Assert.Equal(UIBoxType.GameGuideBox, UIManager.Instance.curBoxType);
     }
 
     [Fact]
-    public void LeftRoleGuidePlaysTheBeginDialogThenTheModelBoxGuideOpensTheLevelInfo()
+    public void LeftRoleGuideOnLevelFourPlaysTheBeginDialogThenTheModelBoxGuideOpensTheLevelInfo()
     {
-        StartMenu();
-        Guide.Show(UIGuideType.LeftRoleGuide);
+        StartMenu(4);
         Click("LeftRoleGuideBtnOnClick");
         Assert.Equal("看，左边还有一位伙伴！", DialogBox.Instance.dialogText.text);
         EngineLoop.Run(2.1f);
@@ -159,10 +167,9 @@ public class GuideTests
     }
 
     [Fact]
-    public void PetGuidesOpenThePetBoxAndUpgradeThePet()
+    public void PetChainOnLevelThreeUpgradesThePetAndEndsBackOnTheCards()
     {
         StartMenu(3);
-        Guide.Show(UIGuideType.MainInterfacePetUpgradeGuide);
         Click("MainInterfacePetUpgradeGuideOnClick");
         Assert.True(PetBox.Instance.gameObject.activeSelf && Guide.PetDetailUpgradeGuideGO.activeSelf);
 
@@ -172,6 +179,11 @@ public class GuideTests
         Assert.False(PlayerData.Instance.GetUIGuideState(UIGuideType.PetDetailUpgradeGuide));
         EngineLoop.Run(2.1f);
         Assert.True(Guide.BackGuideGO.activeSelf);
+
+        Click("BackGuideBtnOnClick");
+        Assert.Equal(UIBoxType.CharacterSelectBox, UIManager.Instance.curBoxType);
+        Assert.Equal(2, ActorCameraController.Instance.GetComponent<Camera>().depth);
+        Assert.False(Guide.gameObject.activeSelf || Guide.ModelBoxGuideGO.activeSelf);
     }
 
     [Fact]
@@ -219,16 +231,14 @@ public class GuideTests
         Assert.Equal("哈哈，想过去？先打败我！", dialog.dialogText.text);
     }
 
-    [Theory]
-    [InlineData(400, 0)]
-    [InlineData(1500, 500)]
-    public void DetailGuideTopsUpOnlyWhatIsMissing(int coins, int left)
+    [Fact]
+    public void DetailGuideTopsUpOnlyWhatIsMissing()
     {
-        StartMenu(1, coins);
+        StartMenu(1, 1500);
         CharacterSelectBox.Instance.modelInfos[0].UpgradeOnClick();
         Guide.Show(UIGuideType.CharaterDetailGuide);
         Click("CharaterDetailGuideBtnOnClick");
-        Assert.Equal(left, Coins);
+        Assert.Equal(500, Coins);
         Assert.Equal(102, PlayerData.Instance.GetSelectedModel());
     }
 

@@ -1,3 +1,4 @@
+using PayBuild;
 using UnityEngine;
 using Xunit;
 
@@ -13,13 +14,20 @@ public class MenuTests
         PlayerData.Instance.UpdateModelState(model);
         Boot.StartFresh();
         EngineLoop.Run(2);
-        if (enter) Click(MainInterfaceControl.Instance, "EnterModelBtOnClick");
+        // On level 1 the start-game guide points at the start button.
+        if (enter) Click(GameGuideBox.Instance, "MainInterfaceStartGameGuideBtnOnClick");
     }
 
     static void Click(Component box, string handler)
     {
         box.gameObject.SendMessage(handler);
         EngineLoop.Run(0.5f);
+    }
+
+    static void PressBack()
+    {
+        Input.keysDown.Add(KeyCode.Escape);
+        EngineLoop.Step();
     }
 
     static ModelInfo Card(int i) { return CharacterSelectBox.Instance.modelInfos[i]; }
@@ -129,7 +137,82 @@ public class MenuTests
         Assert.Equal(new[] { 101, 200, 300 }, PlayerData.Instance.GetModelState());
         Assert.Equal(UIBoxType.GiftBox, UIManager.Instance.curBoxType);
         Assert.Equal("金币礼包", GiftBox.Instance.titleText.text);
+        Click(GiftBox.Instance, "BuyBtnOnClick");
+        Assert.Equal(1000, Coins);
+        Assert.True(GiftBox.Instance.gameObject.activeSelf);
         Assert.Equal("召 唤", Card(1).upgradeText.text);
+    }
+
+    [Fact]
+    public void PaidCoinOfferGrantsItsRowAndRetriesTheSummonOnce()
+    {
+        StartMenu(1000, 0);
+        Click(Card(1), "UpgradeOnClick");
+        PayBuildPayManage.TestAnswer = "Success";
+        try { Click(GiftBox.Instance, "BuyBtnOnClick"); }
+        finally { PayBuildPayManage.TestAnswer = null; }
+        Assert.Equal(1000 + 10000 - 5000, Coins);
+        Assert.Equal(201, PlayerData.Instance.GetModelState()[1]);
+        Assert.False(GiftBox.Instance.gameObject.activeSelf);
+        Assert.Equal(UIBoxType.CharacterSelectBox, UIManager.Instance.curBoxType);
+    }
+
+    [Fact]
+    public void ClosingTheOfferUndimsTheCards()
+    {
+        StartMenu(0, 0);
+        Click(Card(1), "UpgradeOnClick");
+        tk2dSprite sprite = BlackBGControl.Instance.blackSprite;
+        Assert.Equal(0.8f, sprite.color.a, 3);
+        Click(GiftBox.Instance, "Back");
+        Assert.Equal(0, sprite.GetComponent<MeshRenderer>().sortingOrder);
+        Assert.Equal(0f, sprite.color.a, 3);
+    }
+
+    [Fact]
+    public void ClosingTheUpperOfTwoDialogsPutsTheBackdropAtTheLowersTier()
+    {
+        StartMenu(0, 0);
+        Click(CharacterSelectBox.Instance, "StartGameOnClick");
+        GiftBox.Instance.Show(PayType.CoinGift, null);
+        Click(GiftBox.Instance, "Back");
+        tk2dSprite sprite = BlackBGControl.Instance.blackSprite;
+        Assert.Equal(new[] { 12, 20 }, new[] { sprite.gameObject.layer, sprite.GetComponent<MeshRenderer>().sortingOrder });
+        Assert.Equal(0.8f, sprite.color.a, 3);
+    }
+
+    [Fact]
+    public void BackKeyGoesToTheBoxOnTop()
+    {
+        StartMenu(0, 0);
+        Click(Card(0), "PetBoxOnClick");
+        PressBack();
+        Assert.False(PetBox.Instance.gameObject.activeSelf);
+        Assert.Equal(UIBoxType.CharacterSelectBox, UIManager.Instance.curBoxType);
+    }
+
+    [Fact]
+    public void BackKeyIsIgnoredWhileLoading()
+    {
+        StartMenu(0, 0);
+        Click(CharacterSelectBox.Instance, "StartGameOnClick");
+        LevelInfoBoxControl.Instance.SendMessage("StartGameBtOnClick");
+        EngineLoop.Step();
+        // No box of the game scene is shown yet: taken, the key would find none.
+        PressBack();
+        EngineLoop.Run(2);
+        Assert.Equal(UIBoxType.GamePlayerUI, GameUIManager.Instance.curBoxType);
+    }
+
+    [Fact]
+    public void PercentTextsShowWholePercents()
+    {
+        StartMenu(6000, 0, 104);
+        Assert.Equal("+15%", Card(0).ScoreAddText.text);
+        Click(Card(0), "PetBoxOnClick");
+        Click(PetBox.Instance, "UpgradeOnClick");
+        Click(PetBox.Instance, "UpgradeOnClick");
+        Assert.Equal("金币双倍概率提高15%", PetBox.Instance.skill1Text.text);
     }
 
     [Fact]
