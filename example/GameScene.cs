@@ -149,6 +149,9 @@ public static partial class Scenes
         info.FruitCountArr = new FruitCount[5];
         for (int i = 0; i < 5; i++) info.FruitCountArr[i] = Fill(Make<FruitCount>("Fruit" + i, info.transform, false));
         info.gameObject.SetActive(true);
+        // The pause button sends its click (PauseBtOnClick) to the HUD.
+        Make("PauseButton", hud.transform);
+        Make<GamePauseBox>(UIBoxType.GamePauseBox.ToString(), ui.transform, false);
         GameResumeBox resume = Make<GameResumeBox>(UIBoxType.GameResumeBox.ToString(), ui.transform, false);
         resume.NumberText = Make<tk2dSprite>("Number", resume.transform, false);
         ui.AddComponent<GameUIManager>().blackBGControl = black;

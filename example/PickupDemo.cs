@@ -17,6 +17,7 @@ public static class PickupDemo
     public static void Run()
     {
         Console.WriteLine("== Pickups and power-ups ==");
+        CharacterSelectBox.Instance.SendMessage("StartGameOnClick");
         LevelInfoBoxControl.Instance.SendMessage("StartGameBtOnClick");
         EngineLoop.Run(2);
         GameData d = GameData.Instance;

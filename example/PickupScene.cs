@@ -61,7 +61,7 @@ public static partial class Scenes
         GameObject controller = GameObject.Find("GameController");
         controller.AddComponent<ItemHelpManager>();
         controller.AddComponent<SceneParticleController>();
-        controller.AddComponent<SpaceGameController>();
+        controller.AddComponent<SpaceGameController>().spaceTime = 3;
         controller.AddComponent<SpaceGameData>();
         AddPrefab(itemPool, "FX_guaiwushouji02", typeof(ParticleSystem));
         foreach (string label in new[] { "coin", "Score" })

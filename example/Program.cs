@@ -40,6 +40,7 @@ public static class Program
         ExtrasDemo.Run();
         BossDemo.Run();
         RunDemo.Run();
+        LevelDemo.Run();
     }
 
     /// <summary>Starts the program afresh on a device whose storage holds this profile: what an earlier start held in

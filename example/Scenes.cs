@@ -108,5 +108,9 @@ public static partial class Scenes
         fullPet.tranGiftItemArr = new[] { Make("GiftItem", fullPet.transform).transform };
         Fill(Make<GiftBox>(UIBoxType.GiftBox.ToString(), ui, false));
         Make<LevelInfoBoxControl>(UIBoxType.LevelInfoBox.ToString(), ui, false);
+        // One button a level of LevelData, each with its lock.
+        LevelSelectBox levels = Make<LevelSelectBox>(UIBoxType.LevelSelectBox.ToString(), ui, false);
+        levels.levelLocks = new GameObject[5];
+        for (int i = 0; i < 5; i++) levels.levelLocks[i] = Make("Lock", Make("Level" + (i + 1), levels.transform).transform, false);
     }
 }

@@ -51,4 +51,12 @@ public class GameController : MonoBehaviour
         FogController.Instance.SetGameEndFog();
         PlayerController.Instance.GetComponent<ShadowController>().Dead();
     }
+
+    /// <summary>Ends the run and goes back to the menu on the level info box.</summary>
+    public void BackToMenu()
+    {
+        GlobalConst.SceneName = SceneStyle.UIScene;
+        GlobalConst.ShowBoxType = UIBoxType.LevelInfoBox;
+        LoadingPage.Instance.LoadScene();
+    }
 }

@@ -32,9 +32,10 @@ public class LevelInfoBoxControl : UIBoxBase
         Hide();
     }
 
-    /// <summary>Loads the game scene.</summary>
+    /// <summary>Loads the game scene for the box's level.</summary>
     public void StartGameBtOnClick()
     {
+        PlayerData.Instance.SetSelectedLevel(level);
         GlobalConst.SceneName = SceneStyle.GameScene;
         LoadingPage.Instance.LoadScene();
     }

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The menu's main interface; its start button enters the character select box. On level 1 the
-/// start-game guide points at it.
+/// The menu's main interface; its start button and each game mode's entry enter the character
+/// select box. On level 1 the start-game guide points at the start button.
 /// </summary>
 public class MainInterfaceControl : UIBoxBase
 {
@@ -38,5 +38,14 @@ public class MainInterfaceControl : UIBoxBase
         Hide();
         UIManager.Instance.Show(UIBoxType.MoneyBox);
         UIManager.Instance.Show(UIBoxType.CharacterSelectBox);
+    }
+
+    /// <summary>Each game mode's entry (XunBao: the levels; WuJin: endless; TiaoZhan: challenge)
+    /// sets and saves its mode, then goes on as the start button does.</summary>
+    public void ModeBtOnClick(PlayerData.GameMode mode)
+    {
+        PlayerData.Instance.SetGameMode(mode);
+        PlayerData.Instance.SaveData();
+        EnterModelBtOnClick();
     }
 }

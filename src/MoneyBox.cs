@@ -40,6 +40,9 @@ public class MoneyBox : UIBoxBase
             case UIBoxType.LevelInfoBox:
                 LevelInfoBoxControl.Instance.Back();
                 break;
+            case UIBoxType.LevelSelectBox:
+                LevelSelectBox.Instance.Back();
+                break;
         }
     }
 }

@@ -105,6 +105,11 @@ public class PlayerData : SingletonBase<PlayerData>
         return selectedLevel;
     }
 
+    public void SetSelectedLevel(int level)
+    {
+        selectedLevel = level;
+    }
+
     public int GetCurrentChallengeLevel()
     {
         return currentChallengeLevel;
@@ -113,6 +118,11 @@ public class PlayerData : SingletonBase<PlayerData>
     public string GetGameMode()
     {
         return gameMode;
+    }
+
+    public void SetGameMode(GameMode mode)
+    {
+        gameMode = mode.ToString();
     }
 
     public int[] GetModelState()

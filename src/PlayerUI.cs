@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The in-game HUD box (GamePlayerUI): the boss-mode button and the boss name hint.
+/// The in-game HUD box (GamePlayerUI): the pause button, the boss-mode button and the boss name hint.
 /// </summary>
 public class PlayerUI : UIBoxBase
 {
@@ -23,6 +23,12 @@ public class PlayerUI : UIBoxBase
 
     public override void Back()
     {
+    }
+
+    public void PauseBtOnClick()
+    {
+        AudioManger.Instance.PlaySound(AudioManger.SoundName.ButtonClick);
+        GameUIManager.Instance.Show(UIBoxType.GamePauseBox);
     }
 
     public void HideBossModelButton()

@@ -65,8 +65,8 @@ public class BonusTests
     [Fact]
     public void ToadsBeatenCountForLevelThreesMissionOnceEach()
     {
-        // No level select yet: a saved profile at level 3.
-        Boot.StartLevel(true, () => PlayerPrefs.SetString("PlayerData", ";101|200|300;101;101|101|3|1|0;XunBao;000000;"));
+        // A saved profile open up to level 3.
+        Boot.StartLevel(true, () => PlayerPrefs.SetString("PlayerData", ";101|200|300;101;101|101|3|3|0;XunBao;000000;"));
         Assert.Equal(MissionCheckManager.CheckType.KillHaMa, Data.curMissionType);
         PlayerController.Instance.ShowProtectShield(5);
         HaMaObs toad = Boot.MakeMonster<HaMaObs>(21, ItemType.HaMaJing, Ahead(1));

@@ -26,7 +26,7 @@ public static class Boot
         EngineLoop.LoadScene(SceneStyle.UIScene.ToString());
     }
 
-    /// <summary>Boots, then starts the selected level from the level info box as a user does;
+    /// <summary>Boots, then starts the current level through the character select and level info boxes as a user does;
     /// offTrack drags the player to the left lane, away from the track's props; profile makes the
     /// profile it starts from.</summary>
     public static void StartLevel(bool offTrack = false, Action profile = null)
@@ -35,6 +35,8 @@ public static class Boot
         if (profile != null) profile();
         StartFresh();
         EngineLoop.Run(2);
+        MainInterfaceControl.Instance.SendMessage("EnterModelBtOnClick");
+        CharacterSelectBox.Instance.SendMessage("StartGameOnClick");
         LevelInfoBoxControl.Instance.SendMessage("StartGameBtOnClick");
         EngineLoop.Run(2);
         if (offTrack)

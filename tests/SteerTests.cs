@@ -90,22 +90,22 @@ public class SteerTests
         Assert.Equal(PlayerState.Normal, Data.CurPlayerState);
     }
 
-    static void SelectLevel(int level)
+    static void OpenLevel(int level)
     {
-        typeof(PlayerData).GetField("selectedLevel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(PlayerData.Instance, level);
+        typeof(PlayerData).GetField("currentChallengeLevel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(PlayerData.Instance, level);
     }
 
     [Fact]
     public void EachJumpAndRollCountsForTheLevelsJumpOrRollMission()
     {
-        Boot.StartLevel(true, () => SelectLevel(4));
+        Boot.StartLevel(true, () => OpenLevel(4));
         Assert.Equal(MissionCheckManager.CheckType.Jump, Data.curMissionType);
         Boot.Drag(0, 80);
         EngineLoop.Run(0.7f);
         Boot.Drag(0, 80);
         Assert.Equal("2", MissionState.Instance.stateText.text);
 
-        Boot.StartLevel(true, () => SelectLevel(5));
+        Boot.StartLevel(true, () => OpenLevel(5));
         Assert.Equal(MissionCheckManager.CheckType.Roll, Data.curMissionType);
         Boot.Drag(0, -80);
         Assert.Equal("1", MissionState.Instance.stateText.text);
