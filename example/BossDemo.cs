@@ -1,4 +1,5 @@
-// The host's part: runs on into the boss fight, printing the boss, the attacks, the counters and the labels.
+// The host's part: follows the reborn guide if the run died before the boss, then runs on into the boss
+// fight, printing the boss, the attacks, the counters and the labels, until the win and the score box.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -24,7 +25,18 @@ public static class BossDemo
     {
         Console.WriteLine("== The boss fight ==");
         Transform player = PlayerController.Instance.transform;
+        if (GameData.Instance.IsDead)
+        {
+            EngineLoop.Run(1);
+            Console.WriteLine(string.Format("died at z {0:F0}: camera {1:F0} behind, top box {2}, reborn guide {3}", player.position.z,
+                player.position.z - PlayerCamera.Instance.transform.position.z, GameUIManager.Instance.curBoxType, GameGuideBox.Instance.GameRebornGuideGO.activeSelf));
+            GameGuideBox.Instance.SendMessage("GameRebornGuideBtnOnClick");
+            EngineLoop.Run(1);
+            Console.WriteLine(string.Format("reborn: HP {0}, z {1:F0}, camera {2:F1} behind, fog {3}", GameData.Instance.CurPlayerHP, player.position.z,
+                player.position.z - PlayerCamera.Instance.transform.position.z, (Color32)RenderSettings.fogColor));
+        }
         string last = null;
+        int coins = PlayerData.Instance.GetItemNum(PlayerData.ItemType.Coin);
         for (int frame = 0; frame < 60 * 60 && !GameData.Instance.IsDead; frame++)
         {
             EngineLoop.Step();
@@ -38,5 +50,9 @@ public static class BossDemo
         }
         Console.WriteLine(string.Format("fight over at z {0:F0}: fighting {1}, kills {2}, HP {3}, coins {4}", player.position.z,
             BossManager.Instance.IsAttackingBoss, GameData.Instance.KillBossCount, GameData.Instance.CurPlayerHP, GameData.Instance.CollectCoin));
+        EngineLoop.Run(1);
+        RunDemo.PrintEnd("won, run on " + GameData.Instance.isStartRun + ", profile coins before " + coins);
+        GameGuideBox.Instance.SendMessage("GameEndingScoreNextGuideBtnOnClick");
+        ScoreBox.Instance.SendMessage("NextOnClick");
     }
 }

@@ -36,6 +36,7 @@ public static partial class Scenes
     static partial void BuildBossFight(SpawnPool itemPool);
     static partial void BuildExtras(SpawnPool itemPool, Transform gameUI);
     static partial void BuildGameGuides(Transform gameUI);
+    static partial void BuildRunEnd();
 
     public static void BuildGameScene()
     {
@@ -72,6 +73,7 @@ public static partial class Scenes
         BuildBossFight(itemPool);
         BuildExtras(itemPool, gameUI);
         BuildGameGuides(gameUI);
+        BuildRunEnd();
         gameUI.gameObject.SetActive(true);
     }
 
@@ -154,6 +156,7 @@ public static partial class Scenes
         Make<GamePauseBox>(UIBoxType.GamePauseBox.ToString(), ui.transform, false);
         GameResumeBox resume = Make<GameResumeBox>(UIBoxType.GameResumeBox.ToString(), ui.transform, false);
         resume.NumberText = Make<tk2dSprite>("Number", resume.transform, false);
+        Fill(Make<ScoreBox>(UIBoxType.ScoreBox.ToString(), ui.transform, false));
         ui.AddComponent<GameUIManager>().blackBGControl = black;
         return ui.transform;
     }

@@ -1,4 +1,4 @@
-// The host's part: plays a level from the menu, printing the run as it goes.
+// The host's part: plays the next level, printing the run as it goes, until it dies and is given up.
 using System;
 using UnityEngine;
 
@@ -12,10 +12,19 @@ public static class RunDemo
             (Color32)RenderSettings.fogColor, GameMaterialsController.Instance.curveOffset));
     }
 
+    /// <summary>The score box, with the profile's coins and challenge level.</summary>
+    public static void PrintEnd(string what)
+    {
+        ScoreBox box = ScoreBox.Instance;
+        GameGuideBox guide = GameGuideBox.Instance;
+        Console.WriteLine(string.Format("{0}: score box {1}, coins {2}, score {3}, next button {4}, guides: next {5}, close {6}; profile coins {7}, challenge level {8}",
+            what, box.gameObject.activeSelf, box.coinText.text, box.scoreText.text, box.nextButton.activeSelf, guide.GameEndingScoreNextGuideGO.activeSelf,
+            guide.GameEndingScoreCloseGuideGO.activeSelf, PlayerData.Instance.GetItemNum(PlayerData.ItemType.Coin), PlayerData.Instance.GetCurrentChallengeLevel()));
+    }
+
     public static void Run()
     {
-        Console.WriteLine("== The run: level " + PlayerData.Instance.GetSelectedLevel() + " from the level info box ==");
-        LevelInfoBoxControl.Instance.SendMessage("StartGameBtOnClick");
+        Console.WriteLine("== The run: level " + PlayerData.Instance.GetSelectedLevel() + " from the score box's next ==");
         EngineLoop.Run(2);
         Console.WriteLine("game scene ready, top box " + GameUIManager.Instance.curBoxType + ", run on " + GameData.Instance.isStartRun);
         for (int i = 0; i < 4; i++)
@@ -32,14 +41,19 @@ public static class RunDemo
         EngineLoop.Run(2.5f);
         Print("running");
 
-        GameData.Instance.AddPlayerHP(-GameData.Instance.MaxPlayerHP);
-        EngineLoop.Run(3);
-        Print("HP " + GameData.Instance.CurPlayerHP + ", dead " + GameData.Instance.IsDead);
+        while (!GameData.Instance.IsDead && Time.time < 200) EngineLoop.Step();
+        EngineLoop.Run(1);
+        Print("ran into the obstacles: HP " + GameData.Instance.CurPlayerHP + ", top box " + GameUIManager.Instance.curBoxType
+            + ", reborn guide " + GameGuideBox.Instance.GameRebornGuideGO.activeSelf);
 
-        GlobalConst.SceneName = SceneStyle.UIScene;
-        GlobalConst.ShowBoxType = UIBoxType.LevelInfoBox;
-        LoadingPage.Instance.LoadScene();
+        int coins = PlayerData.Instance.GetItemNum(PlayerData.ItemType.Coin);
+        RebornBox.Instance.SendMessage("CloseOnClick");
+        EngineLoop.Run(1);
+        PrintEnd("reborn declined, profile coins before " + coins);
+        GameGuideBox.Instance.SendMessage("GameEndingScoreCloseGuideBtnOnClick");
+        ScoreBox.Instance.SendMessage("CloseOnClick");
         EngineLoop.Run(2);
-        Console.WriteLine("back in the menu, top box " + UIManager.Instance.curBoxType);
+        Console.WriteLine("back in the menu, top box " + UIManager.Instance.curBoxType + ", profile coins "
+            + PlayerData.Instance.GetItemNum(PlayerData.ItemType.Coin) + ", daily boss kills " + DailyMissionControllor.Instance.countTexts[0].text);
     }
 }

@@ -164,12 +164,14 @@ public class BossBase : ItemBase
             keepDistance += 6;
             yield return new WaitForSeconds(0.96f);
         }
-        // The boss is released and the kill is counted only after the whole sequence finishes.
+        // The boss is released, the kill counted and the run won only after the whole sequence
+        // finishes.
         Debug.Log("Win Game");
         BossManager.Instance.deadBigBoss = null;
         BossManager.Instance.IsAttackingBoss = false;
         GameData.Instance.GameStateChangeEvent -= OnPauseEvent;
         GameData.Instance.KillBossCount++;
+        GameController.Instance.Win();
     }
 
     public virtual void Attack(BossAttackPoint bossAttackPoint)

@@ -2,11 +2,15 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Counts progress towards the daily missions.
+/// Counts progress towards the daily missions. The counts are kept in the profile, so they
+/// outlast the scene and are saved with it.
 /// </summary>
 public class DailyMissionCheckManager : MonoSingletonBase<DailyMissionCheckManager>
 {
-    public Dictionary<DailyMissionType, int> missionCount = new Dictionary<DailyMissionType, int>();
+    public Dictionary<DailyMissionType, int> missionCount
+    {
+        get { return PlayerData.Instance.GetDailyMissionCount(); }
+    }
 
     public override void Init()
     {

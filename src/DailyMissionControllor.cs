@@ -15,6 +15,11 @@ public class DailyMissionControllor : MonoBehaviour
         Instance = this;
     }
 
+    void Start()
+    {
+        SetData();
+    }
+
     /// <summary>Refreshes the panel after progress changes.</summary>
     public void SetData()
     {

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The coin or score label that pops up for collected pickups. Only one shows at a time.
+/// The coin or score label that pops up for collected pickups. Only one shows at a time; the
+/// state clears when the label goes, with its scene too.
 /// </summary>
 public class DropItem : MonoBehaviour
 {
@@ -16,6 +17,11 @@ public class DropItem : MonoBehaviour
         gameObject.SetActive(true);
         if (countText != null) countText.text = count.ToString();
         Invoke("Recycle", showTime);
+    }
+
+    void OnDisable()
+    {
+        isShowing = false;
     }
 
     void Recycle()

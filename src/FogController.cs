@@ -58,6 +58,14 @@ public class FogController : MonoBehaviour {
         }
     }
 
+    /// <summary>The fog of the environment the player is in again, after SetGameEndFog.</summary>
+    public void ResetFog()
+    {
+        EnvironmentType environmentType = curEnvironmentType;
+        curEnvironmentType = EnvironmentType.Null;
+        ChangeFog(environmentType);
+    }
+
     /// <summary>
     /// Pulls the fog closer and darker for the end screen; the camera colour is not changed.
     /// </summary>

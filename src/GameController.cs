@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Sets the game scene up, starts the run once the scene has loaded, and ends it when the
-/// player's HP runs out.
+/// Sets the game scene up, starts the run once the scene has loaded, offers reborn when the
+/// player's HP runs out, and ends the run on the score box.
 /// </summary>
 public class GameController : MonoBehaviour
 {
@@ -50,6 +50,30 @@ public class GameController : MonoBehaviour
         PlayerCamera.Instance.GameEndMove();
         FogController.Instance.SetGameEndFog();
         PlayerController.Instance.GetComponent<ShadowController>().Dead();
+        if (BossModelBulletManager.Instance.isFiring)
+        {
+            BossModelBulletManager.Instance.StopFire();
+        }
+        GameUIManager.Instance.Show(UIBoxType.GameRebornBox);
+    }
+
+    /// <summary>The level's boss is beaten: the run ends, and the challenge level goes up one if this was it.</summary>
+    public void Win()
+    {
+        GameData.Instance.isWin = true;
+        PlayerData playerData = PlayerData.Instance;
+        if (playerData.GetSelectedLevel() == playerData.GetCurrentChallengeLevel())
+        {
+            playerData.SetCurrentChallengeLevel(playerData.GetCurrentChallengeLevel() + 1);
+        }
+        GameEnd();
+    }
+
+    /// <summary>Stops the run and shows the score box.</summary>
+    public void GameEnd()
+    {
+        GameData.Instance.isStartRun = false;
+        GameUIManager.Instance.Show(UIBoxType.ScoreBox);
     }
 
     /// <summary>Ends the run and goes back to the menu on the level info box.</summary>

@@ -103,7 +103,14 @@ public class PlayerCamera : MonoBehaviour
         }, x =>
         {
             gameEndOffset = x;
-        }, 3, 0.7f).OnComplete(EndComplete);
+        }, 3, 0.7f).SetId("GameEndMove").OnComplete(EndComplete);
+    }
+    /// <summary>Back behind the player and following again.</summary>
+    public void RebornMove()
+    {
+        DOTween.Kill("GameEndMove");
+        gameEndOffset = 0;
+        isRunning = true;
     }
     void EndComplete()
     {

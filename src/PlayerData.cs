@@ -6,7 +6,8 @@ using UnityEngine;
 /// <summary>
 /// The saved profile: balances, levels, the owned characters and pets, the selections, the guide
 /// states and the gifts bought. Model and pet states are ids, type * 100 + level; a model state of
-/// level 0 is a character not yet summoned. Kept through PlayerPrefs by SaveData.
+/// level 0 is a character not yet summoned. Kept through PlayerPrefs by SaveData, with the daily
+/// missions' counts.
 /// </summary>
 public class PlayerData : SingletonBase<PlayerData>
 {
@@ -20,6 +21,7 @@ public class PlayerData : SingletonBase<PlayerData>
     const string SaveKey = "PlayerData";
 
     Dictionary<ItemType, int> itemNums = new Dictionary<ItemType, int>();
+    Dictionary<DailyMissionType, int> dailyMissionCount = new Dictionary<DailyMissionType, int>();
     int[] modelState = { 101, 200, 300 };
     int[] petState = { 101 };
     int selectedModel = 101;
@@ -64,6 +66,12 @@ public class PlayerData : SingletonBase<PlayerData>
         commonGiftIsBuy = flags[5];
         finishedUIGuides = new HashSet<UIGuideType>(parts[6].Split(',').Where(s => s.Length > 0)
             .Select(s => (UIGuideType)Enum.Parse(typeof(UIGuideType), s)));
+        // A profile saved before the daily counts were kept has none.
+        if (parts.Length > 7)
+        {
+            dailyMissionCount = parts[7].Split(',').Where(s => s.Length > 0).Select(s => s.Split('='))
+                .ToDictionary(kv => (DailyMissionType)Enum.Parse(typeof(DailyMissionType), kv[0]), kv => int.Parse(kv[1]));
+        }
     }
 
     public void SaveData()
@@ -76,7 +84,8 @@ public class PlayerData : SingletonBase<PlayerData>
             string.Join("|", selectedModel, selectedPet, selectedLevel, currentChallengeLevel, buyMonthCardDate),
             gameMode,
             new string(flags.Select(f => f ? '1' : '0').ToArray()),
-            string.Join(",", finishedUIGuides)));
+            string.Join(",", finishedUIGuides),
+            string.Join(",", dailyMissionCount.Select(kv => kv.Key + "=" + kv.Value))));
     }
 
     public void ClearPlayerDataChangeEvent()
@@ -113,6 +122,17 @@ public class PlayerData : SingletonBase<PlayerData>
     public int GetCurrentChallengeLevel()
     {
         return currentChallengeLevel;
+    }
+
+    public void SetCurrentChallengeLevel(int level)
+    {
+        currentChallengeLevel = level;
+    }
+
+    /// <summary>Each daily mission's count.</summary>
+    public Dictionary<DailyMissionType, int> GetDailyMissionCount()
+    {
+        return dailyMissionCount;
     }
 
     public string GetGameMode()

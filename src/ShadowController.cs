@@ -89,6 +89,11 @@ public class ShadowController : MonoBehaviour
         shadow.SetActive(false);
         petShadow.SetActive(false);
     }
+    /// <summary>The shadows back as the player's state has them, after Dead.</summary>
+    public void Reborn()
+    {
+        PlayerStateChange(GameData.Instance.CurPlayerState);
+    }
     public void SetCliffShadow()
     {
         shadow.transform.localScale = Vector3.one;

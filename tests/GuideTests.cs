@@ -193,8 +193,6 @@ public class GuideTests
         GameData.Instance.AddPlayerHP(-GameData.Instance.MaxPlayerHP);
         EngineLoop.Run(0.5f);
         Assert.False(GameData.Instance.isStartRun);
-        GameUIManager.Instance.Show(UIBoxType.GameRebornBox);
-        Guide.Show(UIGuideType.GameRebornGuide);
         Click("GameRebornGuideBtnOnClick");
 
         Assert.Equal(GameData.Instance.MaxPlayerHP, GameData.Instance.CurPlayerHP);

@@ -93,7 +93,7 @@ public class RunTests
     }
 
     [Fact]
-    public void HPRunningOutEndsTheRunAndTheMenuOpensOnTheLevelInfoBox()
+    public void HPRunningOutStopsThePlayerTheCameraAndTheShadows()
     {
         Boot.StartLevel();
         GameData.Instance.AddPlayerHP(-GameData.Instance.MaxPlayerHP);
@@ -104,13 +104,6 @@ public class RunTests
         Assert.Equal(z, Player.position.z);
         Assert.False(Player.GetComponent<ShadowController>().shadow.activeSelf);
         Assert.False(PlayerCamera.Instance.isRunning);
-
-        GlobalConst.SceneName = SceneStyle.UIScene;
-        GlobalConst.ShowBoxType = UIBoxType.LevelInfoBox;
-        LoadingPage.Instance.LoadScene();
-        EngineLoop.Run(2);
-        Assert.Equal(UIBoxType.LevelInfoBox, UIManager.Instance.curBoxType);
-        Assert.True(LevelInfoBoxControl.Instance.gameObject.activeSelf);
     }
 
     [Fact]
