@@ -33,14 +33,6 @@ public static class RunDemo
             Print("running");
         }
 
-        GameUIManager.Instance.Show(UIBoxType.GameResumeBox);
-        EngineLoop.Run(1);
-        Print("resume box counting, paused " + GameData.Instance.IsPause);
-        EngineLoop.Run(2);
-        Print("resumed, paused " + GameData.Instance.IsPause);
-        EngineLoop.Run(2.5f);
-        Print("running");
-
         while (!GameData.Instance.IsDead && Time.time < 200) EngineLoop.Step();
         EngineLoop.Run(1);
         Print("ran into the obstacles: HP " + GameData.Instance.CurPlayerHP + ", top box " + GameUIManager.Instance.curBoxType
