@@ -1,5 +1,5 @@
 // The host's part: chooses a level from the level select box, pauses and resumes the run through the
-// HUD's pause button, rides the flying saucer, then starts a run in WuJin mode.
+// HUD's pause button, rides the flying saucer, starts a run in WuJin mode, then plays level 3's toad mission.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -87,5 +87,20 @@ public static class LevelDemo
         Click(CharacterSelectBox.Instance, "StartGameOnClick");
         Menu();
         StartRun();
+
+        Click(PlayerUI.Instance, "PauseBtOnClick");
+        Click(GamePauseBox.Instance, "HomeBtOnClick");
+        EngineLoop.Run(2);
+
+        // Level 3's mission counts the toads beaten: the firecracker's blast knocks one away.
+        Program.Start(";101|200|300;101;101|101|1|3|0;XunBao;100000;");
+        EngineLoop.Run(2);
+        Click(MainInterfaceControl.Instance, "ModeBtOnClick", PlayerData.GameMode.XunBao);
+        Click(CharacterSelectBox.Instance, "StartGameOnClick");
+        Click(MoneyBox.Instance, "BackOnClick");
+        Click(LevelSelectBox.Instance, "LevelBtOnClick", 3);
+        StartRun();
+        while (PlayerController.Instance.transform.position.z < 600) EngineLoop.Step();
+        Print("toads beaten " + GameData.Instance.KillHaMaCount + ", mission " + GameData.Instance.curMissionType + " " + MissionState.Instance.stateText.text);
     }
 }

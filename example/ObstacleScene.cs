@@ -50,6 +50,7 @@ public static partial class Scenes
         PutMonster<HaMaObs>(21, ItemType.HaMaJing, new Vector3(right, y, 545), 10);
         Put<NormalFireCrackerProp>(30, ItemType.Prop, new Vector3(right, y, 555), 0, cracker => cracker.forwardLen = 30);
         PutMonster<MeiNvObs>(24, ItemType.CommonObstacle, new Vector3(0, y, 583), 10);
+        PutMonster<HaMaObs>(21, ItemType.HaMaJing, new Vector3(left, y, 584));
         PutMonster<HeiChiHeiObs>(23, ItemType.HeiChiHei, new Vector3(right, 2, 586), 10);
         PutMonster<BianFuObs>(22, ItemType.BianFuJing, new Vector3(right, 3, 592), 10);
         PutMonster<AngryEggObs>(27, ItemType.CommonObstacle, new Vector3(right, y, 598), 0, egg => egg.modelObj = Make("Chick", egg.transform));
