@@ -46,8 +46,7 @@ public class PlayerData : SingletonBase<PlayerData>
             return;
         }
         string[] parts = saved.Split(';');
-        itemNums = parts[0].Split(',').Where(s => s.Length > 0).Select(s => s.Split('='))
-            .ToDictionary(kv => (ItemType)Enum.Parse(typeof(ItemType), kv[0]), kv => int.Parse(kv[1]));
+        itemNums = ReadCounts<ItemType>(parts[0]);
         modelState = ConvertTool.StringToAnyTypeArray<int>(parts[1], '|');
         petState = ConvertTool.StringToAnyTypeArray<int>(parts[2], '|');
         int[] values = ConvertTool.StringToAnyTypeArray<int>(parts[3], '|');
@@ -69,23 +68,34 @@ public class PlayerData : SingletonBase<PlayerData>
         // A profile saved before the daily counts were kept has none.
         if (parts.Length > 7)
         {
-            dailyMissionCount = parts[7].Split(',').Where(s => s.Length > 0).Select(s => s.Split('='))
-                .ToDictionary(kv => (DailyMissionType)Enum.Parse(typeof(DailyMissionType), kv[0]), kv => int.Parse(kv[1]));
+            dailyMissionCount = ReadCounts<DailyMissionType>(parts[7]);
         }
+    }
+
+    /// <summary>Counts saved as "Name=count" pairs, comma-separated.</summary>
+    static Dictionary<T, int> ReadCounts<T>(string saved) where T : struct
+    {
+        return saved.Split(',').Where(s => s.Length > 0).Select(s => s.Split('='))
+            .ToDictionary(kv => (T)Enum.Parse(typeof(T), kv[0]), kv => int.Parse(kv[1]));
+    }
+
+    static string WriteCounts<T>(Dictionary<T, int> counts)
+    {
+        return string.Join(",", counts.Select(kv => kv.Key + "=" + kv.Value));
     }
 
     public void SaveData()
     {
         bool[] flags = { isUIGuideEnd, newPlayerGiftState, oneKeyToFullLevelGeted, oneKeyToFullPetGeted, monthCardGiftRewardsState, commonGiftIsBuy };
         PlayerPrefs.SetString(SaveKey, string.Join(";",
-            string.Join(",", itemNums.Select(kv => kv.Key + "=" + kv.Value)),
+            WriteCounts(itemNums),
             string.Join("|", modelState),
             string.Join("|", petState),
             string.Join("|", selectedModel, selectedPet, selectedLevel, currentChallengeLevel, buyMonthCardDate),
             gameMode,
             new string(flags.Select(f => f ? '1' : '0').ToArray()),
             string.Join(",", finishedUIGuides),
-            string.Join(",", dailyMissionCount.Select(kv => kv.Key + "=" + kv.Value))));
+            WriteCounts(dailyMissionCount)));
     }
 
     public void ClearPlayerDataChangeEvent()
