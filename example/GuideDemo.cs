@@ -10,7 +10,7 @@ public static class GuideDemo
         new[] { "MainInterfaceStartGameGuideBtnOnClick" },
         new[] { "MainInterfaceUpgradeGuideBtnOnClick", "CharaterDetailGuideBtnOnClick", "BackGuideBtnOnClick", "ModelBoxGuideBtnOnClick" },
         new[] { "MainInterfacePetUpgradeGuideOnClick", "PetDetailUpgradeGuideOnClick", "BackGuideBtnOnClick" },
-        new[] { "LeftRoleGuideBtnOnClick", "ModelBoxGuideBtnOnClick" },
+        new[] { "LeftRoleGuideBtnOnClick", "ModelBoxGuideBtnOnClick", "LevelInfoGuideBtnOnClick" },
     };
 
     public static void Run()
@@ -35,9 +35,18 @@ public static class GuideDemo
                 GameGuideBox.Instance.gameObject.SendMessage(handler);
             }
             PlayDialog();
-            Console.WriteLine("top box: " + UIManager.Instance.curBoxType + ", guide box shown " + GameGuideBox.Instance.gameObject.activeSelf
+            // Level 4's chain ends on the level-info guide, which starts the level.
+            if (level < 4) Console.WriteLine("top box: " + UIManager.Instance.curBoxType + ", guide box shown " + GameGuideBox.Instance.gameObject.activeSelf
                 + ", actor camera depth " + ActorCameraController.Instance.GetComponent<Camera>().depth + "; " + State());
         }
+        EngineLoop.Run(2);
+        Console.WriteLine("level " + PlayerData.Instance.GetSelectedLevel() + " run on " + GameData.Instance.isStartRun + "; home, then back twice to the cards");
+        PlayerUI.Instance.SendMessage("PauseBtOnClick");
+        GamePauseBox.Instance.SendMessage("HomeBtOnClick");
+        EngineLoop.Run(2);
+        MoneyBox.Instance.SendMessage("BackOnClick");
+        MoneyBox.Instance.SendMessage("BackOnClick");
+        Console.WriteLine("top box: " + UIManager.Instance.curBoxType + ", guide box shown " + GameGuideBox.Instance.gameObject.activeSelf);
         Console.WriteLine("-- the program started again on the saved profile");
         Program.Start(Program.Profile);
         EngineLoop.Run(2);

@@ -1,5 +1,6 @@
 // The host's part: starts the first scene and runs frames, printing what happens.
 using System;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -8,6 +9,10 @@ public static class Program
     /// <summary>The saved profile the device holds, in PlayerData's format: balances; characters; pets; the selected
     /// character, pet and level, the challenge level, the month card's month; the mode; the gift flags; the guides taken.</summary>
     public const string Profile = "Coin=4000,Jewel=150;102|200|300;101;102|101|1|1|0;XunBao;000000;";
+
+    /// <summary>GlobalConst's values as a new start of the program holds them.</summary>
+    static readonly FieldInfo[] Shared = typeof(GlobalConst).GetFields().Where(f => !f.IsLiteral).ToArray();
+    static readonly object[] AtStart = Shared.Select(f => f.GetValue(null)).ToArray();
 
     public static void Main()
     {
@@ -48,6 +53,7 @@ public static class Program
     public static void Start(string profile)
     {
         EngineLoop.Reset();
+        for (int i = 0; i < Shared.Length; i++) Shared[i].SetValue(null, AtStart[i]);
         PlayerPrefs.SetString("PlayerData", profile);
         typeof(SingletonBase<PlayerData>).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         EngineLoop.LoadScene(SceneStyle.UIScene.ToString());

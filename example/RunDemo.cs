@@ -27,13 +27,27 @@ public static class RunDemo
         Console.WriteLine("== The run: level " + PlayerData.Instance.GetSelectedLevel() + " from the score box's next ==");
         EngineLoop.Run(2);
         Console.WriteLine("game scene ready, top box " + GameUIManager.Instance.curBoxType + ", run on " + GameData.Instance.isStartRun);
-        for (int i = 0; i < 4; i++)
+        // The drags that make each prompt's move: none, up to jump, down to roll, left, right.
+        float[] dx = { 0, 0, 0, -80, 80 }, dy = { 0, 80, -80, 0, 0 };
+        GameObject prompt = GameGuideBox.Instance.NewPlayerGuideGO;
+        bool paused = false;
+        while (!GameData.Instance.IsDead && Time.time < 200)
         {
-            EngineLoop.Run(2.5f);
-            Print("running");
+            EngineLoop.Step();
+            if (!prompt.activeSelf) continue;
+            // The player makes the move the prompt shows; a move the player can't make yet is tried again.
+            GameGuideType move = prompt.GetComponent<NewPlayerGuide>().curGuideType;
+            SteerDemo.Drag(dx[(int)move], dy[(int)move]);
+            if (prompt.activeSelf) continue;
+            Print("prompt " + move + " hidden by its drag, back key taken " + PublicSceneObject.Instance.IsReceiveAndroidBackKeyEvent);
+            if (paused) continue;
+            PlayerUI.Instance.SendMessage("PauseBtOnClick");
+            EngineLoop.Run(0.5f);
+            Input.keysDown.Add(KeyCode.Escape);
+            EngineLoop.Run(0.5f);
+            Console.WriteLine("paused, then the back key: pause box shown " + GamePauseBox.Instance.gameObject.activeSelf + ", top box " + GameUIManager.Instance.curBoxType);
+            paused = true;
         }
-
-        while (!GameData.Instance.IsDead && Time.time < 200) EngineLoop.Step();
         EngineLoop.Run(1);
         Print("ran into the obstacles: HP " + GameData.Instance.CurPlayerHP + ", top box " + GameUIManager.Instance.curBoxType
             + ", reborn guide " + GameGuideBox.Instance.GameRebornGuideGO.activeSelf);

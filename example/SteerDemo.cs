@@ -35,14 +35,20 @@ public static class SteerDemo
         }
     }
 
-    /// <summary>Runs on to z, then drags dx, dy px over the slide area.</summary>
-    static void DragAt(float z, float dx, float dy)
+    /// <summary>A finger's drag over the slide area, by dx, dy px.</summary>
+    public static void Drag(float dx, float dy)
     {
-        RunTo(z);
         Input.mousePosition = new Vector3(400, 240, 0);
         PlayerController.Instance.SendMessage("SlideOnDown");
         Input.mousePosition += new Vector3(dx, dy, 0);
         PlayerController.Instance.SendMessage("SlideOnUp");
+    }
+
+    /// <summary>Runs on to z, then drags dx, dy px over the slide area.</summary>
+    static void DragAt(float z, float dx, float dy)
+    {
+        RunTo(z);
+        Drag(dx, dy);
         Print(string.Format(" drag ({0}, {1}) px", dx, dy));
     }
 

@@ -20,6 +20,16 @@ public class LevelInfoBoxControl : UIBoxBase
         this.level = level;
     }
 
+    /// <summary>On challenge level 4 the level-info guide, while due, points at the start button.</summary>
+    public override void Show()
+    {
+        base.Show();
+        if (PlayerData.Instance.GetCurrentChallengeLevel() == 4 && PlayerData.Instance.GetUIGuideState(UIGuideType.LevelInfoGuide))
+        {
+            GameGuideBox.Instance.Show(UIGuideType.LevelInfoGuide);
+        }
+    }
+
     public override void Hide()
     {
         base.Hide();

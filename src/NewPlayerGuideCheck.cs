@@ -26,7 +26,7 @@ public class NewPlayerGuideCheck : MonoBehaviour
 
     void OnTriggerEnter(Collider col)
     {
-        if (col.CompareTag("Item"))
+        if (col.CompareTag("Item") && StepCount < maxStepCount)
         {
             item = col.transform.parent.GetComponent<ItemBase>();
             // The same item may enter the trigger more than once; only its first entry counts as a

@@ -123,6 +123,7 @@ public class PlayerController : MonoBehaviour
             LaneType lane = (LaneType)Mathf.Clamp((int)laneType + (drag.x > 0 ? 1 : -1), (int)LaneType.Left, (int)LaneType.Right);
             sideLeft += ((int)lane - (int)laneType) * PlayerTurnController.Instance.laneWidth;
             laneType = lane;
+            MoveMade(drag.x > 0 ? GameGuideType.Right : GameGuideType.Left);
         }
         else if (isJumping || rollLeft > 0)
         {
@@ -132,6 +133,7 @@ public class PlayerController : MonoBehaviour
         {
             StartJump(jumpHeight, jumpTime);
             MissionCheckManager.Instance.Check(MissionCheckManager.CheckType.Jump, ++jumpCount);
+            MoveMade(GameGuideType.Jump);
         }
         else
         {
@@ -139,6 +141,17 @@ public class PlayerController : MonoBehaviour
             SetBoxHeight(0.5f);
             data.CurPlayerState = PlayerState.Roll;
             MissionCheckManager.Instance.Check(MissionCheckManager.CheckType.Roll, ++rollCount);
+            MoveMade(GameGuideType.Roll);
+        }
+    }
+
+    /// <summary>The guide's prompt goes once the move it shows is made.</summary>
+    void MoveMade(GameGuideType move)
+    {
+        GameObject prompt = GameGuideBox.Instance.NewPlayerGuideGO;
+        if (prompt.activeSelf && prompt.GetComponent<NewPlayerGuide>().curGuideType == move)
+        {
+            GameGuideBox.Instance.Hide(UIGuideType.NewPlayerGuide);
         }
     }
 

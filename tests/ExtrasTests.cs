@@ -113,7 +113,7 @@ public class ExtrasTests
     }
 
     [Fact]
-    public void TheGuideCheckPromptsOncePerGuideItemAndFinishesAtTheLevelsSteps()
+    public void TheGuideCheckPromptsOncePerGuideItemUpToTheLevelsSteps()
     {
         Boot.StartLevel(true);
         NewPlayerGuide guide = GameGuideBox.Instance.NewPlayerGuideGO.GetComponent<NewPlayerGuide>();
@@ -134,6 +134,10 @@ public class ExtrasTests
         Boot.MakeItem<ObstacleBase>(22, ItemType.BianFuJing, Ahead(2, 1.7f));
         EngineLoop.Run(0.2f);
         Assert.True(guide.isFinishNewPlayerGuide);
+        // Past the level's steps no item prompts.
+        Boot.MakeItem<ObstacleBase>(13, ItemType.WoodCask, Ahead(2, 1.7f));
+        EngineLoop.Run(0.2f);
+        Assert.Equal(GameGuideType.Jump, guide.curGuideType);
     }
 
     [Fact]

@@ -149,7 +149,7 @@ public class GuideTests
     }
 
     [Fact]
-    public void LeftRoleGuideOnLevelFourPlaysTheBeginDialogThenTheModelBoxGuideOpensTheLevelInfo()
+    public void LeftRoleGuideOnLevelFourPlaysTheBeginDialogThenTheModelBoxGuideOpensTheLevelInfoWithItsGuide()
     {
         StartMenu(4);
         Click("LeftRoleGuideBtnOnClick");
@@ -163,7 +163,14 @@ public class GuideTests
 
         Click("ModelBoxGuideBtnOnClick");
         Assert.False(CharacterSelectBox.Instance.gameObject.activeSelf);
-        Assert.Equal(UIBoxType.LevelInfoBox, UIManager.Instance.curBoxType);
+        Assert.True(LevelInfoBoxControl.Instance.gameObject.activeSelf);
+        Assert.True(Guide.LevelInfoGuideGO.activeSelf);
+
+        // Its tap retires both guides and starts the level.
+        Click("LevelInfoGuideBtnOnClick");
+        Assert.False(PlayerData.Instance.GetUIGuideState(UIGuideType.LevelInfoGuide) || PlayerData.Instance.GetUIGuideState(UIGuideType.LeftRoleGuide));
+        EngineLoop.Run(2);
+        Assert.True(GameData.Instance.isStartRun);
     }
 
     [Fact]
@@ -240,12 +247,11 @@ public class GuideTests
         Assert.Equal(102, PlayerData.Instance.GetSelectedModel());
     }
 
-    /// <summary>Level 4 retires the level-info and left-role guides and ends the UI guides; level 5 retires the close guide.</summary>
+    /// <summary>Level 5 retires the close guide; below level 4 the level-info guide stays due.</summary>
     [Theory]
     [InlineData(1, true, true)]
-    [InlineData(4, false, false)]
     [InlineData(5, true, false)]
-    public void LevelFourAndFiveRetireTheirGuides(int level, bool levelInfoDue, bool closeDue)
+    public void LevelFiveRetiresTheCloseGuide(int level, bool levelInfoDue, bool closeDue)
     {
         StartMenu(level, enter: false);
         Guide.Show(UIGuideType.LevelInfoGuide);

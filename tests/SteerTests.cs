@@ -46,6 +46,28 @@ public class SteerTests
     }
 
     [Fact]
+    public void TheGuidesPromptGoesWhenItsMoveIsMadeAndTheBackKeyWorksAgain()
+    {
+        Boot.StartLevel(true);
+        GameObject prompt = GameGuideBox.Instance.NewPlayerGuideGO;
+        Boot.MakeItem<ObstacleBase>(12, ItemType.JumpObstacle, Ahead(2, 1.7f));
+        EngineLoop.Run(0.2f);
+        Assert.True(prompt.activeSelf);
+        Assert.False(PublicSceneObject.Instance.IsReceiveAndroidBackKeyEvent);
+        // A roll is not the jump it shows.
+        Boot.Drag(0, -80);
+        EngineLoop.Run(0.7f);
+        Assert.True(prompt.activeSelf);
+        Boot.Drag(0, 80);
+        Assert.False(prompt.activeSelf || GameGuideBox.Instance.gameObject.activeSelf);
+
+        PlayerUI.Instance.SendMessage("PauseBtOnClick");
+        Input.keysDown.Add(KeyCode.Escape);
+        EngineLoop.Run(0.5f);
+        Assert.False(GamePauseBox.Instance.gameObject.activeSelf);
+    }
+
+    [Fact]
     public void NoLanePastTheOuterOnes()
     {
         Boot.StartLevel(true);
