@@ -21,9 +21,9 @@ public static class PickupDemo
         LevelInfoBoxControl.Instance.SendMessage("StartGameBtOnClick");
         EngineLoop.Run(2);
         GameData d = GameData.Instance;
-        Console.WriteLine(string.Format("pet {0}, character {1}: coin double chance {2:0%}, score double chance {3:0%}, coins x{4}; HUD at the start: HP bar {5:F2}, energy bar {6:F2}",
+        Console.WriteLine(string.Format("pet {0}, character {1}: coin double chance {2:0%}, score double chance {3:0%}, coins +{4:0%} at the end; HUD at the start: HP bar {5:F2}, energy bar {6:F2}",
             PetData.Instance.GetName(PlayerData.Instance.GetSelectedPet()), ModelData.Instance.GetName(PlayerData.Instance.GetSelectedModel()),
-            d.coinDoubleRate, d.scoreDoubleRate, d.CoinMultiple, PlayerInfo.Instance.hpProgress.progress, PlayerInfo.Instance.energyProgress.progress));
+            d.coinDoubleRate, d.scoreDoubleRate, ModelData.Instance.GetCoinAddPercent(PlayerData.Instance.GetSelectedModel()), PlayerInfo.Instance.hpProgress.progress, PlayerInfo.Instance.energyProgress.progress));
         string last = null;
         while (!GameData.Instance.isSpaceGame && Time.time < 200)
         {
@@ -35,7 +35,8 @@ public static class PickupDemo
         }
         int picked;
         DailyMissionCheckManager.Instance.missionCount.TryGetValue(DailyMissionType.GetCoin, out picked);
-        Console.WriteLine("coins " + d.CollectCoin + " for " + picked + " coins picked up: the bonuses added " + (d.CollectCoin - picked));
+        Console.WriteLine("coins " + d.CollectCoin + " for " + picked + " coins picked up: the pet's doubles added " + (d.CollectCoin - picked)
+            + ", pet particle played " + PlayerController.Instance.petPS.isPlaying);
         Console.WriteLine("the shield refused while enlarged is still on the track at z " + UnityEngine.Object.FindObjectOfType<ProtectShieldProp>().transform.position.z);
     }
 }

@@ -71,6 +71,7 @@ public static partial class Scenes
         PlayerController controls = PlayerController.Instance;
         controls.magnetCheck = Trigger<MagnetCheck>("MagnetCheck", player, new Vector3(8, 4, 8), false).gameObject;
         controls.protectShield = Make("ProtectShield", player, false);
+        controls.petPS = Make<ParticleSystem>("PetParticle", player);
         Trigger<ItemDoubleCoinCheck>("ItemDoubleCoinCheck", player, new Vector3(4, 4, 10));
         Trigger<ItemDoubleScoreCheck>("ItemDoubleScoreCheck", player, new Vector3(4, 4, 10));
         PlayerParticleController particles = player.gameObject.AddComponent<PlayerParticleController>();

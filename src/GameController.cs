@@ -29,7 +29,6 @@ public class GameController : MonoBehaviour
         string petSkill = PetData.Instance.GetSkill1Desc(petId);
         gameData.coinDoubleRate = petSkill.StartsWith("金币双倍") ? PetData.Instance.GetSkill1Percent(petId) : 0;
         gameData.scoreDoubleRate = petSkill.StartsWith("积分双倍") ? PetData.Instance.GetSkill1Percent(petId) : 0;
-        gameData.CoinMultiple = 1 + ModelData.Instance.GetCoinAddPercent(PlayerData.Instance.GetSelectedModel());
         gameData.CurPlayerHP = gameData.MaxPlayerHP;
         gameData.CurEnergyNum = 0;
         BossManager.Instance.Init();

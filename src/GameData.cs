@@ -29,8 +29,7 @@ public class GameData : MonoSingletonBase<GameData>
     public float protectShieldTime = 10;
     public float coinDoubleRate;
     public float scoreDoubleRate;
-    /// <summary>The selected character's coin bonus: 1.1 is +10%.</summary>
-    public float CoinMultiple = 1;
+    public int CoinMultiple = 1;
     public int ScoreMultiple = 1;
 
     public int selectedModelType = 1;

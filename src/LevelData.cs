@@ -7,6 +7,11 @@ public class LevelData : SingletonBase<LevelData>
 {
     private DataTable table = new DataTable("LevelData");
 
+    public bool HasLevel(int id)
+    {
+        return table.HasRow(id.ToString());
+    }
+
     public int GetMissionId(int id)
     {
         return table.GetInt(id, "MissionId");

@@ -57,7 +57,7 @@ public class MonsterBase : ObstacleBase {
             else {
                 coinDouble = 2;
             }
-            MonoSingletonBase<GameData>.Instance.CollectCoin += Mathf.RoundToInt(addCoin * MonoSingletonBase<GameData>.Instance.CoinMultiple * coinDouble);
+            MonoSingletonBase<GameData>.Instance.CollectCoin += addCoin * MonoSingletonBase<GameData>.Instance.CoinMultiple * coinDouble;
         }
         //加积分
         if (addScore > 0) {

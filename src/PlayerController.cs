@@ -301,7 +301,7 @@ public class PlayerController : MonoBehaviour
     /// <summary>The pet's particle, shown when a pickup pays double.</summary>
     public void ShowPetParticle()
     {
-        if (petPS != null) petPS.Play();
+        petPS.Play();
     }
 
     public bool IsCanStartMustKill()

@@ -57,7 +57,7 @@ public class PropBase : ItemBase {
                 coinDouble = 2;
                 PlayerController.Instance.ShowPetParticle(); //金币双倍宠物动画
             }
-            MonoSingletonBase<GameData>.Instance.CollectCoin += Mathf.RoundToInt(addCoin * MonoSingletonBase<GameData>.Instance.CoinMultiple * coinDouble);
+            MonoSingletonBase<GameData>.Instance.CollectCoin += addCoin * MonoSingletonBase<GameData>.Instance.CoinMultiple * coinDouble;
         }
         //加积分
         if (addScore > 0) {

@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// The box at the end of a run (ScoreBox): the run's coins, added to the profile and saved, and
-/// its score. Next (shown after a win) plays the next level; close goes back to the menu. Their
-/// guides show while their flags are on.
+/// The box at the end of a run (ScoreBox): the run's coins with the character's bonus, added to the
+/// profile and saved, and its score. Next (shown after a win, while there is a next level) plays the
+/// next level; close goes back to the menu. Their guides show while their flags are on.
 /// </summary>
 public class ScoreBox : UIBoxBase
 {
@@ -22,12 +22,14 @@ public class ScoreBox : UIBoxBase
     {
         base.Show();
         GameData gameData = GameData.Instance;
-        coinText.text = gameData.CollectCoin.ToString();
+        // The selected character's bonus is paid on the run's coins: 31 coins at +30% add 40.
+        int coins = Mathf.RoundToInt(gameData.CollectCoin * (1 + ModelData.Instance.GetCoinAddPercent(PlayerData.Instance.GetSelectedModel())));
+        coinText.text = coins.ToString();
         scoreText.text = gameData.ScoreCount.ToString();
-        PlayerData.Instance.AddItemNum(PlayerData.ItemType.Coin, gameData.CollectCoin);
+        PlayerData.Instance.AddItemNum(PlayerData.ItemType.Coin, coins);
         PlayerData.Instance.SaveData();
-        nextButton.SetActive(gameData.isWin);
-        if (gameData.isWin && PlayerData.Instance.GetUIGuideState(UIGuideType.GameEndingScoreNextGuide))
+        nextButton.SetActive(gameData.isWin && LevelData.Instance.HasLevel(PlayerData.Instance.GetSelectedLevel() + 1));
+        if (nextButton.activeSelf && PlayerData.Instance.GetUIGuideState(UIGuideType.GameEndingScoreNextGuide))
         {
             GameGuideBox.Instance.Show(UIGuideType.GameEndingScoreNextGuide);
         }

@@ -12,37 +12,41 @@ public class BonusTests
     }
 
     [Theory]
-    [InlineData(102, 303, 0.1f, 0, 1.2f)]
-    [InlineData(302, 101, 0, 0.1f, 1)]
-    [InlineData(401, 101, 0, 0, 1)]
-    public void TheRunTakesThePetsDoubleChanceAsItsSkillSaysAndTheCharactersCoinBonus(int pet, int model, float coinRate, float scoreRate, float multiple)
+    [InlineData(102, 0.1f, 0)]
+    [InlineData(302, 0, 0.1f)]
+    [InlineData(404, 0, 0.2f)]
+    [InlineData(504, 0.2f, 0)]
+    public void TheRunTakesThePetsDoubleChanceAsItsSkillSays(int pet, float coinRate, float scoreRate)
     {
         Boot.StartLevel(true, () =>
         {
             PlayerData.Instance.UpdatePetState(pet);
             PlayerData.Instance.SetSelectedPet(pet);
-            PlayerData.Instance.UpdateModelState(model);
-            PlayerData.Instance.SetSelectedModel(model);
         });
         Assert.Equal(coinRate, Data.coinDoubleRate);
         Assert.Equal(scoreRate, Data.scoreDoubleRate);
-        Assert.Equal(multiple, Data.CoinMultiple);
     }
 
     [Fact]
-    public void AMonstersCoinsAreMultipliedRoundedAndPaidTwiceOnADouble()
+    public void TheCharactersBonusIsPaidOnceOnTheRunsCoinsWhereTheScoreBoxAddsThem()
     {
-        Boot.StartLevel(true, () => { PlayerData.Instance.UpdateModelState(103); PlayerData.Instance.SetSelectedModel(103); });
+        Boot.StartLevel(true, () => { PlayerData.Instance.UpdateModelState(305); PlayerData.Instance.SetSelectedModel(305); });
         PlayerController.Instance.ShowProtectShield(5);
         Data.coinDoubleRate = 0;
         Boot.MakeMonster<HaMaObs>(21, ItemType.HaMaJing, Ahead(1));
         EngineLoop.Run(0.1f);
-        // 5 coins at +10%.
-        Assert.Equal(6, Data.CollectCoin);
+        Assert.Equal(5, Data.CollectCoin);
         Data.coinDoubleRate = 1;
         Boot.MakeMonster<HaMaObs>(21, ItemType.HaMaJing, Ahead(1));
         EngineLoop.Run(0.1f);
-        Assert.Equal(6 + 11, Data.CollectCoin);
+        Assert.Equal(5 + 10, Data.CollectCoin);
+
+        // 31 coins at +30%, rounded once.
+        Data.CollectCoin += 16;
+        int coins = PlayerData.Instance.GetItemNum(PlayerData.ItemType.Coin);
+        GameController.Instance.Win();
+        Assert.Equal("40", ScoreBox.Instance.coinText.text);
+        Assert.Equal(coins + 40, PlayerData.Instance.GetItemNum(PlayerData.ItemType.Coin));
     }
 
     [Fact]

@@ -97,6 +97,15 @@ public class EndTests
     }
 
     [Fact]
+    public void AWinOnTheLastLevelShowsNoNext()
+    {
+        Boot.StartLevel(true, () => PlayerPrefs.SetString("PlayerData", ";101|200|300;101;101|101|5|5|0;XunBao;000000;"));
+        GameController.Instance.Win();
+        Assert.True(ScoreBox.Instance.gameObject.activeSelf);
+        Assert.False(ScoreBox.Instance.nextButton.activeSelf || Guide.GameEndingScoreNextGuideGO.activeSelf);
+    }
+
+    [Fact]
     public void DeathStopsTheHelpersBullets()
     {
         Boot.StartLevel();
