@@ -41,18 +41,9 @@ public static class Boot
         EngineLoop.Run(2);
         if (offTrack)
         {
-            Drag(-80, 0);
+            SteerDemo.Drag(-80, 0);
             EngineLoop.Run(0.25f);
         }
-    }
-
-    /// <summary>A finger's drag over the game's slide area, by dx, dy pixels.</summary>
-    public static void Drag(float dx, float dy)
-    {
-        Input.mousePosition = new Vector3(400, 240, 0);
-        PlayerController.Instance.SendMessage("SlideOnDown");
-        Input.mousePosition += new Vector3(dx, dy, 0);
-        PlayerController.Instance.SendMessage("SlideOnUp");
     }
 
     static int laid;

@@ -249,9 +249,9 @@ public class GuideTests
 
     /// <summary>Level 5 retires the close guide; below level 4 the level-info guide stays due.</summary>
     [Theory]
-    [InlineData(1, true, true)]
-    [InlineData(5, true, false)]
-    public void LevelFiveRetiresTheCloseGuide(int level, bool levelInfoDue, bool closeDue)
+    [InlineData(1, true)]
+    [InlineData(5, false)]
+    public void LevelFiveRetiresTheCloseGuide(int level, bool closeDue)
     {
         StartMenu(level, enter: false);
         Guide.Show(UIGuideType.LevelInfoGuide);
@@ -264,7 +264,7 @@ public class GuideTests
         Guide.Show(UIGuideType.GameEndingScoreCloseGuide);
         Click("GameEndingScoreCloseGuideBtnOnClick");
         PlayerData data = PlayerData.Instance;
-        Assert.Equal(new[] { levelInfoDue, levelInfoDue, false, closeDue },
+        Assert.Equal(new[] { true, true, false, closeDue },
             new[] { data.GetUIGuideState(UIGuideType.LevelInfoGuide), data.GetUIGuideState(UIGuideType.LeftRoleGuide),
                 data.GetUIGuideState(UIGuideType.GameEndingScoreNextGuide), data.GetUIGuideState(UIGuideType.GameEndingScoreCloseGuide) });
     }

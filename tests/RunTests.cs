@@ -110,7 +110,7 @@ public class RunTests
     public void WhileJumpingTheCameraKeepsTheTakeOffHeightAndEasesToTheLaneOffset()
     {
         Boot.StartLevel(true);
-        Boot.Drag(0, 80);
+        SteerDemo.Drag(0, 80);
         EngineLoop.Run(0.3f);
         Assert.True(PlayerController.Instance.GetJumpHight() > 1);
 

@@ -21,7 +21,7 @@ public class SteerTests
 
         Boot.MakeItem<ObstacleBase>(12, ItemType.JumpObstacle, Ahead(6));
         Boot.MakeItem<ObstacleBase>(13, ItemType.RollObstacle, Ahead(20, 1.25f));
-        Boot.Drag(0, 80);
+        SteerDemo.Drag(0, 80);
         EngineLoop.Run(0.1f);
         Assert.Equal(PlayerState.Jump, Data.CurPlayerState);
         Assert.True(Data.isJump && Player.GetJumpHight() > 0);
@@ -29,7 +29,7 @@ public class SteerTests
         Assert.Equal(PlayerState.Normal, Data.CurPlayerState);
         Assert.False(Data.isJump);
         Assert.Equal(0, Player.GetJumpHight());
-        Boot.Drag(0, -80);
+        SteerDemo.Drag(0, -80);
         Assert.Equal(PlayerState.Roll, Data.CurPlayerState);
         EngineLoop.Run(0.7f);
         Assert.Equal(PlayerState.Normal, Data.CurPlayerState);
@@ -37,7 +37,7 @@ public class SteerTests
         Assert.Equal(1, Data.JumpObstacleCount);
         Assert.Equal(1, Data.RollObstacleCount);
 
-        Boot.Drag(80, 0);
+        SteerDemo.Drag(80, 0);
         Assert.Equal(LaneType.Center, Player.laneType);
         EngineLoop.Run(0.1f);
         Assert.InRange(Player.transform.position.x, -1.5f, -0.2f);
@@ -55,10 +55,10 @@ public class SteerTests
         Assert.True(prompt.activeSelf);
         Assert.False(PublicSceneObject.Instance.IsReceiveAndroidBackKeyEvent);
         // A roll is not the jump it shows.
-        Boot.Drag(0, -80);
+        SteerDemo.Drag(0, -80);
         EngineLoop.Run(0.7f);
         Assert.True(prompt.activeSelf);
-        Boot.Drag(0, 80);
+        SteerDemo.Drag(0, 80);
         Assert.False(prompt.activeSelf || GameGuideBox.Instance.gameObject.activeSelf);
 
         PlayerUI.Instance.SendMessage("PauseBtOnClick");
@@ -71,11 +71,11 @@ public class SteerTests
     public void NoLanePastTheOuterOnes()
     {
         Boot.StartLevel(true);
-        Boot.Drag(-80, 0);
+        SteerDemo.Drag(-80, 0);
         EngineLoop.Run(0.3f);
         Assert.Equal(LaneType.Left, Player.laneType);
         Assert.Equal(-1.7f, Player.transform.position.x, 3);
-        for (int i = 0; i < 3; i++) Boot.Drag(80, 0);
+        for (int i = 0; i < 3; i++) SteerDemo.Drag(80, 0);
         EngineLoop.Run(0.6f);
         Assert.Equal(LaneType.Right, Player.laneType);
         Assert.Equal(1.7f, Player.transform.position.x, 3);
@@ -85,7 +85,7 @@ public class SteerTests
     public void DragsOf30PxOrLessDoNothing()
     {
         Boot.StartLevel(true);
-        foreach (Vector2 d in new[] { new Vector2(30, 0), new Vector2(-30, 0), new Vector2(0, 30), new Vector2(0, -30) }) Boot.Drag(d.x, d.y);
+        foreach (Vector2 d in new[] { new Vector2(30, 0), new Vector2(-30, 0), new Vector2(0, 30), new Vector2(0, -30) }) SteerDemo.Drag(d.x, d.y);
         EngineLoop.Run(0.1f);
         Assert.Equal(LaneType.Left, Player.laneType);
         Assert.Equal(-1.7f, Player.transform.position.x, 3);
@@ -98,16 +98,16 @@ public class SteerTests
     {
         Boot.StartLevel(true);
         GameUIManager.Instance.Show(UIBoxType.GameResumeBox);
-        Boot.Drag(80, 0);
-        Boot.Drag(0, 80);
+        SteerDemo.Drag(80, 0);
+        SteerDemo.Drag(0, 80);
         Assert.Equal(LaneType.Left, Player.laneType);
         Assert.Equal(PlayerState.Normal, Data.CurPlayerState);
 
         EngineLoop.Run(3.5f);
         Assert.False(Data.IsPause);
         Data.AddPlayerHP(-Data.MaxPlayerHP);
-        Boot.Drag(0, -80);
-        Boot.Drag(80, 0);
+        SteerDemo.Drag(0, -80);
+        SteerDemo.Drag(80, 0);
         Assert.Equal(LaneType.Left, Player.laneType);
         Assert.Equal(PlayerState.Normal, Data.CurPlayerState);
     }
@@ -122,14 +122,14 @@ public class SteerTests
     {
         Boot.StartLevel(true, () => OpenLevel(4));
         Assert.Equal(MissionCheckManager.CheckType.Jump, Data.curMissionType);
-        Boot.Drag(0, 80);
+        SteerDemo.Drag(0, 80);
         EngineLoop.Run(0.7f);
-        Boot.Drag(0, 80);
+        SteerDemo.Drag(0, 80);
         Assert.Equal("2", MissionState.Instance.stateText.text);
 
         Boot.StartLevel(true, () => OpenLevel(5));
         Assert.Equal(MissionCheckManager.CheckType.Roll, Data.curMissionType);
-        Boot.Drag(0, -80);
+        SteerDemo.Drag(0, -80);
         Assert.Equal("1", MissionState.Instance.stateText.text);
     }
 }
