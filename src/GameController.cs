@@ -56,12 +56,12 @@ public class GameController : MonoBehaviour
         GameUIManager.Instance.Show(UIBoxType.GameRebornBox);
     }
 
-    /// <summary>The level's boss is beaten: the run ends, and the challenge level goes up one if this was it.</summary>
+    /// <summary>The level's boss is beaten: the run ends, and the challenge level goes up one if this was it and LevelData holds the next.</summary>
     public void Win()
     {
         GameData.Instance.isWin = true;
         PlayerData playerData = PlayerData.Instance;
-        if (playerData.GetSelectedLevel() == playerData.GetCurrentChallengeLevel())
+        if (playerData.GetSelectedLevel() == playerData.GetCurrentChallengeLevel() && LevelData.Instance.HasLevel(playerData.GetCurrentChallengeLevel() + 1))
         {
             playerData.SetCurrentChallengeLevel(playerData.GetCurrentChallengeLevel() + 1);
         }

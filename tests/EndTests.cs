@@ -103,6 +103,7 @@ public class EndTests
         GameController.Instance.Win();
         Assert.True(ScoreBox.Instance.gameObject.activeSelf);
         Assert.False(ScoreBox.Instance.nextButton.activeSelf || Guide.GameEndingScoreNextGuideGO.activeSelf);
+        Assert.Equal(5, PlayerData.Instance.GetCurrentChallengeLevel());
     }
 
     [Fact]
