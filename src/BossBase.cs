@@ -69,7 +69,9 @@ public class BossBase : ItemBase
         {
             hpProgress.gameObject.SetActive(false);
         }
-        // This handler is removed again at the end of IEDelayDead.
+        // Removed before adding, so a boss initialised again holds it once; it is removed again at
+        // the end of IEDelayDead.
+        GameData.Instance.GameStateChangeEvent -= OnPauseEvent;
         GameData.Instance.GameStateChangeEvent += OnPauseEvent;
     }
     public override void GetItem()

@@ -291,8 +291,8 @@ public class DropItemManager : MonoBehaviour
 
 			item.localScale = Vector3.one * 0.6f;
 			item.position = bossTran.position + new Vector3(0, 4, 0);
-			float y = tempRadius * Mathf.Cos(i * 36);
-			float z = tempRadius * Mathf.Sin(i * 36);
+			float y = tempRadius * Mathf.Cos(i * 36 * Mathf.Deg2Rad);
+			float z = tempRadius * Mathf.Sin(i * 36 * Mathf.Deg2Rad);
 			Vector3 targetPos = item.position;
 			// Up crossed with the player's direction gives a horizontal vector across the player's
 			// path.

@@ -76,9 +76,12 @@ public class FireCrackerFlyAttackProp : PropBase
         if (BossManager.Instance.currentBoss == null)
         {
             gameObject.SetActive(false);
+            itemPool.Despawn(transform);
+            isFly = false;
+            return;
         }
-        // Coming within 1 unit of the head counts as a hit.
-        if (Vector3.Distance(selfTran.position, headPos) < 1)
+        // Coming within 1 unit of the head, or within one step at speed, counts as a hit.
+        if (Vector3.Distance(selfTran.position, headPos) < Mathf.Max(1, speed * Time.deltaTime))
         {
             gameObject.SetActive(false);
             itemPool.Despawn(transform);

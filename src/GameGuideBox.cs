@@ -234,8 +234,8 @@ public class GameGuideBox : UIBoxBase
     private void ShowHandAnim(DirectionType directionType, Transform targetTran)
     {
         // Pulses the target button and loops the hand between its start and move offsets. The
-        // button pulse is a separate tween on the button's own transform, not part of the tagged
-        // sequence.
+        // button pulse is a separate tween on the button's own transform, tagged with the
+        // sequence's id.
         HandGO.SetActive(true);
 
         PlayerBreath(targetTran.gameObject);
@@ -456,9 +456,9 @@ public class GameGuideBox : UIBoxBase
 
     private void PlayerBreath(GameObject go)
     {
-        // Scales to 1.15 and back, 0.6 s each way. -1 loops means it repeats until the tween on
-        // this transform is killed.
-        go.transform.DOScale(1.15f, 0.6f).SetLoops(-1, LoopType.Yoyo);
+        // Scales to 1.15 and back, 0.6 s each way. -1 loops means it repeats until killed with the
+        // hand's "HandQuence" id.
+        go.transform.DOScale(1.15f, 0.6f).SetLoops(-1, LoopType.Yoyo).SetId("HandQuence");
     }
 
     private void StopBreath(GameObject go)

@@ -117,6 +117,8 @@ public class GameMaterialsController : MonoBehaviour
     }
     public void ChangeToStright()
     {
+        // A bend still easing is stopped first, so one tween drives the offset.
+        DOTween.Kill("ChangeCurve");
         isRealTimeControl = true;
         // The curve stays on while the offset eases back to zero over 3 s, then it is switched off
         // and written once more.
@@ -135,6 +137,7 @@ public class GameMaterialsController : MonoBehaviour
     }
     public void ChangeToCurve()
     {
+        DOTween.Kill("ChangeCurve");
         isRealTimeControl = true;
         turnOnCurve = true;
         // Bends in over 10 s and stays on once finished.

@@ -123,7 +123,7 @@ public class LittleButterflyProp : PropBase
         selfTrans.position = Vector3.Lerp(selfTrans.position, laneTarget, 3 * Time.deltaTime);
 
         Quaternion targetRotation = Quaternion.LookRotation((laneTarget - selfTrans.position).normalized);
-        selfTrans.rotation = Quaternion.Lerp(selfTrans.rotation, targetRotation, 8 * Time.fixedDeltaTime);
+        selfTrans.rotation = Quaternion.Lerp(selfTrans.rotation, targetRotation, 8 * Time.deltaTime);
         Vector3 dir = (unSeeCoinList[listIndex].transform.position - selfTrans.position).normalized;
         // A negative dot means the current coin is now behind the butterfly's facing, so it moves
         // on to the next coin.

@@ -116,7 +116,7 @@ public class MonsterBase : ObstacleBase {
         // Mostly forward, with a small lift and a random sideways drift of up to 0.05.
         attackDirect = Vector3.up * 0.1f + transform.forward + transform.right * Random.Range(-0.05f, 0.05f);
         while (flytime > 0) {
-            if (MonoSingletonBase<GameData>.Instance.IsPause) {
+            while (MonoSingletonBase<GameData>.Instance.IsPause) {
                 yield return null;
             }
             flytime -= Time.deltaTime;

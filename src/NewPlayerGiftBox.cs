@@ -44,7 +44,7 @@ public class NewPlayerGiftBox : UIBoxBase
         PayUIConfigurator.PayUIConfig(PayType.NewPlayerGift, TitleText, HintText1, HintText2, DescText1, DescText2, goGetBtn, goCancelBtn, CloseBtSprite, SetCancelBtn);
         CollectInfoEvent.SendGiftEvent(CollectInfoEvent.EventType.Gift_NewPlayerGift, GiftEventType.Show);
 
-        StartCoroutine(ShowIE());
+        StartCoroutine("ShowIE");
     }
 
     private void SetCancelBtn(bool state)
@@ -149,7 +149,7 @@ public class NewPlayerGiftBox : UIBoxBase
 
     void RevertShowIE()
     {
-        StopCoroutine(ShowIE());
+        StopCoroutine("ShowIE");
         for (int i = 0; i < tranGiftItemArr.Length; i++)
         {
             tranGiftItemArr[i].gameObject.SetActive(true);

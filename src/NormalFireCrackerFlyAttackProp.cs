@@ -58,8 +58,8 @@ public class NormalFireCrackerFlyAttackProp : PropBase
         Vector3 newUp = Vector3.Lerp(selfTran.up, moveDir, angleSpeed * Time.deltaTime);
         selfTran.up = newUp;
         selfTran.Translate(0, speed * Time.deltaTime, 0);
-        // Arrival means coming within 1 unit of the target.
-        if (Vector3.Distance(selfTran.position, targetPos) < 1)
+        // Arrival means coming within 1 unit of the target, or within one step at speed.
+        if (Vector3.Distance(selfTran.position, targetPos) < Mathf.Max(1, speed * Time.deltaTime))
         {
             gameObject.SetActive(false);
             itemPool.Despawn(transform);

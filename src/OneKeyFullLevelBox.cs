@@ -74,7 +74,7 @@ public class OneKeyFullLevelBox : UIBoxBase
         PayUIConfigurator.PayUIConfig(PayType.OneKey2FullLV, TitleText, HintText1, HintText2, DescText1, DescText2, goGetBtn, goCancelBtn, CloseBtSprite, SetCancelBtn);
         CollectInfoEvent.SendGiftEvent(CollectInfoEvent.EventType.Gift_OneKeyFullLevel, GiftEventType.Show);
 
-        StartCoroutine(ShowIE());
+        StartCoroutine("ShowIE");
     }
     void SetCancelBtn(bool state)
     {
@@ -210,7 +210,7 @@ public class OneKeyFullLevelBox : UIBoxBase
 
     void RevertShowIE()
     {
-        StopCoroutine(ShowIE());
+        StopCoroutine("ShowIE");
 
         for (int i = 0; i < tranGiftItemArr.Length; i++)
         {

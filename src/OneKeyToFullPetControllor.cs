@@ -61,7 +61,7 @@ public class OneKeyToFullPetControllor : UIBoxBase
         PayUIConfigurator.PayUIConfig(PayType.OneKey2FullPet, textTitle, textHint1, textHint2, textDesc1, textDesc2, goBuyButton, goCancelBtn, imageCloseBt, SetCancelBtn);
         CollectInfoEvent.SendGiftEvent(CollectInfoEvent.EventType.Gift_OneKeyFullPet, GiftEventType.Show);
 
-        StartCoroutine(ShowIE());
+        StartCoroutine("ShowIE");
     }
     void SetCancelBtn(bool state)
     {
@@ -195,7 +195,7 @@ public class OneKeyToFullPetControllor : UIBoxBase
     /// </summary>
     void RevertShowIE()
     {
-        StopCoroutine(ShowIE());
+        StopCoroutine("ShowIE");
         for (int i = 0; i < tranGiftItemArr.Length; i++)
         {
             tranGiftItemArr[i].gameObject.SetActive(true);

@@ -155,6 +155,7 @@ public class ShadowController : MonoBehaviour
             // 108/255, and scale 2.86 or more gives 0.
             float a = Mathf.Clamp01(2 - scale.x * 0.7f) * 125f;
             playerMaterial.SetColor("_TintColor", new Color(1, 1, 1, a / 255));
+            petMaterial.SetColor("_TintColor", new Color(1, 1, 1, a / 255));
         }
         else
         {
@@ -183,15 +184,15 @@ public class ShadowController : MonoBehaviour
                 shadow.transform.localScale = Vector3.one;
                 shadow.transform.localPosition = Vector3.zero;
                 petShadow.transform.localScale = Vector3.one;
-                petShadow.transform.localPosition = Vector3.zero;
+                petShadow.transform.localPosition = new Vector3(petShadowX, 0, 0);
             }
 
         }
         // Stops the shadow from ending up above the ball.
         if (shadow.transform.position.y > transform.position.y)
         {
-            shadow.transform.localPosition = new Vector3(0, transform.position.y, 0);
-            petShadow.transform.localPosition = new Vector3(petShadowX, transform.position.y, 0);
+            shadow.transform.localPosition = Vector3.zero;
+            petShadow.transform.localPosition = new Vector3(petShadowX, 0, 0);
         }
 
         // Once grounded, any jump offset is cleared.

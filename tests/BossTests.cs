@@ -191,7 +191,10 @@ public class BossTests
         Assert.Equal(0.6f, boss.hpProgress.progress, 3);
         Assert.Equal("HitAction", LastTrigger(boss));
         Assert.Contains("HitBoss", AudioManger.Instance.playingSounds);
-        EngineLoop.Run(0.4f);
+        EngineLoop.Run(0.25f);
+        // Eleven coins 36 degrees apart: ten spots, at five heights in mirrored pairs.
+        Assert.Equal(5, Active<CoinProp>().Select(c => System.Math.Round(c.transform.position.y, 2)).Distinct().Count());
+        EngineLoop.Run(0.15f);
         Assert.True(Ahead(boss) > before + 3);
         Assert.Equal(11, Active<CoinProp>().Length);
         EngineLoop.Run(2);
@@ -203,9 +206,11 @@ public class BossTests
     public void AtZeroHPTheBossDiesDriftsAheadLaysItsRewardsAndEndsTheFight()
     {
         ScorpionBoss boss = StartWithBoss<ScorpionBoss>(60);
+        boss.Init();
         Bosses.IsAttackingBoss = true;
         EngineLoop.Run(1);
         Firecracker(100);
+        FireCrackerFlyAttackProp late = Boot.Place<FireCrackerFlyAttackProp>("FireCrackerFlyAttackProp", Lane(8, -1));
         while (boss.curHp > 0 && Time.time < 10) EngineLoop.Step();
 
         Assert.Null(Bosses.currentBoss);
@@ -231,6 +236,12 @@ public class BossTests
         Assert.False(Bosses.IsAttackingBoss);
         Assert.Null(Bosses.deadBigBoss);
         Assert.Equal(1, Data.KillBossCount);
+        // The boss initialised twice no longer follows the pause, and the firework still flying
+        // at its death went back to the pool.
+        Data.IsPause = true;
+        Assert.Equal(1, boss.bossAnimation.animator.speed);
+        Assert.Same(late.transform, PathologicalGames.PoolManager.Pools["ItemPool"].Spawn("FireCrackerFlyAttackProp"));
+        Data.IsPause = false;
         // The fight is remembered until the next run starts.
         Assert.True(Bosses.HasAttackBoss);
         Boot.StartLevel();

@@ -182,6 +182,11 @@ public class ExtrasTests
         Color off = flash.color;
         EngineLoop.Run(0.5f);
         Assert.Equal(off, flash.color);
+        EasyFontTextMesh cursor = GameObject.Find("Cursor").GetComponent<EasyFontTextMesh>();
+        cursor.gameObject.SetActive(false);
+        Color32 hidden = cursor.FontColorTop;
+        EngineLoop.Run(0.5f);
+        Assert.Equal(hidden, cursor.FontColorTop);
 
         QualitySetting.IsHighQuality = false;
         UI3DBackground background = Scenes.Make<UI3DBackground>("Background", null, false);

@@ -72,6 +72,15 @@ public class RunTests
         Assert.Equal(senLin.g, RenderSettings.fogColor.g, 2);
         Assert.Equal(senLin.b, Camera.main.backgroundColor.b, 2);
         Assert.Equal(0, Scenes.RoadMaterial.GetFloat("_TurnOnCurve"));
+
+        // A bend asked for while the road still eases straight takes over from that tween.
+        GameData.Instance.isStartRun = false;
+        GameMaterialsController.Instance.ChangeCurve(RoadType.SingleTurnRoad);
+        EngineLoop.Run(1);
+        GameMaterialsController.Instance.ChangeCurve(RoadType.BridgeRoad);
+        EngineLoop.Run(10.1f);
+        Assert.Equal(1, Scenes.RoadMaterial.GetFloat("_TurnOnCurve"));
+        Assert.Equal(-1, Scenes.RoadMaterial.GetVector("_UVOffset").x, 1);
     }
 
     [Fact]
