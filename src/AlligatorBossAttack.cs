@@ -17,13 +17,13 @@ public class AlligatorBossAttack : ObstacleBase {
 	{
 		base.Init ();
 		SetData (id);
-		MonoSingletonBase<GameData>.Instance.bossAttackCount += 1;
-		MonoSingletonBase<GameData>.Instance.GameStateChangeEvent += OnPauseEvent;
+		GameData.Instance.bossAttackCount += 1;
+		GameData.Instance.GameStateChangeEvent += OnPauseEvent;
 	}
 
 	public override void GetItem ()
 	{
-		MonoSingletonBase<GameData>.Instance.hitBossAttackCount += 1;
+		GameData.Instance.hitBossAttackCount += 1;
 		base.GetItem ();
 		transform.DOKill ();
 		Complete ();
@@ -42,13 +42,13 @@ public class AlligatorBossAttack : ObstacleBase {
 	{
 		while (recycleTime > 0) {
 			// Time does not drain while the game is paused.
-			while(MonoSingletonBase<GameData>.Instance.IsPause)
+			while(GameData.Instance.IsPause)
 				yield return 0;
 			recycleTime -= Time.deltaTime;
 			yield return 0;
 			// The boss check runs after each frame's wait, so a vanished boss recycles the
 			// projectile within one frame.
-			if (SingletonBase<BossManager>.Instance.currentBoss == null) {
+			if (BossManager.Instance.currentBoss == null) {
 				Complete ();
 				recycleTime = 0;
 				yield break;
@@ -66,7 +66,7 @@ public class AlligatorBossAttack : ObstacleBase {
 		pool.Despawn (transform);
 		// Unsubscribing here balances the subscription added in Init, so a respawned instance gets
 		// one pause handler.
-		MonoSingletonBase<GameData>.Instance.GameStateChangeEvent -= OnPauseEvent;
+		GameData.Instance.GameStateChangeEvent -= OnPauseEvent;
 	}
 
 	void OnPauseEvent(bool ispause, bool isgameend)

@@ -26,7 +26,7 @@ public class DailyMissionControllor : MonoBehaviour
         for (int i = 0; i < countTexts.Length; i++)
         {
             int count;
-            MonoSingletonBase<DailyMissionCheckManager>.Instance.missionCount.TryGetValue((DailyMissionType)i, out count);
+            DailyMissionCheckManager.Instance.missionCount.TryGetValue((DailyMissionType)i, out count);
             countTexts[i].text = count.ToString();
         }
     }

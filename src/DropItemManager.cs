@@ -38,7 +38,7 @@ public class DropItemManager : MonoBehaviour
 		uiCamera = GameObject.Find("UICamera").GetComponent<Camera>();
 		mainCamera = CameraFollow.Instance.transform.GetComponent<Camera>();
 
-		if(MonoSingletonBase<GameData>.Instance.IsWuJingMode)
+		if(GameData.Instance.IsWuJingMode)
 		{
 			// The integer Range excludes its max, so rows 1 to GetDataRow() inclusive can be
 			// picked.
@@ -51,7 +51,7 @@ public class DropItemManager : MonoBehaviour
 		}
 		else
 		{
-			int curLevelId = SingletonBase<PlayerData>.Instance.GetSelectedLevel();
+			int curLevelId = PlayerData.Instance.GetSelectedLevel();
 			string dropFruitArr = LevelData.Instance.GetDropFruitArr(curLevelId);
 			string dropFruitRateArr = LevelData.Instance.GetDropFruitRateArr(curLevelId);
 			
@@ -141,19 +141,19 @@ public class DropItemManager : MonoBehaviour
 		switch (itemType)
 		{
 			case PlayerData.ItemType.Apple:
-				MonoSingletonBase<GameData>.Instance.appleConut ++;
+				GameData.Instance.appleConut ++;
 				break;
 			case PlayerData.ItemType.Pear:
-				MonoSingletonBase<GameData>.Instance.pearConut ++;
+				GameData.Instance.pearConut ++;
 				break;
 			case PlayerData.ItemType.Banana:
-				MonoSingletonBase<GameData>.Instance.bananaConut ++;
+				GameData.Instance.bananaConut ++;
 				break;
 			case PlayerData.ItemType.Grape:
-				MonoSingletonBase<GameData>.Instance.grapeConut ++;
+				GameData.Instance.grapeConut ++;
 				break;
 			case PlayerData.ItemType.Radish:
-				MonoSingletonBase<GameData>.Instance.radishConut ++;
+				GameData.Instance.radishConut ++;
 				break;
 		}
 

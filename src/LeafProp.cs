@@ -14,7 +14,7 @@ public class LeafProp : PropBase {
     /// </summary>
     public override void GetItem() {
         base.GetItem();
-        if (MonoSingletonBase<GameData>.Instance.CurPlayerState == PlayerState.Cliff) {
+        if (GameData.Instance.CurPlayerState == PlayerState.Cliff) {
             PlayerParticleController.Instance.ShowParticle(PlayerParticleType.GetCliffScore, true, 1f);
         }
         else {
@@ -39,7 +39,7 @@ public class LeafProp : PropBase {
         {
             // Holds still while paused, before the run starts or after death, without ending the
             // loop.
-            while (MonoSingletonBase<GameData>.Instance.IsPause || !MonoSingletonBase<GameData>.Instance.isStartRun || MonoSingletonBase<GameData>.Instance.IsDead) {
+            while (GameData.Instance.IsPause || !GameData.Instance.isStartRun || GameData.Instance.IsDead) {
                 yield return null;
             }
             transform.Translate(runDirect * speed * Time.deltaTime);

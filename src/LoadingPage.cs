@@ -30,7 +30,7 @@ public class LoadingPage : MonoBehaviour
         PublicSceneObject.Instance.IsReceiveAndroidBackKeyEvent = false;
 
         CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.Loading,
-            new string[] { "state", "start  level" + SingletonBase<PlayerData>.Instance.GetSelectedLevel() + " To:" + GlobalConst.SceneName });
+            new string[] { "state", "start  level" + PlayerData.Instance.GetSelectedLevel() + " To:" + GlobalConst.SceneName });
 
         StartCoroutine("IEInitScene");
         StartCoroutine("IESetWordAnima");
@@ -100,9 +100,9 @@ public class LoadingPage : MonoBehaviour
         // Input is blocked, change listeners are dropped and data saved before the current scene
         // is torn down.
         EventLayerController.Instance.SetEventLayer(EventLayer.Nothing);
-        SingletonBase<PlayerData>.Instance.ClearPlayerDataChangeEvent();
+        PlayerData.Instance.ClearPlayerDataChangeEvent();
         PublicSceneObject.Instance.ClearAndroidBackKeyEvent();
-        SingletonBase<PlayerData>.Instance.SaveData();
+        PlayerData.Instance.SaveData();
         // Cleared here so IEWaiting waits for the new scene to set them again, not for stale flags
         // from the old one.
         GlobalConst.IsReady = false;
@@ -113,7 +113,7 @@ public class LoadingPage : MonoBehaviour
         StartCoroutine("IELoadScene");
         PublicSceneObject.Instance.IsReceiveAndroidBackKeyEvent = false;
         CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.Loading,
-          new string[] { "state", "start level" + SingletonBase<PlayerData>.Instance.GetSelectedLevel() + " To:" + GlobalConst.SceneName });
+          new string[] { "state", "start level" + PlayerData.Instance.GetSelectedLevel() + " To:" + GlobalConst.SceneName });
     }
 
     IEnumerator IELoadScene()
@@ -135,7 +135,7 @@ public class LoadingPage : MonoBehaviour
     void LoadSceneComplete()
     {
         CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.Loading,
-            new string[] { "state", "end level" + SingletonBase<PlayerData>.Instance.GetSelectedLevel() + " To:" + GlobalConst.SceneName });
+            new string[] { "state", "end level" + PlayerData.Instance.GetSelectedLevel() + " To:" + GlobalConst.SceneName });
 
         // Stops any earlier waiter so only one can act on the flags. This works because it was
         // started by name.
@@ -149,7 +149,7 @@ public class LoadingPage : MonoBehaviour
         {
             case UIBoxType.MainInterface:
                 UIManager.Instance.Show(UIBoxType.MainInterface);
-                if (!GlobalConst.IsSignIn && SingletonBase<PlayerData>.Instance.GetCurrentChallengeLevel() > 1)
+                if (!GlobalConst.IsSignIn && PlayerData.Instance.GetCurrentChallengeLevel() > 1)
                 {
                     UIManager.Instance.Show(UIBoxType.SignInBox);
                 }
@@ -166,7 +166,7 @@ public class LoadingPage : MonoBehaviour
                 UIManager.Instance.Show(UIBoxType.MoneyBox);
                 UIManager.Instance.Show(UIBoxType.LevelSelectBox);
                 // Data is set before the box is shown.
-                LevelInfoBoxControl.Instance.InitData(SingletonBase<PlayerData>.Instance.GetCurrentChallengeLevel());
+                LevelInfoBoxControl.Instance.InitData(PlayerData.Instance.GetCurrentChallengeLevel());
                 UIManager.Instance.Show(UIBoxType.LevelInfoBox);
                 break;
             default:

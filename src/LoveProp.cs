@@ -7,7 +7,7 @@ public class LoveProp : PropBase {
     /// </summary>
     public override void GetItem() {
         AudioManger.Instance.PlaySound(AudioManger.SoundName.GetLove);
-        MonoSingletonBase<GameData>.Instance.AddPlayerHP(50);
+        GameData.Instance.AddPlayerHP(50);
         PlayerParticleController.Instance.ShowParticle(PlayerParticleType.AddHp2, true, 3f);
         HideObj();
     }

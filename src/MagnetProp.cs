@@ -7,7 +7,7 @@ public class MagnetProp : PropBase {
     /// </summary>
     public override void GetItem() {
         AudioManger.Instance.PlaySound(AudioManger.SoundName.GetMagnet);
-        PlayerController.Instance.StartMagnet(MonoSingletonBase<GameData>.Instance.magnetTime);
+        PlayerController.Instance.StartMagnet(GameData.Instance.magnetTime);
         HideObj();
     }
 }

@@ -37,22 +37,22 @@ public class MissionCheckManager : SingletonBase<MissionCheckManager>
     public void Init()
     {
         // Outside XunBao mode there is no mission. The fields are left from any earlier run.
-        if (SingletonBase<PlayerData>.Instance.GetGameMode() != PlayerData.GameMode.XunBao.ToString())
+        if (PlayerData.Instance.GetGameMode() != PlayerData.GameMode.XunBao.ToString())
         {
-            MonoSingletonBase<GameData>.Instance.curMissionType = CheckType.None;
+            GameData.Instance.curMissionType = CheckType.None;
             return;
         }
 
-        missionId = LevelData.Instance.GetMissionId(SingletonBase<PlayerData>.Instance.GetSelectedLevel());
+        missionId = LevelData.Instance.GetMissionId(PlayerData.Instance.GetSelectedLevel());
         curCheckType = MissionData.Instance.GetCheckType(missionId);
         missionNum = 0;
 
-        MonoSingletonBase<GameData>.Instance.curMissionType = (CheckType)curCheckType;
+        GameData.Instance.curMissionType = (CheckType)curCheckType;
     }
 
     public void Check(CheckType checkType, float num)
     {
-        if (SingletonBase<PlayerData>.Instance.GetGameMode() != PlayerData.GameMode.XunBao.ToString())
+        if (PlayerData.Instance.GetGameMode() != PlayerData.GameMode.XunBao.ToString())
         {
             return;
         }

@@ -284,7 +284,7 @@ public class ModelInfo : MonoBehaviour
             Init(modelId);
 
             //检测是否能解锁限时礼包
-            if (ModelData.Instance.GetDataRow() / 5 > PlayerData.Instance.GetModelState().Length && (SingletonBase<PayJsonData>.Instance.GetIsActivedState(PayType.CharactersGift)))
+            if (ModelData.Instance.GetDataRow() / 5 > PlayerData.Instance.GetModelState().Length && (PayJsonData.Instance.GetIsActivedState(PayType.CharactersGift)))
             {
                 // The button shows only if data rows / 5 (integer division, so 23 rows give 4)
                 // exceed the owned model count and the gift is active. It never shows for

@@ -51,27 +51,27 @@ public class MonsterBase : ObstacleBase {
         base.GetItem();
         //加金币
         if (addCoin > 0) {
-            if (Random.Range(0f, 1f) >= MonoSingletonBase<GameData>.Instance.coinDoubleRate) {
+            if (Random.Range(0f, 1f) >= GameData.Instance.coinDoubleRate) {
                 coinDouble = 1;
             }
             else {
                 coinDouble = 2;
             }
-            MonoSingletonBase<GameData>.Instance.CollectCoin += addCoin * MonoSingletonBase<GameData>.Instance.CoinMultiple * coinDouble;
+            GameData.Instance.CollectCoin += addCoin * GameData.Instance.CoinMultiple * coinDouble;
         }
         //加积分
         if (addScore > 0) {
-            if (Random.Range(0f, 1f) >= MonoSingletonBase<GameData>.Instance.scoreDoubleRate) {
+            if (Random.Range(0f, 1f) >= GameData.Instance.scoreDoubleRate) {
                 scoreDouble = 1;
             }
             else {
                 scoreDouble = 2;
             }
-            MonoSingletonBase<GameData>.Instance.ScoreCount += addScore * MonoSingletonBase<GameData>.Instance.ScoreMultiple * scoreDouble;
+            GameData.Instance.ScoreCount += addScore * GameData.Instance.ScoreMultiple * scoreDouble;
         }
         //加能量
         if (addPower > 0) {
-            MonoSingletonBase<GameData>.Instance.CurEnergyNum += addPower;
+            GameData.Instance.CurEnergyNum += addPower;
         }
     }
 
@@ -99,7 +99,7 @@ public class MonsterBase : ObstacleBase {
         {
             // Waits through pause, the time before the run starts, and death, without ending the
             // loop.
-            while (MonoSingletonBase<GameData>.Instance.IsPause || !MonoSingletonBase<GameData>.Instance.isStartRun || MonoSingletonBase<GameData>.Instance.IsDead) {
+            while (GameData.Instance.IsPause || !GameData.Instance.isStartRun || GameData.Instance.IsDead) {
                 yield return null;
             }
             transform.Translate(moveDir * moveSpeed * Time.deltaTime);
@@ -112,11 +112,11 @@ public class MonsterBase : ObstacleBase {
         flytime = 1;
         // Knock-back speed is six times run speed: runSpeed 20 gives 120 units per second for one
         // second.
-        attackSpeed = MonoSingletonBase<GameData>.Instance.runSpeed * 6;
+        attackSpeed = GameData.Instance.runSpeed * 6;
         // Mostly forward, with a small lift and a random sideways drift of up to 0.05.
         attackDirect = Vector3.up * 0.1f + transform.forward + transform.right * Random.Range(-0.05f, 0.05f);
         while (flytime > 0) {
-            while (MonoSingletonBase<GameData>.Instance.IsPause) {
+            while (GameData.Instance.IsPause) {
                 yield return null;
             }
             flytime -= Time.deltaTime;

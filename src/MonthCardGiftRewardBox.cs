@@ -48,11 +48,11 @@ public class MonthCardGiftRewardBox : UIBoxBase
                 UIManager.Instance.Show(UIBoxType.DiscountGiftBox);
             }
             else if (PlatformSetting.Instance.IsOpenCommonGiftType
-                     && !SingletonBase<PlayerData>.Instance.GetCommonGiftIsBuy()) //常驻礼包
+                     && !PlayerData.Instance.GetCommonGiftIsBuy()) //常驻礼包
             {
                 UIManager.Instance.Show(UIBoxType.CommonGift);
             }
-            else if (SingletonBase<PlayerData>.Instance.GetCurrentChallengeLevel() == 1)
+            else if (PlayerData.Instance.GetCurrentChallengeLevel() == 1)
             {
                 GameGuideBox.Instance.Show(UIGuideType.LevelInfoGuide, GameGuideType.Null);
             }
@@ -91,21 +91,21 @@ public class MonthCardGiftRewardBox : UIBoxBase
     void GetItem()
     {
         AudioManger.Instance.PlaySound(AudioManger.SoundName.CashMachine);
-        SingletonBase<PlayerData>.Instance.SetMonthCardGiftRewardsState(true);
-        SingletonBase<PlayerData>.Instance.SetBuyMonthCardDate(System.DateTime.Now.Month);
+        PlayerData.Instance.SetMonthCardGiftRewardsState(true);
+        PlayerData.Instance.SetBuyMonthCardDate(System.DateTime.Now.Month);
 
-        PlayerData.ItemType[] typeArr = SingletonBase<PayJsonData>.Instance.GetGiftItemsTypeArr(PayType.MonthCardGift);
-        int[] countArr = SingletonBase<PayJsonData>.Instance.GetGiftItemsCountsArr(PayType.MonthCardGift);
+        PlayerData.ItemType[] typeArr = PayJsonData.Instance.GetGiftItemsTypeArr(PayType.MonthCardGift);
+        int[] countArr = PayJsonData.Instance.GetGiftItemsCountsArr(PayType.MonthCardGift);
         for (int i = 0; i < typeArr.Length; i++)
         {
-            SingletonBase<PlayerData>.Instance.AddItemNum(typeArr[i], countArr[i]);
+            PlayerData.Instance.AddItemNum(typeArr[i], countArr[i]);
         }
 
-        SingletonBase<PlayerData>.Instance.SetMonthCardGiftRewardsState(true);
+        PlayerData.Instance.SetMonthCardGiftRewardsState(true);
 
         CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.Reward_MonthCard,
             "State", "确认次数",
-            "Level", SingletonBase<PlayerData>.Instance.GetSelectedLevel().ToString());
+            "Level", PlayerData.Instance.GetSelectedLevel().ToString());
     }
 
     #endregion

@@ -28,9 +28,9 @@ public class NewPlayerGiftBox : UIBoxBase
     #region public func
     public override void Init()
     {
-        TitleText.text = SingletonBase<PayJsonData>.Instance.GetGiftTitle(PayType.NewPlayerGift);
-        string[] iconArr = SingletonBase<PayJsonData>.Instance.GetGiftItemsIconArr(PayType.NewPlayerGift);
-        int[] countArr = SingletonBase<PayJsonData>.Instance.GetGiftItemsCountsArr(PayType.NewPlayerGift);
+        TitleText.text = PayJsonData.Instance.GetGiftTitle(PayType.NewPlayerGift);
+        string[] iconArr = PayJsonData.Instance.GetGiftItemsIconArr(PayType.NewPlayerGift);
+        int[] countArr = PayJsonData.Instance.GetGiftItemsCountsArr(PayType.NewPlayerGift);
         for (int i = 0; i < iconArr.Length; i++)
         {
             IconSpriteArr[i].SetSprite(iconArr[i]);
@@ -109,15 +109,15 @@ public class NewPlayerGiftBox : UIBoxBase
         if (result.CompareTo("Success") != 0)
             return;
 
-        PlayerData.ItemType[] typeArr = SingletonBase<PayJsonData>.Instance.GetGiftItemsTypeArr(PayType.NewPlayerGift);
-        int[] countArr = SingletonBase<PayJsonData>.Instance.GetGiftItemsCountsArr(PayType.NewPlayerGift);
+        PlayerData.ItemType[] typeArr = PayJsonData.Instance.GetGiftItemsTypeArr(PayType.NewPlayerGift);
+        int[] countArr = PayJsonData.Instance.GetGiftItemsCountsArr(PayType.NewPlayerGift);
         for (int i = 0; i < typeArr.Length; i++)
         {
-            SingletonBase<PlayerData>.Instance.AddItemNum(typeArr[i], countArr[i]);
+            PlayerData.Instance.AddItemNum(typeArr[i], countArr[i]);
         }
         Hide();
         CollectInfoEvent.SendGiftEvent(CollectInfoEvent.EventType.Gift_NewPlayerGift, GiftEventType.Pay);
-        SingletonBase<PlayerData>.Instance.SetNewPlayerGiftState(true);
+        PlayerData.Instance.SetNewPlayerGiftState(true);
         CharacterSelectBox.Instance.newPlayerGiftBtn.SetActive(false);
     }
 
@@ -135,10 +135,10 @@ public class NewPlayerGiftBox : UIBoxBase
         yield return new WaitForSeconds(0.05f);
         TitleText.gameObject.SetActive(true);
         yield return new WaitForSeconds(0.05f);
-        HintText1.gameObject.SetActive(SingletonBase<PayJsonData>.Instance.GetHintText1ActiveState(PayType.NewPlayerGift));
-        DescText1.gameObject.SetActive(SingletonBase<PayJsonData>.Instance.GetDescText1ActiveState(PayType.NewPlayerGift));
+        HintText1.gameObject.SetActive(PayJsonData.Instance.GetHintText1ActiveState(PayType.NewPlayerGift));
+        DescText1.gameObject.SetActive(PayJsonData.Instance.GetDescText1ActiveState(PayType.NewPlayerGift));
         yield return new WaitForSeconds(0.05f);
-        DescText2.gameObject.SetActive(SingletonBase<PayJsonData>.Instance.GetDescText2ActiveState(PayType.NewPlayerGift));
+        DescText2.gameObject.SetActive(PayJsonData.Instance.GetDescText2ActiveState(PayType.NewPlayerGift));
         tranBtnContainer.gameObject.SetActive(true);
         for (int i = 0; i < tranGiftItemArr.Length; i++)
         {

@@ -51,7 +51,7 @@ public class OneKeyFullLevelBox : UIBoxBase
     public override void Init()
     {
         Instance = this;
-        TitleText.text = SingletonBase<PayJsonData>.Instance.GetGiftTitle(PayType.OneKey2FullLV);
+        TitleText.text = PayJsonData.Instance.GetGiftTitle(PayType.OneKey2FullLV);
 
     }
 
@@ -158,7 +158,7 @@ public class OneKeyFullLevelBox : UIBoxBase
         Hide();
         // CharacterDetailBox.Instance must exist, since this upgrade is applied through it.
         CharacterDetailBox.Instance.UpgradeToFullLevel();
-        SingletonBase<PlayerData>.Instance.SetOneKeyToFullLevelGetedState(true);
+        PlayerData.Instance.SetOneKeyToFullLevelGetedState(true);
         CollectInfoEvent.SendGiftEvent(CollectInfoEvent.EventType.Gift_OneKeyFullLevel, GiftEventType.Pay);
     }
 
@@ -187,8 +187,8 @@ public class OneKeyFullLevelBox : UIBoxBase
         yield return new WaitForSeconds(0.05f);
 
         // Whether the hint and desc texts show comes from the pay config, not from this box.
-        HintText1.gameObject.SetActive(SingletonBase<PayJsonData>.Instance.GetHintText1ActiveState(PayType.OneKey2FullLV));
-        DescText1.gameObject.SetActive(SingletonBase<PayJsonData>.Instance.GetDescText1ActiveState(PayType.OneKey2FullLV));
+        HintText1.gameObject.SetActive(PayJsonData.Instance.GetHintText1ActiveState(PayType.OneKey2FullLV));
+        DescText1.gameObject.SetActive(PayJsonData.Instance.GetDescText1ActiveState(PayType.OneKey2FullLV));
         tranBtnContainer.gameObject.SetActive(true);
 
 
@@ -200,7 +200,7 @@ public class OneKeyFullLevelBox : UIBoxBase
             if (i == 0)
             {
                 // The second desc appears together with the first gift item.
-                DescText2.gameObject.SetActive(SingletonBase<PayJsonData>.Instance.GetDescText2ActiveState(PayType.OneKey2FullLV));
+                DescText2.gameObject.SetActive(PayJsonData.Instance.GetDescText2ActiveState(PayType.OneKey2FullLV));
 
             }
         }

@@ -118,11 +118,11 @@ public class OneKeyToFullPetControllor : UIBoxBase
 
         // Levels gained count toward the daily pet-upgrade mission: max 10 from level 3 counts 7.
         int upgradeCount = maxLevel - IDTool.GetModelLevel(modelId);
-        MonoSingletonBase<DailyMissionCheckManager>.Instance.Check(DailyMissionType.UpgradePet, upgradeCount);
+        DailyMissionCheckManager.Instance.Check(DailyMissionType.UpgradePet, upgradeCount);
 
-        SingletonBase<PlayerData>.Instance.SetOneKeyToFullPetGetedState(true);
+        PlayerData.Instance.SetOneKeyToFullPetGetedState(true);
         // The new pet state is type * 100 + level: type 2 at max level 10 gives 210.
-        SingletonBase<PlayerData>.Instance.UpdatePetState(modelType * 100 + maxLevel);
+        PlayerData.Instance.UpdatePetState(modelType * 100 + maxLevel);
         CollectInfoEvent.SendGiftEvent(CollectInfoEvent.EventType.Gift_OneKeyFullPet, GiftEventType.Pay);
     }
 
@@ -170,8 +170,8 @@ public class OneKeyToFullPetControllor : UIBoxBase
 
         yield return new WaitForSeconds(0.05f);
 
-        textHint1.gameObject.SetActive(SingletonBase<PayJsonData>.Instance.GetHintText1ActiveState(PayType.OneKey2FullPet));
-        textDesc1.gameObject.SetActive(SingletonBase<PayJsonData>.Instance.GetDescText1ActiveState(PayType.OneKey2FullPet));
+        textHint1.gameObject.SetActive(PayJsonData.Instance.GetHintText1ActiveState(PayType.OneKey2FullPet));
+        textDesc1.gameObject.SetActive(PayJsonData.Instance.GetDescText1ActiveState(PayType.OneKey2FullPet));
         tranBtnContainer.gameObject.SetActive(true);
 
 
@@ -184,7 +184,7 @@ public class OneKeyToFullPetControllor : UIBoxBase
             if (i == 0)
             {
                 // The second desc appears together with the first gift item.
-                textDesc2.gameObject.SetActive(SingletonBase<PayJsonData>.Instance.GetDescText2ActiveState(PayType.OneKey2FullPet));
+                textDesc2.gameObject.SetActive(PayJsonData.Instance.GetDescText2ActiveState(PayType.OneKey2FullPet));
             }
         }
         yield return new WaitForSeconds(0.02f);

@@ -409,7 +409,7 @@ public class PetBox : UIBoxBase
 		allPetState[iCurPetId] = petId;
 		PlayerData.Instance.UpdatePetState(petId);
 
-		MonoSingletonBase<DailyMissionCheckManager>.Instance.Check(DailyMissionType.UpgradePet, 1);
+		DailyMissionCheckManager.Instance.Check(DailyMissionType.UpgradePet, 1);
 		DailyMissionControllor.Instance.SetData();
 
 		int iHasPetCount = PetData.Instance.HasPetCount();

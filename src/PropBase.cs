@@ -50,30 +50,30 @@ public class PropBase : ItemBase {
         if (addCoin > 0) {
             // coinDoubleRate is the chance of doubling: at 0.2, one pickup in five pays double.
             // With addCoin 5, CoinMultiple 2 and a double, the pickup gives 20 coins.
-            if (Random.Range(0f, 1f) >= MonoSingletonBase<GameData>.Instance.coinDoubleRate) {
+            if (Random.Range(0f, 1f) >= GameData.Instance.coinDoubleRate) {
                 coinDouble = 1;
             }
             else {
                 coinDouble = 2;
                 PlayerController.Instance.ShowPetParticle(); //金币双倍宠物动画
             }
-            MonoSingletonBase<GameData>.Instance.CollectCoin += addCoin * MonoSingletonBase<GameData>.Instance.CoinMultiple * coinDouble;
+            GameData.Instance.CollectCoin += addCoin * GameData.Instance.CoinMultiple * coinDouble;
         }
         //加积分
         if (addScore > 0) {
             // Rolled separately from the coin roll.
-            if (Random.Range(0f, 1f) >= MonoSingletonBase<GameData>.Instance.scoreDoubleRate) {
+            if (Random.Range(0f, 1f) >= GameData.Instance.scoreDoubleRate) {
                 scoreDouble = 1;
             }
             else {
                 scoreDouble = 2;
                 PlayerController.Instance.ShowPetParticle(); //积分双倍宠物动画
             }
-            MonoSingletonBase<GameData>.Instance.ScoreCount += addScore * MonoSingletonBase<GameData>.Instance.ScoreMultiple * scoreDouble;
+            GameData.Instance.ScoreCount += addScore * GameData.Instance.ScoreMultiple * scoreDouble;
         }
         //加能量
         if (addPower > 0) {
-            MonoSingletonBase<GameData>.Instance.CurEnergyNum += addPower;
+            GameData.Instance.CurEnergyNum += addPower;
         }
     }
 
@@ -119,13 +119,13 @@ public class PropBase : ItemBase {
         isUseAbsorbing = true;
         // Smoothing time shrinks as run speed rises: maxRunSpeed 40, runSpeed 20 and absorbSpeed 1
         // give 1 second.
-        magnetTime = MonoSingletonBase<GameData>.Instance.maxRunSpeed / (MonoSingletonBase<GameData>.Instance.runSpeed*2f)*absorbSpeed;
+        magnetTime = GameData.Instance.maxRunSpeed / (GameData.Instance.runSpeed*2f)*absorbSpeed;
         magnetCountTime = 0;
         // Once this time passes the item is collected anyway: runSpeed 20 gives 0.5 seconds.
-        maxMagnetMoveTime = 10f / MonoSingletonBase<GameData>.Instance.runSpeed;
+        maxMagnetMoveTime = 10f / GameData.Instance.runSpeed;
         Vector3 endpos=Vector3.zero ;
         while (isLoop) {
-            if (MonoSingletonBase<GameData>.Instance.CurPlayerState == PlayerState.Cliff) { //贴地移动时不减速
+            if (GameData.Instance.CurPlayerState == PlayerState.Cliff) { //贴地移动时不减速
                 // On a cliff the item heads one unit above the target, with a fixed 0.8 second
                 // cap.
                 endpos = target.position + target.up;

@@ -4,11 +4,11 @@
 public class ProtectShieldProp : PropBase {
     public override void GetItem() {
         // No shield while enlarged; the item stays visible and is not taken.
-        if (MonoSingletonBase<GameData>.Instance.CurPlayerState == PlayerState.Enlarge) {
+        if (GameData.Instance.CurPlayerState == PlayerState.Enlarge) {
             return;
         }
         AudioManger.Instance.PlaySound(AudioManger.SoundName.GetShield);
-        PlayerController.Instance.ShowProtectShield(MonoSingletonBase<GameData>.Instance.protectShieldTime);
+        PlayerController.Instance.ShowProtectShield(GameData.Instance.protectShieldTime);
         HideObj();
     }
 }

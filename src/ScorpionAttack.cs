@@ -19,13 +19,13 @@ public class ScorpionAttack : ObstacleBase
     {
         base.Init();
         SetData(id);
-        MonoSingletonBase<GameData>.Instance.bossAttackCount += 1;
-        MonoSingletonBase<GameData>.Instance.GameStateChangeEvent += OnPauseEvent;
+        GameData.Instance.bossAttackCount += 1;
+        GameData.Instance.GameStateChangeEvent += OnPauseEvent;
     }
 
     public override void GetItem()
     {
-        MonoSingletonBase<GameData>.Instance.hitBossAttackCount += 1;
+        GameData.Instance.hitBossAttackCount += 1;
         base.GetItem();
         Complete();
     }
@@ -46,11 +46,11 @@ public class ScorpionAttack : ObstacleBase
     {
         while (recycleTime > 0)
         {
-            while (MonoSingletonBase<GameData>.Instance.IsPause)
+            while (GameData.Instance.IsPause)
                 yield return 0;
             recycleTime -= Time.deltaTime;
             yield return 0;
-            if (SingletonBase<BossManager>.Instance.currentBoss == null) break;
+            if (BossManager.Instance.currentBoss == null) break;
         }
         Complete();
     }
@@ -60,7 +60,7 @@ public class ScorpionAttack : ObstacleBase
         transform.DOKill();
         gameObject.SetActive(false);
         PoolManager.Pools["ItemPool"].Despawn(transform);
-        MonoSingletonBase<GameData>.Instance.GameStateChangeEvent -= OnPauseEvent;
+        GameData.Instance.GameStateChangeEvent -= OnPauseEvent;
     }
 
     void OnPauseEvent(bool ispause, bool isgameend)

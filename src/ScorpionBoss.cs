@@ -23,14 +23,14 @@ public class ScorpionBoss : BossBase {
 	/// </summary>
 	public override void BeAttack (float attackHP)
 	{
-		if(SingletonBase<BossManager>.Instance.currentBoss == null)
+		if(BossManager.Instance.currentBoss == null)
 		{
 			return;
 		}
-		if(MonoSingletonBase<GameData>.Instance.isTiaoZhanModel){
-			MonoSingletonBase<GameData>.Instance.ScoreCount += BossAddScore.Instance.GetHitBoss();
+		if(GameData.Instance.isTiaoZhanModel){
+			GameData.Instance.ScoreCount += BossAddScore.Instance.GetHitBoss();
 		}
-		if(!MonoSingletonBase<GameData>.Instance.isTiaoZhanModel){
+		if(!GameData.Instance.isTiaoZhanModel){
 			curHp -= attackHP;
 			// Clamped so SetHP never receives a negative value.
 			curHp = curHp < 0 ? 0 : curHp;
@@ -46,8 +46,8 @@ public class ScorpionBoss : BossBase {
 		{
 			// Cleared first so any later hit returns at the top, and the death rewards below run
 			// once.
-			SingletonBase<BossManager>.Instance.currentBoss = null;
-			SingletonBase<BossManager>.Instance.deadBigBoss = this;
+			BossManager.Instance.currentBoss = null;
+			BossManager.Instance.deadBigBoss = this;
 			StartCoroutine(IEDelayDead());
 			//开启boss死掉奖励
 			CreateSectionManage.Instance.CreatePropSectionInBossModel();
@@ -56,7 +56,7 @@ public class ScorpionBoss : BossBase {
 			PlayerController.Instance.StartMagnet(20);
 
 			//杀死boss每日任务
-			MonoSingletonBase<DailyMissionCheckManager>.Instance.Check(DailyMissionType.KillBoss, 1);
+			DailyMissionCheckManager.Instance.Check(DailyMissionType.KillBoss, 1);
 		}
 	}
 	
@@ -195,7 +195,7 @@ public class ScorpionBoss : BossBase {
 		while (waitTimeSec > 0)
 		{
 			// Time does not count down while the game is paused.
-			while (MonoSingletonBase<GameData>.Instance.IsPause)
+			while (GameData.Instance.IsPause)
 			{
 				yield return null;
 			}

@@ -7,7 +7,7 @@ public class SpeedUpProp : PropBase {
 
     public override void GetItem() {
         AudioManger.Instance.PlaySound(AudioManger.SoundName.SpeedUp);
-        PlayerController.Instance.StartSpeedUp(MonoSingletonBase<GameData>.Instance.speedUpTime);
+        PlayerController.Instance.StartSpeedUp(GameData.Instance.speedUpTime);
     }
 
     /// <summary>

@@ -17,8 +17,8 @@ public class SpringBedProp : PropBase {
     public override void GetItem() {
         // When enlarged or in must-kill mode, the bed is smashed instead of bouncing the player,
         // with no sound or jump.
-        if (MonoSingletonBase<GameData>.Instance.CurPlayerState==PlayerState.Enlarge||MonoSingletonBase<GameData>.Instance.isMustKill) {
-            MustKillEffect(MonoSingletonBase<GameData>.Instance.selectedModelType);
+        if (GameData.Instance.CurPlayerState==PlayerState.Enlarge||GameData.Instance.isMustKill) {
+            MustKillEffect(GameData.Instance.selectedModelType);
             return;
         }
         AudioManger.Instance.PlaySound(AudioManger.SoundName.HighJump);  

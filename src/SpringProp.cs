@@ -9,8 +9,8 @@ public class SpringProp : PropBase {
     public override void GetItem() {
         // When enlarged or in must-kill mode, the spring is smashed instead of making the player
         // jump.
-        if (MonoSingletonBase<GameData>.Instance.CurPlayerState==PlayerState.Enlarge||MonoSingletonBase<GameData>.Instance.isMustKill) {
-            MustKillEffect(MonoSingletonBase<GameData>.Instance.selectedModelType);
+        if (GameData.Instance.CurPlayerState==PlayerState.Enlarge||GameData.Instance.isMustKill) {
+            MustKillEffect(GameData.Instance.selectedModelType);
             return;
         }
         AudioManger.Instance.PlaySound(AudioManger.SoundName.HighJump);

@@ -25,13 +25,13 @@ public class UnSeeBossAwardProp : PropBase {
     }
     void Update() {
         // Without a current boss, the placeholder removes itself.
-        if (SingletonBase<BossManager>.Instance.currentBoss == null) {
+        if (BossManager.Instance.currentBoss == null) {
             gameObject.SetActive(false);
             return;
         }
-        if (!isChanged && Vector3.Distance(SingletonBase<BossManager>.Instance.currentBoss.transform.position, selfTran.position) < 8) {
+        if (!isChanged && Vector3.Distance(BossManager.Instance.currentBoss.transform.position, selfTran.position) < 8) {
            
-            Vector3 dir = SingletonBase<BossManager>.Instance.currentBoss.transform.position - selfTran.position;
+            Vector3 dir = BossManager.Instance.currentBoss.transform.position - selfTran.position;
             
             // A negative dot means the boss is behind this object's forward, so nothing spawns
             // yet.

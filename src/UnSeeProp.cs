@@ -24,11 +24,11 @@ public class UnSeeProp : PropBase {
     }
     void Update() {
         // Removes itself while there is no dead big boss.
-        if (SingletonBase<BossManager>.Instance.deadBigBoss == null) {
+        if (BossManager.Instance.deadBigBoss == null) {
             gameObject.SetActive(false);
             return;
         }
-        if (!isChanged && Vector3.Distance(SingletonBase<BossManager>.Instance.deadBigBoss.transform.position, selfTran.position) < 8) {
+        if (!isChanged && Vector3.Distance(BossManager.Instance.deadBigBoss.transform.position, selfTran.position) < 8) {
             // Set first so the pickup spawns only once.
             isChanged = true;
             string name = propType.ToString();

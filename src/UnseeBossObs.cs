@@ -26,7 +26,7 @@ public class UnseeBossObs : PropBase
 		// itself off.
 		transform.GetChild(0).gameObject.SetActive(false);
 
-		if(SingletonBase<BossManager>.Instance.currentBoss == null)
+		if(BossManager.Instance.currentBoss == null)
 		{
 			gameObject.SetActive(false);
 			return;
@@ -37,7 +37,7 @@ public class UnseeBossObs : PropBase
 	{
 		gameObject.SetActive(false);
 		
-		if(SingletonBase<BossManager>.Instance.currentBoss != null)
+		if(BossManager.Instance.currentBoss != null)
 		{
 			// Invoked by name, so renaming CreateObs breaks this call.
 			Invoke("CreateObs", 0.01f);
@@ -62,9 +62,9 @@ public class UnseeBossObs : PropBase
 		SceneParticleController.Instance.PlayParticle("FX_zhangaiwu01", transform.position, 2);
 		
 		//如果是蛇精boss，有几率换道
-		if(isChangeLane && SingletonBase<BossManager>.Instance.currentBoss.bossType == BossBase.BossType.Snake)
+		if(isChangeLane && BossManager.Instance.currentBoss.bossType == BossBase.BossType.Snake)
 		{
-			SnakeBoss curBoss = (SnakeBoss)SingletonBase<BossManager>.Instance.currentBoss;
+			SnakeBoss curBoss = (SnakeBoss)BossManager.Instance.currentBoss;
 			float curX = transform.localPosition.x;
 			//随机的道具也有可能在左右道
 			if(curX < -0.8f)
@@ -80,6 +80,6 @@ public class UnseeBossObs : PropBase
 				curBoss.ChangeLane(0);
 			}
 		}
-		MonoSingletonBase<GameData>.Instance.bossObsCount++;
+		GameData.Instance.bossObsCount++;
 	}
 }

@@ -148,7 +148,7 @@ public class GiftTests
 
         Click(box, "GetOnClick", "Success");
         Assert.Equal(new[] { 104 }, PlayerData.Instance.GetPetState());
-        Assert.Equal(2, MonoSingletonBase<DailyMissionCheckManager>.Instance.missionCount[DailyMissionType.UpgradePet]);
+        Assert.Equal(2, DailyMissionCheckManager.Instance.missionCount[DailyMissionType.UpgradePet]);
         Assert.Equal(true, Saved("oneKeyToFullPetGeted"));
         Assert.False(box.gameObject.activeSelf);
     }
