@@ -90,7 +90,6 @@ public class ActorCameraController : MonoBehaviour {
             return;
         }
 
-        float moveTime = this.moveTime;
         showState = state;
 
         switch (showState)

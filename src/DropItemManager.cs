@@ -360,8 +360,7 @@ public class DropItemManager : MonoBehaviour
 		Vector3 startPos = mainCamera.WorldToScreenPoint(worldPos);
 		// Only x and y are used. DropFruit zeroes z again.
 		startPos.z = 0;
-		Vector3 uiPos = uiCamera.ScreenToWorldPoint(startPos);
-		return uiPos;
+		return uiCamera.ScreenToWorldPoint(startPos);
 	}
 	
 }

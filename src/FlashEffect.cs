@@ -12,10 +12,9 @@ public class FlashEffect : MonoBehaviour
 	private void OnEnable()
 	{
 		// Cached once; a missing tk2dSprite component leaves it null.
-		bool flag = this.SelfSprite == null;
-		if (flag)
+		if (this.SelfSprite == null)
 		{
-			this.SelfSprite = base.GetComponent<tk2dSprite>();
+			this.SelfSprite = GetComponent<tk2dSprite>();
 		}
 		this.SelfSprite.color = this.FromColor;
 		this.ChangeAlphaTo0();
@@ -28,7 +27,7 @@ public class FlashEffect : MonoBehaviour
 		DOTween.To(() => this.SelfSprite.color, delegate(Color x)
 		{
 			this.SelfSprite.color = x;
-		}, this.ToColor, 0.2f).SetTarget(this.SelfSprite).OnComplete(new TweenCallback(this.ChangeAlphaTo1));
+		}, this.ToColor, 0.2f).SetTarget(this.SelfSprite).OnComplete(this.ChangeAlphaTo1);
 	}
 
 	private void ChangeAlphaTo1()
@@ -36,7 +35,7 @@ public class FlashEffect : MonoBehaviour
 		DOTween.To(() => this.SelfSprite.color, delegate(Color x)
 		{
 			this.SelfSprite.color = x;
-		}, this.FromColor, 0.4f).SetTarget(this.SelfSprite).OnComplete(new TweenCallback(this.ChangeAlphaTo0));
+		}, this.FromColor, 0.4f).SetTarget(this.SelfSprite).OnComplete(this.ChangeAlphaTo0);
 	}
 
 	private void OnDisable()

@@ -79,7 +79,7 @@ public class LittleButterflyProp : PropBase
             animCon.StartAction();
             for (int i = 0; i < renderList.Length; i++)
             {
-                renderList[i].transform.localPosition = new Vector3(0, 0, 0);
+                renderList[i].transform.localPosition = Vector3.zero;
             }
             moveDir = PlayerController.Instance.GetPlayerDir();
             bool isLevelOpen = PlayerData.Instance.GetCurrentChallengeLevel() == PlayerData.Instance.GetSelectedLevel();

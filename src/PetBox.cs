@@ -74,7 +74,7 @@ public class PetBox : UIBoxBase
 			tempTrans.parent = modelListContainer;
 			tempTrans.localScale = Vector3.one;
 			tempTrans.localPosition = Vector3.zero;
-			tempTrans.localEulerAngles = new Vector3(0, 0, 0);
+			tempTrans.localEulerAngles = Vector3.zero;
 			
 			switch(IDTool.GetModelType(allPetState[i]))
 			{
@@ -96,7 +96,7 @@ public class PetBox : UIBoxBase
 					break;
 				case 5:
 					tempTrans.localScale = Vector3.one * 1.3f;
-					tempTrans.localPosition =  new Vector3(0f, 0, 0);
+					tempTrans.localPosition = Vector3.zero;
 					tempTrans.localEulerAngles = new Vector3(0, -25, 0);
 					break;
 			}
