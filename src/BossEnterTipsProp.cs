@@ -6,7 +6,6 @@ using UnityEngine;
 /// </summary>
 public class BossEnterTipsProp :PropBase
 {
-    static DialogBox.DialogEndEventHandler hd;
     public override void Init()
     {
         base.Init();

@@ -43,20 +43,20 @@ public class DropItemManager : MonoBehaviour
 			// The integer Range excludes its max, so rows 1 to GetDataRow() inclusive can be
 			// picked.
 			int rowNum = UnityEngine.Random.Range(1, WuJinDropData.Instance.GetDataRow() + 1);
-			string dropFruitArr = WuJinDropData.Instance.GetDropFruitArr(rowNum);
-			string dropFruitRateArr = WuJinDropData.Instance.GetDropFruitRateArr(rowNum);
+			string dropFruitIdStr = WuJinDropData.Instance.GetDropFruitArr(rowNum);
+			string dropFruitRateStr = WuJinDropData.Instance.GetDropFruitRateArr(rowNum);
 
-			dropFruitIdArr = ConvertTool.StringToAnyTypeArray<int>(dropFruitArr, '|');
-			this.dropFruitRateArr = ConvertTool.StringToAnyTypeArray<float>(dropFruitRateArr, '|');
+			dropFruitIdArr = ConvertTool.StringToAnyTypeArray<int>(dropFruitIdStr, '|');
+			dropFruitRateArr = ConvertTool.StringToAnyTypeArray<float>(dropFruitRateStr, '|');
 		}
 		else
 		{
 			int curLevelId = PlayerData.Instance.GetSelectedLevel();
-			string dropFruitArr = LevelData.Instance.GetDropFruitArr(curLevelId);
-			string dropFruitRateArr = LevelData.Instance.GetDropFruitRateArr(curLevelId);
+			string dropFruitIdStr = LevelData.Instance.GetDropFruitArr(curLevelId);
+			string dropFruitRateStr = LevelData.Instance.GetDropFruitRateArr(curLevelId);
 			
-			dropFruitIdArr = ConvertTool.StringToAnyTypeArray<int>(dropFruitArr, '|');
-			this.dropFruitRateArr = ConvertTool.StringToAnyTypeArray<float>(dropFruitRateArr, '|');
+			dropFruitIdArr = ConvertTool.StringToAnyTypeArray<int>(dropFruitIdStr, '|');
+			dropFruitRateArr = ConvertTool.StringToAnyTypeArray<float>(dropFruitRateStr, '|');
 		}
 	}
 
@@ -170,9 +170,9 @@ public class DropItemManager : MonoBehaviour
 		item.GetComponent<DropFruit>().Move(startPos, targetPos);
 	}
 	
-	public void DropProp(Vector3 worldPos, string dropPropArr, string dropPropRateArr)
+	public void DropProp(Vector3 worldPos, string dropIdArrStr, string dropRateArrStr)
 	{
-		dropIndex = GetDropPropIndex(dropPropArr, dropPropRateArr);
+		dropIndex = GetDropPropIndex(dropIdArrStr, dropRateArrStr);
 		if(dropIndex == -1) 
 		{
 			return;

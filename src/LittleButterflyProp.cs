@@ -22,7 +22,6 @@ public class LittleButterflyProp : PropBase
     private float hight = 1f;
     protected Vector3 moveDir = Vector3.forward;
     protected Vector3 laneOffset = Vector3.zero;
-    private static DialogBox.DialogEndEventHandler hf;
     public enum State
     {
         Invisable,
@@ -110,15 +109,15 @@ public class LittleButterflyProp : PropBase
         // With no coins registered, Running does nothing and the state never advances.
         if (listIndex >= unSeeCoinList.Count)
             return;
-        Vector3 tempTarget = Vector3.zero;
-        tempTarget.y = hight;
+        Vector3 heightOffset = Vector3.zero;
+        heightOffset.y = hight;
         Vector3 laneLocalOffSet = Vector3.zero;
         // The target is 45 ahead of the player, shifted sideways by the coin's local x (its lane)
         // and raised 1 unit.
         laneLocalOffSet.x = unSeeCoinList[listIndex].transform.localPosition.x;
         Vector3 laneTarget = PlayerTurnController.Instance.GetPlayerCenterPos() + moveDir * keepDistance;
         laneTarget += laneLocalOffSet;
-        laneTarget += tempTarget;
+        laneTarget += heightOffset;
         // A factor of 3 * dt is about 0.05 of the gap per frame at 60 fps.
         selfTrans.position = Vector3.Lerp(selfTrans.position, laneTarget, 3 * Time.deltaTime);
 

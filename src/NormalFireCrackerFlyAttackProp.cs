@@ -37,12 +37,12 @@ public class NormalFireCrackerFlyAttackProp : PropBase
         if (GameData.Instance.IsPause)
             return;
         if (isFly)
-            UpdateFlyToBoss();
+            UpdateFlyToTarget();
     }
     /// <summary>
     /// 飞向目标位置 到达后爆炸 然后消失
     /// </summary>
-    void UpdateFlyToBoss()
+    void UpdateFlyToTarget()
     {
         // This ramps faster than the homing firework. The turn rate grows by 0.06 per frame, and
         // speed rises by 1 per frame from 50 to 180, which takes 130 frames.

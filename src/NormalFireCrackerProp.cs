@@ -22,13 +22,13 @@ public class NormalFireCrackerProp : PropBase {
         // The world position is read before x is zeroed, so the cracker launches from where it was
         // picked up.
         Vector3 pos = transform.position;
-        Vector3 localPed = transform.localPosition;
-        localPed.x = 0;
-        transform.localPosition=localPed;
+        Vector3 localPos = transform.localPosition;
+        localPos.x = 0;
+        transform.localPosition=localPos;
         AudioManger.Instance.PlaySound(AudioManger.SoundName.LaunchFire);
-        Transform go = itemPool.Spawn("NormalFireCrackerFlyAttackProp");
-        go.position = pos; //初始位置
-        NormalFireCrackerFlyAttackProp fireBase = go.GetComponent<NormalFireCrackerFlyAttackProp>();
+        Transform crackerTran = itemPool.Spawn("NormalFireCrackerFlyAttackProp");
+        crackerTran.position = pos; //初始位置
+        NormalFireCrackerFlyAttackProp fireBase = crackerTran.GetComponent<NormalFireCrackerFlyAttackProp>();
         // The aim is taken after that reset, on the parent's x = 0 line and forwardLen ahead.
         fireBase.SetFire(transform.position + transform.forward * forwardLen);
     }

@@ -125,13 +125,13 @@ public class ScorpionBoss : BossBase {
 		for (int i = 0; i < laneList.Count; i++)
 		{
 			int lane = laneList[i];
-			Transform attackHorTran = itemPool.Spawn("ScorpionAttackVetical");
-			attackHorTran.gameObject.SetActive(true);
+			Transform attackVerTran = itemPool.Spawn("ScorpionAttackVetical");
+			attackVerTran.gameObject.SetActive(true);
 			// Each lane step is 1.7 units sideways: lane -1 puts the blade 1.7 to the boss's left,
 			// 2.8 up and 2 ahead.
-			attackHorTran.position = transform.position + transform.right * 1.7f * lane + transform.up * 2.8f + transform.forward * 2f;
-			attackHorTran.forward = moveDir;
-			ScorpionAttack bossVerAttack = attackHorTran.GetComponent<ScorpionAttack>();
+			attackVerTran.position = transform.position + transform.right * 1.7f * lane + transform.up * 2.8f + transform.forward * 2f;
+			attackVerTran.forward = moveDir;
+			ScorpionAttack bossVerAttack = attackVerTran.GetComponent<ScorpionAttack>();
 			bossVerAttack.Init();
 			bossVerAttack.DelayRecycle(20f);
 			bossVerAttack.FlyToPlayer(attackSpeed);

@@ -49,18 +49,17 @@ public class UnSeeBossAwardProp : PropBase {
 
     private void CreateProp() {
         // Enum names are used as ItemPool prefab names and must match them.
-        string name = propType.ToString();
-        Transform go = itemPool.Spawn(name);
-        go.parent = selfTran.parent;
-        go.position = selfTran.position;
-        belongSection.itemList.Add(go);
+        Transform propTran = itemPool.Spawn(propType.ToString());
+        propTran.parent = selfTran.parent;
+        propTran.position = selfTran.position;
+        belongSection.itemList.Add(propTran);
 
-        PropBase coinItem = go.GetComponent<PropBase>();
-        coinItem.Init();
-        coinItem.SetData(coinItem.id);
+        PropBase prop = propTran.GetComponent<PropBase>();
+        prop.Init();
+        prop.SetData(prop.id);
 
         // From() makes the item start 10 units above and bounce down onto this spot.
-        go.DOMove(selfTran.position + new Vector3(0, 10, 0), 1f).From().SetEase(Ease.OutBounce).OnComplete(Complete);
+        propTran.DOMove(selfTran.position + new Vector3(0, 10, 0), 1f).From().SetEase(Ease.OutBounce).OnComplete(Complete);
         gameObject.SetActive(false);
     }
 

@@ -37,19 +37,18 @@ public class UnSeeButterflyCoinProp : PropBase {
     void Update() {
         if (!isChanged && LittleButterflyProp.Instance != null && Vector3.Distance(LittleButterflyProp.Instance.transform.position, selfTran.position) < 3) {
             isChanged = true;
-            string name = propType.ToString();
-            Transform go = itemPool.Spawn(name);
-            go.position = selfTran.position;
-            go.parent = transform.parent;
-            belongSection.itemList.Add(go);
+            Transform propTran = itemPool.Spawn(propType.ToString());
+            propTran.position = selfTran.position;
+            propTran.parent = transform.parent;
+            belongSection.itemList.Add(propTran);
 
-            PropBase coinItem = go.GetComponent<PropBase>();
-            coinItem.Init();
-            coinItem.SetData(coinItem.id);
+            PropBase prop = propTran.GetComponent<PropBase>();
+            prop.Init();
+            prop.SetData(prop.id);
 
             // The item starts 2 units above the butterfly and bounces into place within 0.4
             // seconds.
-            go.DOMove(LittleButterflyProp.Instance.transform.position + new Vector3(0, 2, 0), 0.4f).From().SetEase(Ease.OutBounce).OnComplete(Complete);
+            propTran.DOMove(LittleButterflyProp.Instance.transform.position + new Vector3(0, 2, 0), 0.4f).From().SetEase(Ease.OutBounce).OnComplete(Complete);
             gameObject.SetActive(false);
         }
     }

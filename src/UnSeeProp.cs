@@ -31,16 +31,15 @@ public class UnSeeProp : PropBase {
         if (!isChanged && Vector3.Distance(BossManager.Instance.deadBigBoss.transform.position, selfTran.position) < 8) {
             // Set first so the pickup spawns only once.
             isChanged = true;
-            string name = propType.ToString();
-            Transform go = itemPool.Spawn(name);
-            go.parent = selfTran.parent;
-            go.position = selfTran.position;
-            belongSection.itemList.Add(go);
-            PropBase coinItem = go.GetComponent<PropBase>();
-            coinItem.Init();
-            coinItem.SetData(coinItem.id);
+            Transform propTran = itemPool.Spawn(propType.ToString());
+            propTran.parent = selfTran.parent;
+            propTran.position = selfTran.position;
+            belongSection.itemList.Add(propTran);
+            PropBase prop = propTran.GetComponent<PropBase>();
+            prop.Init();
+            prop.SetData(prop.id);
             // The item drops from 16 units above with a bounce over one second.
-            go.DOMove(selfTran.position + new Vector3(0, 16, 0), 1f).From().SetEase(Ease.OutBounce).OnComplete(Complete);
+            propTran.DOMove(selfTran.position + new Vector3(0, 16, 0), 1f).From().SetEase(Ease.OutBounce).OnComplete(Complete);
 
             gameObject.SetActive(false);
 
