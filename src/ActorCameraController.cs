@@ -97,19 +97,19 @@ public class ActorCameraController : MonoBehaviour {
             case State.ShowModel:
                 // Only position and rotation are tweened, and only the actor camera's move
                 // overshoots with OutBack. Field of view switches at once.
-                selfTran.DOLocalMove(showModelPos, moveTime, false).SetEase(Ease.OutBack);
+                selfTran.DOLocalMove(showModelPos, moveTime).SetEase(Ease.OutBack);
                 selfTran.DOLocalRotate(showModelRotate, moveTime);
                 actorCamera.fieldOfView = showModelField;
-                sceneBGCameraTran.DOLocalMove(showModeBGCPos, moveTime, false);
+                sceneBGCameraTran.DOLocalMove(showModeBGCPos, moveTime);
                 sceneBGCameraTran.DOLocalRotate(showModelBGCRotate, moveTime);
                 tkSceneBGCamera.CameraSettings.fieldOfView = showModelBGCField;
                 break;
 
             case State.ShowPet:
-                selfTran.DOLocalMove(showPetPos, moveTime, false).SetEase(Ease.OutBack);
+                selfTran.DOLocalMove(showPetPos, moveTime).SetEase(Ease.OutBack);
                 selfTran.DOLocalRotate(showPetRotate, moveTime);
                 actorCamera.fieldOfView = showPetField;
-                sceneBGCameraTran.DOLocalMove(showPetBGCPos, moveTime, false);
+                sceneBGCameraTran.DOLocalMove(showPetBGCPos, moveTime);
                 sceneBGCameraTran.DOLocalRotate(showPetBGCRotate, moveTime);
                 tkSceneBGCamera.CameraSettings.fieldOfView = showPetBGCField;
                 break;

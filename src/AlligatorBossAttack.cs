@@ -62,8 +62,7 @@ public class AlligatorBossAttack : ObstacleBase {
 	{
 		transform.DOKill ();
 		gameObject.SetActive (false);
-		SpawnPool pool = PoolManager.Pools ["ItemPool"];
-		pool.Despawn (transform);
+		PoolManager.Pools ["ItemPool"].Despawn (transform);
 		// Unsubscribing here balances the subscription added in Init, so a respawned instance gets
 		// one pause handler.
 		GameData.Instance.GameStateChangeEvent -= OnPauseEvent;

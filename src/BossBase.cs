@@ -138,8 +138,7 @@ public class BossBase : ItemBase
         }
         // The Lerp factor is moveSpeed * dt. For example, 5 * 0.02 = 0.1 closes 10% of the gap
         // each step, and the speed-up value of 0.5 closes 1%.
-        Vector3 pos = Vector3.Lerp(selfTran.position, tempTarget, moveSpeed * Time.deltaTime);
-        selfTran.position = pos;
+        selfTran.position = Vector3.Lerp(selfTran.position, tempTarget, moveSpeed * Time.deltaTime);
     }
     protected IEnumerator IEDelayDead()
     {

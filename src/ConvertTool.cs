@@ -43,6 +43,6 @@ public class ConvertTool
         {
             return (T)Enum.Parse(type, value.Trim());
         }
-        return (T)System.Convert.ChangeType(value.Trim(), type, CultureInfo.InvariantCulture);
+        return (T)Convert.ChangeType(value.Trim(), type, CultureInfo.InvariantCulture);
     }
 }

@@ -70,8 +70,7 @@ public class FireCrackerFlyAttackProp : PropBase
         }
         Vector3 headPos = bossTran.position + bossOffset;
         Vector3 moveDir = headPos - selfTran.position;
-        Vector3 newUp = Vector3.Lerp(selfTran.up, moveDir, angleSpeed * Time.deltaTime);
-        selfTran.up = newUp;
+        selfTran.up = Vector3.Lerp(selfTran.up, moveDir, angleSpeed * Time.deltaTime);
         selfTran.Translate(0, speed * Time.deltaTime, 0);
         if (BossManager.Instance.currentBoss == null)
         {

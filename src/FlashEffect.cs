@@ -5,7 +5,7 @@ public class FlashEffect : MonoBehaviour
 {
 	private tk2dSprite SelfSprite;
 
-	public Color FromColor = new Color(1f, 1f, 1f, 1f);
+	public Color FromColor = Color.white;
 
 	public Color ToColor = new Color(1f, 1f, 1f, 0.3f);
 
@@ -24,24 +24,18 @@ public class FlashEffect : MonoBehaviour
 	{
 		// Fades to ToColor in 0.2s, then ChangeAlphaTo1 returns in 0.4s: one 0.6s cycle repeating
 		// until killed.
-		DOTween.To(() => this.SelfSprite.color, delegate(Color x)
-		{
-			this.SelfSprite.color = x;
-		}, this.ToColor, 0.2f).SetTarget(this.SelfSprite).OnComplete(this.ChangeAlphaTo1);
+		DOTween.To(() => this.SelfSprite.color, x => this.SelfSprite.color = x, this.ToColor, 0.2f).SetTarget(this.SelfSprite).OnComplete(this.ChangeAlphaTo1);
 	}
 
 	private void ChangeAlphaTo1()
 	{
-		DOTween.To(() => this.SelfSprite.color, delegate(Color x)
-		{
-			this.SelfSprite.color = x;
-		}, this.FromColor, 0.4f).SetTarget(this.SelfSprite).OnComplete(this.ChangeAlphaTo0);
+		DOTween.To(() => this.SelfSprite.color, x => this.SelfSprite.color = x, this.FromColor, 0.4f).SetTarget(this.SelfSprite).OnComplete(this.ChangeAlphaTo0);
 	}
 
 	private void OnDisable()
 	{
 		// Kills every tween targeted at the sprite, which stops the loop because the pending
 		// OnComplete never fires; re-enabling restarts from FromColor.
-		DOTween.Kill(this.SelfSprite, false);
+		DOTween.Kill(this.SelfSprite);
 	}
 }

@@ -182,7 +182,7 @@ public class GameGuideBox : UIBoxBase
         {
             // Uses the first tk2dSprite on the bubble or its children, so the portrait has to be
             // that first one.
-            BubbleTran.transform.GetComponentInChildren<tk2dSprite>().SetSprite(roleImage);
+            BubbleTran.GetComponentInChildren<tk2dSprite>().SetSprite(roleImage);
         }
 
         // Resetting to zero makes the bubble pop open to (XScale, 1, 1) over 0.3 s. Without it, a
@@ -306,11 +306,8 @@ public class GameGuideBox : UIBoxBase
             case UIGuideType.GamePlayerUILeftGuide:
                 break;
             case UIGuideType.GamePlayerUIRightGuide:
-                {
-                    ShowHandAnim(DirectionType.LeftDown, iconTran);
-
-                    yield break;
-                }
+                ShowHandAnim(DirectionType.LeftDown, iconTran);
+                break;
         }
     }
 
@@ -490,40 +487,40 @@ public class GameGuideBox : UIBoxBase
         BubbleTran.gameObject.SetActive(false);
         // Kills the hand loop from ShowHandAnim by its id, since it is not tied to any one
         // transform.
-        DOTween.Kill("HandQuence", false);
+        DOTween.Kill("HandQuence");
         switch (guideType)
         {
             case UIGuideType.LevelInfoGuide:
                 LevelInfoGuideGO.SetActive(false);
-                LevelInfoGuideGO.transform.DOKill(false);
+                LevelInfoGuideGO.transform.DOKill();
                 break;
             case UIGuideType.MainInterfaceUpgradeGuide:
                 MainInterfaceUpgradeGuideGO.SetActive(false);
-                this.MainInterfaceUpgradeGuideGO.transform.DOKill(false);
+                this.MainInterfaceUpgradeGuideGO.transform.DOKill();
                 break;
             case UIGuideType.MainInterfaceStartGameGuide:
                 MainInterfaceStartGameGuideGO.SetActive(false);
-                MainInterfaceStartGameGuideGO.transform.DOKill(false);
+                MainInterfaceStartGameGuideGO.transform.DOKill();
                 break;
             case UIGuideType.CharaterDetailGuide:
                 CharaterDetailGuideGO.SetActive(false);
-                this.CharaterDetailGuideGO.transform.DOKill(false);
+                this.CharaterDetailGuideGO.transform.DOKill();
                 break;
             case UIGuideType.GameRebornGuide:
                 GameRebornGuideGO.SetActive(false);
-                GameRebornGuideGO.transform.DOKill(false);
+                GameRebornGuideGO.transform.DOKill();
                 break;
             case UIGuideType.GameEndingScoreNextGuide:
                 GameEndingScoreNextGuideGO.SetActive(false);
-                GameEndingScoreNextGuideGO.transform.DOKill(false);
+                GameEndingScoreNextGuideGO.transform.DOKill();
                 break;
             case UIGuideType.GameEndingScoreCloseGuide:
                 GameEndingScoreCloseGuideGO.SetActive(false);
-                GameEndingScoreCloseGuideGO.transform.DOKill(false);
+                GameEndingScoreCloseGuideGO.transform.DOKill();
                 break;
             case UIGuideType.GamePlayerUILeftGuide:
                 GamePlayerUIAttackGuideGO.SetActive(false);
-                GamePlayerUIAttackGuideGO.transform.DOKill(false);
+                GamePlayerUIAttackGuideGO.transform.DOKill();
                 break;
             case UIGuideType.GamePlayerUIRightGuide:
                 GamePlayerUIJumpGuideGO.SetActive(false);
@@ -533,23 +530,23 @@ public class GameGuideBox : UIBoxBase
                 break;
             case UIGuideType.LeftRoleGuide:
                 LeftRoleGuideGO.SetActive(false);
-                LeftRoleGuideGO.transform.DOKill(false);
+                LeftRoleGuideGO.transform.DOKill();
                 break;
             case UIGuideType.ModelBoxGuide:
                 ModelBoxGuideGO.SetActive(false);
-                ModelBoxGuideGO.transform.DOKill(false);
+                ModelBoxGuideGO.transform.DOKill();
                 break;
             case UIGuideType.BackGuide:
                 BackGuideGO.SetActive(false);
-                BackGuideGO.transform.DOKill(false);
+                BackGuideGO.transform.DOKill();
                 break;
             case UIGuideType.MainInterfacePetUpgradeGuide:
                 MainInterfacePetUpgradeGuideGO.SetActive(false);
-                MainInterfacePetUpgradeGuideGO.transform.DOKill(false);
+                MainInterfacePetUpgradeGuideGO.transform.DOKill();
                 break;
             case UIGuideType.PetDetailUpgradeGuide:
                 PetDetailUpgradeGuideGO.SetActive(false);
-                PetDetailUpgradeGuideGO.transform.DOKill(false);
+                PetDetailUpgradeGuideGO.transform.DOKill();
                 break;
             case UIGuideType.NewPlayerGuide:
                 NewPlayerGuideGO.SetActive(false);
@@ -685,8 +682,7 @@ public class GameGuideBox : UIBoxBase
         MoneyBox.Instance.BackOnClick();
         // On level 3 the back guide ends the chain and sets camera depth 2. On any other level it
         // loops back to the model-box guide.
-        int levelNum = PlayerData.Instance.GetCurrentChallengeLevel();
-        if (levelNum == 3)
+        if (PlayerData.Instance.GetCurrentChallengeLevel() == 3)
         {
             ActorCameraController.Instance.SetCameraDepth(2);
         }

@@ -143,7 +143,7 @@ public class ModelInfo : MonoBehaviour
             upgradeText.text = "召 唤";
             upgradeTipText.gameObject.SetActive(false);
             upgradeBtn.enabled = true;
-            UpgradeCost.gameObject.SetActive(true);
+            UpgradeCost.SetActive(true);
             upgradeTypeSprite.gameObject.SetActive(true);
             upgradeCountText.text = upgradeCount.ToString();
             // For Money the icon is hidden. For any other unknown type the icon keeps whatever
@@ -165,7 +165,7 @@ public class ModelInfo : MonoBehaviour
         {
             // Owned models hide the cost block. The icon and count below are still set, but stay
             // inside that hidden block.
-            UpgradeCost.gameObject.SetActive(false);
+            UpgradeCost.SetActive(false);
             if (modelLevel != maxLevel)
             {
                 upgradeTypeSprite.gameObject.SetActive(true);
@@ -290,11 +290,11 @@ public class ModelInfo : MonoBehaviour
                 // exceed the owned model count and the gift is active. It never shows for
                 // GuangDian.
                 if (PlatformSetting.Instance.PayVersionType != PayVersionItemType.GuangDian)
-                    CharacterSelectBox.Instance.aoteJiazhuBtn.gameObject.SetActive(true);
+                    CharacterSelectBox.Instance.aoteJiazhuBtn.SetActive(true);
             }
             else
             {
-                CharacterSelectBox.Instance.aoteJiazhuBtn.gameObject.SetActive(false);
+                CharacterSelectBox.Instance.aoteJiazhuBtn.SetActive(false);
             }
 
             CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.Player_WakeUp, new string[] { "角色召唤", ModelData.Instance.GetName(modelId) });

@@ -20,21 +20,21 @@ public class MonthCardGiftRewardBox : UIBoxBase
     {
         gameObject.SetActive(true);
         transform.localPosition = GlobalConst.TopHidePos;
-        DOTween.Kill(transform, false);
+        DOTween.Kill(transform);
         if (QualitySetting.IsHighQuality)
         {
-            transform.DOLocalMove(GlobalConst.ShowPos, GlobalConst.PlayTime, false).SetEase(Ease.OutElastic);
+            transform.DOLocalMove(GlobalConst.ShowPos, GlobalConst.PlayTime).SetEase(Ease.OutElastic);
         }
         else
         {
-            transform.DOLocalMove(GlobalConst.ShowPos, GlobalConst.PlayTime, false).SetEase(Ease.OutBack);
+            transform.DOLocalMove(GlobalConst.ShowPos, GlobalConst.PlayTime).SetEase(Ease.OutBack);
         }
     }
 
     public override void Hide()
     {
-        DOTween.Kill(transform, false);
-        transform.DOLocalMove(GlobalConst.TopHidePos, GlobalConst.PlayTime, false).OnComplete(HideCall);
+        DOTween.Kill(transform);
+        transform.DOLocalMove(GlobalConst.TopHidePos, GlobalConst.PlayTime).OnComplete(HideCall);
         UIManager.Instance.Hide(UIBoxType.MonthCardGiftRewardBox);
         if (UIManager.Instance.curBoxType == UIBoxType.CharacterSelectBox)
         {
@@ -54,7 +54,7 @@ public class MonthCardGiftRewardBox : UIBoxBase
             }
             else if (PlayerData.Instance.GetCurrentChallengeLevel() == 1)
             {
-                GameGuideBox.Instance.Show(UIGuideType.LevelInfoGuide, GameGuideType.Null);
+                GameGuideBox.Instance.Show(UIGuideType.LevelInfoGuide);
             }
         }
     }

@@ -72,7 +72,7 @@ public class NewPlayerGiftBox : UIBoxBase
         UIManager.Instance.Hide(UIBoxType.NewPlayerGiftBox);
 		if(PlatformSetting.Instance.PayVersionType == PayVersionItemType.ChangWan && AutoGiftChecker.IsCTypeBagEnabled)
 		{
-			GameGuideBox.Instance.Show(UIGuideType.LevelInfoGuide, GameGuideType.Null);
+			GameGuideBox.Instance.Show(UIGuideType.LevelInfoGuide);
 		}
         GetBtnParticle.Stop();
         RevertShowIE();

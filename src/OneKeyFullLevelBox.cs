@@ -81,7 +81,7 @@ public class OneKeyFullLevelBox : UIBoxBase
         if (state)
         {
             //AB B组
-            goCloseBtn.gameObject.SetActive(false);
+            goCloseBtn.SetActive(false);
             goCancelBtn.SetActive(true);
             // B layout: get and cancel side by side, 140 units apart at y -120, with no particle.
             goGetBtn.transform.localPosition = new Vector3(70, -120, 0);
@@ -91,8 +91,8 @@ public class OneKeyFullLevelBox : UIBoxBase
         else
         {
             //AB A组
-            goCancelBtn.gameObject.SetActive(false);
-            goCloseBtn.gameObject.SetActive(true);
+            goCancelBtn.SetActive(false);
+            goCloseBtn.SetActive(true);
             // A layout: get centred at y -130 with the close button instead of cancel. The cancel
             // position is left as it was.
             goGetBtn.transform.localPosition = new Vector3(0f, -130f, 0);

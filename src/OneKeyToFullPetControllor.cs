@@ -70,7 +70,7 @@ public class OneKeyToFullPetControllor : UIBoxBase
         {
             //AB B组
             goCancelBtn.SetActive(true);
-            goCloseButton.gameObject.SetActive(false);
+            goCloseButton.SetActive(false);
             // B layout: buy and cancel 140 units apart at y -120, with no particle.
             goBuyButton.transform.localPosition = new Vector3(70, -120, 0);
             goCancelBtn.transform.localPosition = new Vector3(-70, -120, 0);
@@ -79,8 +79,8 @@ public class OneKeyToFullPetControllor : UIBoxBase
         else
         {
             //AB A组
-            goCancelBtn.gameObject.SetActive(false);
-            goCloseButton.gameObject.SetActive(true);
+            goCancelBtn.SetActive(false);
+            goCloseButton.SetActive(true);
             // A layout: buy centred at y -130 with the close button. The cancel position is not
             // reset.
             goBuyButton.transform.localPosition = new Vector3(0f, -130f, 0);

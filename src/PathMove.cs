@@ -21,7 +21,7 @@ public class PathMove : MonoBehaviour
     IEnumerator MovePaths()
     {
         int index = 0;
-        for (; ; )
+        while (true)
         {
             if (index >= ItweenPath.Length)
                 index = 0;

@@ -189,8 +189,6 @@ public class PetBox : UIBoxBase
 		float percent = PetData.Instance.GetSkill1Percent(id) * 100f;
 		// Every "S" in the skill text becomes the percentage, e.g. 0.25 gives "25".
 		skill1Text.text = PetData.Instance.GetSkill1Desc(id).Replace("S", percent.ToString("0"));
-		int maxLevel = PetData.Instance.GetMaxLevel(id);
-		int modelLevel = IDTool.GetModelLevel(id);
 
 		SetButtonData();
 		ModelInfo.Instance.SetPetCount(id);
@@ -322,7 +320,7 @@ public class PetBox : UIBoxBase
 			&& PlayerData.Instance.GetUIGuideState(UIGuideType.PetDetailUpgradeGuide))
 		{
 			ActorCameraController.Instance.SetCameraDepth(5);
-			GameGuideBox.Instance.Show(UIGuideType.PetDetailUpgradeGuide, GameGuideType.Null);
+			GameGuideBox.Instance.Show(UIGuideType.PetDetailUpgradeGuide);
 		}
 		
 		showPetId = IDTool.GetShowModelId(allPetState[iCurPetId]);
@@ -368,9 +366,7 @@ public class PetBox : UIBoxBase
 		int petId = allPetState[iCurPetId];
 
 		string costTypeName = PetData.Instance.GetCostType(petId);
-		int cost =  0;
-		
-		cost = PetData.Instance.GetCostCount(petId);
+		int cost = PetData.Instance.GetCostCount(petId);
 		// Any cost type other than Coin or Jewel falls through and upgrades with nothing deducted.
 		if(costTypeName.CompareTo("Coin") == 0)
 		{

@@ -142,7 +142,7 @@ public class PlayerInfo : MonoBehaviour {
 
 			// 新手必杀提示
 			if (PlayerData.Instance.GetGameMode() == PlayerData.GameMode.XunBao.ToString() && PlayerData.Instance.GetCurrentChallengeLevel() <= 7 && PlayerData.Instance.GetCurrentChallengeLevel() > 1
-				&& this.mustKillIcon.transform.gameObject.activeInHierarchy && this.mustKillIcon.transform.parent.gameObject.activeSelf && !hasShowMustKillGuide) {
+				&& this.mustKillIcon.gameObject.activeInHierarchy && this.mustKillIcon.transform.parent.gameObject.activeSelf && !hasShowMustKillGuide) {
 				StartCoroutine ("MustKillShowGuideIE");
 			}
 		}
@@ -206,7 +206,7 @@ public class PlayerInfo : MonoBehaviour {
 			time -= Time.deltaTime;
 			yield return null;
 		}
-		if (this.mustKillIcon.transform.gameObject.activeInHierarchy && this.mustKillIcon.transform.parent.gameObject.activeSelf) {
+		if (this.mustKillIcon.gameObject.activeInHierarchy && this.mustKillIcon.transform.parent.gameObject.activeSelf) {
 			hasShowMustKillGuide = true;
 			GameData.Instance.IsPause = true;
 			EventLayerController.Instance.SetEventLayer (EventLayer.Guide);

@@ -135,18 +135,16 @@ public class ShadowController : MonoBehaviour
         RaycastHit hit;
         // Casts down from the pet's side position on layer 10 only, up to 3 units, so the pet
         // shadow follows the ground height beside the ball.
-        if (Physics.Raycast(transform.position + transform.right * petShadowX, -Vector3.up, out hit, 3, 1 << 10))
+        if (Physics.Raycast(transform.position + transform.right * petShadowX, Vector3.down, out hit, 3, 1 << 10))
         {
-            Vector3 point = hit.point;
             Vector3 pos = transform.position + petShadowX * transform.right;
-            petShadow.transform.position = new Vector3(pos.x, point.y, pos.z);
+            petShadow.transform.position = new Vector3(pos.x, hit.point.y, pos.z);
         }
-        Ray ray = new Ray(transform.position, -Vector3.up);
+        Ray ray = new Ray(transform.position, Vector3.down);
         RaycastHit hit2;
         if (Physics.Raycast(ray, out hit2, 5, 1 << 10))
         {
-            Vector3 point = hit2.point;
-            shadow.transform.position = new Vector3(transform.position.x, point.y, transform.position.z);
+            shadow.transform.position = new Vector3(transform.position.x, hit2.point.y, transform.position.z);
             // Shadow grows with jump height; at height 1 the scale is 1 + 0.8 = 1.8.
             scale = Vector3.one * (1 + PlayerController.Instance.GetJumpHight() * 0.8f);
             shadow.transform.localScale = scale;
