@@ -41,7 +41,7 @@ public class AlligatorBoss : BossBase
             AlligatorBossAttack attack = attackTran.GetComponent<AlligatorBossAttack>();
             attack.Init();
             attack.DelayRecycle(recycleTime);
-            attackTran.DOMove(landing + right * 1.7f * lane, 1f / point.attackSpeed).SetEase(Ease.Linear);
+            attackTran.DOMove(landing + right * PlayerTurnController.Instance.laneWidth * lane, 1f / point.attackSpeed).SetEase(Ease.Linear);
         }
         AudioManger.Instance.PlaySound(AudioManger.SoundName.KnifeLight);
     }
