@@ -53,7 +53,6 @@ public static partial class Scenes
 
     static partial void BuildBossFight(SpawnPool itemPool)
     {
-        GameObject controller = GameObject.Find("GameController");
         Make<BossModelBulletManager>("HuLu", PlayerController.Instance.transform).transform.localPosition = new Vector3(0, 2, 0);
 
         Func<GameObject> scorpion = AddBoss<ScorpionBoss>(itemPool, BossBase.BossType.Scorpion, ("VeticalAttackAction", "VeticalAttackCall", 0.5f),

@@ -10,7 +10,7 @@ public static partial class Scenes
 
     /// <summary>The track: each section prefab's environment and road type, 100 units each. Props lie in
     /// 0-400, what the steering dodges in 400-500, obstacles and monsters in 500-700, the in-run extras in 700-800, the boss fight after.</summary>
-    public static readonly (EnvironmentType, RoadType)[] Track =
+    public static readonly (EnvironmentType environment, RoadType road)[] Track =
     {
         (EnvironmentType.JiaoWai, RoadType.StraightRoad),
         (EnvironmentType.JiaoWai, RoadType.StraightRoad),
@@ -82,8 +82,8 @@ public static partial class Scenes
     static GameObject BuildSection(int i)
     {
         RoadSection section = Make<RoadSection>("Section" + i, null, false);
-        section.environmentType = Track[i].Item1;
-        section.roadType = Track[i].Item2;
+        section.environmentType = Track[i].environment;
+        section.roadType = Track[i].road;
         BoxCollider box = section.gameObject.AddComponent<BoxCollider>();
         box.isTrigger = true;
         box.center = new Vector3(0, 0, 50);

@@ -60,6 +60,6 @@ public static class RunDemo
         ScoreBox.Instance.SendMessage("CloseOnClick");
         EngineLoop.Run(2);
         Console.WriteLine("back in the menu, top box " + UIManager.Instance.curBoxType + ", profile coins "
-            + PlayerData.Instance.GetItemNum(PlayerData.ItemType.Coin) + ", daily boss kills " + DailyMissionControllor.Instance.countTexts[0].text);
+            + PlayerData.Instance.GetItemNum(PlayerData.ItemType.Coin) + ", daily boss kills " + DailyMissionControllor.Instance.countTexts[(int)DailyMissionType.KillBoss].text);
     }
 }

@@ -84,15 +84,15 @@ namespace DG.Tweening
         internal static readonly List<Tween> active = new List<Tween>();
 
         public static Tweener To(Func<float> getter, Action<float> setter, float endValue, float duration)
-        { return Make(getter, setter, endValue, duration, L); }
+        { return Make(getter, setter, endValue, duration, Lerp); }
         public static Tweener To(Func<Vector3> getter, Action<Vector3> setter, Vector3 endValue, float duration)
         { return Make(getter, setter, endValue, duration, LerpV3); }
         public static Tweener To(Func<Vector4> getter, Action<Vector4> setter, Vector4 endValue, float duration)
-        { return Make(getter, setter, endValue, duration, (a, b, f) => new Vector4(L(a.x, b.x, f), L(a.y, b.y, f), L(a.z, b.z, f), L(a.w, b.w, f))); }
+        { return Make(getter, setter, endValue, duration, (a, b, f) => new Vector4(Lerp(a.x, b.x, f), Lerp(a.y, b.y, f), Lerp(a.z, b.z, f), Lerp(a.w, b.w, f))); }
         public static Tweener To(Func<Color> getter, Action<Color> setter, Color endValue, float duration)
         { return Make(getter, setter, endValue, duration, LerpColor); }
         public static Tweener To(Func<Color32> getter, Action<Color32> setter, Color32 endValue, float duration)
-        { return Make(getter, setter, endValue, duration, (a, b, f) => new Color32(B(a.r, b.r, f), B(a.g, b.g, f), B(a.b, b.b, f), B(a.a, b.a, f))); }
+        { return Make(getter, setter, endValue, duration, (a, b, f) => new Color32(LerpByte(a.r, b.r, f), LerpByte(a.g, b.g, f), LerpByte(a.b, b.b, f), LerpByte(a.a, b.a, f))); }
 
         public static Sequence Sequence() { return Add(new Sequence()); }
 
@@ -147,10 +147,10 @@ namespace DG.Tweening
             return Add(tw);
         }
 
-        internal static float L(float a, float b, float f) { return a + (b - a) * f; }
-        static byte B(byte a, byte b, float f) { return (byte)Math.Round(Math.Clamp(L(a, b, f), 0f, 255f)); }
-        internal static Vector3 LerpV3(Vector3 a, Vector3 b, float f) { return new Vector3(L(a.x, b.x, f), L(a.y, b.y, f), L(a.z, b.z, f)); }
-        internal static Color LerpColor(Color a, Color b, float f) { return new Color(L(a.r, b.r, f), L(a.g, b.g, f), L(a.b, b.b, f), L(a.a, b.a, f)); }
+        internal static float Lerp(float a, float b, float f) { return a + (b - a) * f; }
+        static byte LerpByte(byte a, byte b, float f) { return (byte)Math.Round(Math.Clamp(Lerp(a, b, f), 0f, 255f)); }
+        internal static Vector3 LerpV3(Vector3 a, Vector3 b, float f) { return new Vector3(Lerp(a.x, b.x, f), Lerp(a.y, b.y, f), Lerp(a.z, b.z, f)); }
+        internal static Color LerpColor(Color a, Color b, float f) { return new Color(Lerp(a.r, b.r, f), Lerp(a.g, b.g, f), Lerp(a.b, b.b, f), Lerp(a.a, b.a, f)); }
     }
 
     public static class TweenSettingsExtensions
@@ -194,7 +194,7 @@ namespace DG.Tweening
         public static Tweener DOLocalMoveY(this Transform t, float endValue, float duration)
         {
             return DOTween.Make(() => t.localPosition.y, y => { Vector3 p = t.localPosition; p.y = y; t.localPosition = p; },
-                endValue, duration, DOTween.L).SetTarget(t);
+                endValue, duration, DOTween.Lerp).SetTarget(t);
         }
 
         public static Tweener DOScale(this Transform t, Vector3 endValue, float duration)

@@ -8,5 +8,5 @@ public class EasyFontTextMesh : MonoBehaviour
     public float Size;
     public Color32 FontColorTop = new Color32(255, 255, 255, 255);
     public Color32 FontColorBottom = new Color32(255, 255, 255, 255);
-    public Color OutlineColor = new Color(0, 0, 0, 1);
+    public Color OutlineColor = Color.black;
 }

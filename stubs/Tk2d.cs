@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class tk2dSprite : MonoBehaviour
 {
-    public Color color = new Color(1, 1, 1, 1);
+    public Color color = Color.white;
     public Vector3 scale = Vector3.one;
     public string spriteName { get; private set; }
 

@@ -7,9 +7,9 @@ public class SteerTests
     static PlayerController Player { get { return PlayerController.Instance; } }
     static GameData Data { get { return GameData.Instance; } }
 
-    static Vector3 Ahead(float dz, float dy = 0.5f)
+    static Vector3 Ahead(float dz, float y = 0.5f)
     {
-        return new Vector3(Player.transform.position.x, dy, Player.transform.position.z + dz);
+        return new Vector3(Player.transform.position.x, y, Player.transform.position.z + dz);
     }
 
     [Fact]
